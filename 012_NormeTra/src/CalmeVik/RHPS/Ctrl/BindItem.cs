@@ -1,0 +1,46 @@
+namespace CalmeVik.RHPS.Ctrl
+{
+
+
+	public class BindItem
+	{
+		public BindItem()
+		{
+		}
+
+		#region 属性 
+
+		/// <summary>
+		/// 属性的中文名称
+		/// </summary>
+		public string Name
+		{   
+			get
+			{
+				return strName;
+			}
+			set
+			{
+				strName = value;
+			}
+		}		
+
+		/// <summary>
+		/// 属性值
+		/// </summary>
+		public string Value
+		{
+			get
+			{
+				return strValue;
+			}
+			set
+			{
+				strValue = value;
+			}
+		}
+		private string strName = "";
+		private string strValue = "";
+		#endregion
+	}
+}

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
-using DBA;
 using NormeTra.RHPS.DAL;
 using NormeTra.RHPS.Model;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

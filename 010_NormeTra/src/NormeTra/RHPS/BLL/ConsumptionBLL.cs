@@ -3,6 +3,7 @@ using System;
 using NormeTra.RHPS.DAL;
 using NormeTra.RHPS.Model;
 using System.Data;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

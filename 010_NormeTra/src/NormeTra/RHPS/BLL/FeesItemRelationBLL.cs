@@ -1,6 +1,7 @@
 using NormeTra.RHPS.DAL;
 using System;
 using System.Data;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.DAL;
 using System.Data;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

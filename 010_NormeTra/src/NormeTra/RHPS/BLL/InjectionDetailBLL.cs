@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using NormeTra.RHPS.DAL;
 using System.Data;
 using NormeTra.RHPS.Model;
+using NormeTra.RHPS.Common;
 namespace NormeTra.RHPS.BLL
 {
     public class InjectionDetailBLL

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using NormeTra.RHPS.DAL;
 using NormeTra.RHPS.Model;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
-using DBA;
 using NormeTra.RHPS.DAL;
+using NormeTra.RHPS.Common;
 
 
 namespace NormeTra.RHPS.BLL

@@ -6,6 +6,8 @@ using NormeTra.RHPS.DAL;
 using NormeTra.RHPS.Common;
 using NormeTra.Net.Unit;
 using NormeTra.BRIMETEC.Model;
+using Medicine = NormeTra.RHPS.Model.Medicine;
+using ChineseMedicine = NormeTra.RHPS.Model.ChineseMedicine;
 
 namespace NormeTra.RHPS.BLL
 {

@@ -1,5 +1,6 @@
 using NormeTra.RHPS.DAL;
 using NormeTra.RHPS.Model;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

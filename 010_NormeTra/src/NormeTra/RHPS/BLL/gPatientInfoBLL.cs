@@ -2,6 +2,7 @@ using System;
 using NormeTra.RHPS.Model;
 using System.Data;
 using NormeTra.RHPS.DAL;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.BLL
 {

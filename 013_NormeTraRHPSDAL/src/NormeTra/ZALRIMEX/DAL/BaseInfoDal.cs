@@ -1,10 +1,10 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using NormeTra.ZALRIMEX.DBUtility;
-using NormeTra.ZALRIMEX.Model;
+using NormeTra.RHPS.DBUtility;
+using NormeTra.RHPS.Model;
 
-namespace NormeTra.ZALRIMEX.DAL
+namespace NormeTra.RHPS.DAL
 {
     public class BaseInfoDal
     {

@@ -3,10 +3,10 @@ using System.Linq;
 using System.Data;
 using System.Data.OleDb;
 
-using NormeTra.ZALRIMEX.Model;
-using NormeTra.ZALRIMEX.DBUtility;
+using NormeTra.RHPS.Model;
+using NormeTra.RHPS.DBUtility;
 
-namespace NormeTra.ZALRIMEX.DAL
+namespace NormeTra.RHPS.DAL
 {
 	/// <summary>
     /// 数据访问类:PS_MdcChsRoom

@@ -1,9 +1,9 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using NormeTra.ZALRIMEX.Model;
-using NormeTra.ZALRIMEX.DBUtility;
-namespace NormeTra.ZALRIMEX.DAL
+using NormeTra.RHPS.Model;
+using NormeTra.RHPS.DBUtility;
+namespace NormeTra.RHPS.DAL
 {
 	public class PS_RetailChsDAL
 	{

@@ -1,9 +1,9 @@
 using System.Data;
 using System.Data.OleDb;
-using NormeTra.ZALRIMEX.DBUtility;
-using NormeTra.ZALRIMEX.Model;
+using NormeTra.RHPS.DBUtility;
+using NormeTra.RHPS.Model;
 
-namespace NormeTra.ZALRIMEX.DAL
+namespace NormeTra.RHPS.DAL
 {
     /// <summary>
     /// 系统配置表操作类

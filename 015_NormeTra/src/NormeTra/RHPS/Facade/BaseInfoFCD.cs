@@ -1,5 +1,4 @@
 using NormeTra.RHPS.BLL;
-using MDS;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;

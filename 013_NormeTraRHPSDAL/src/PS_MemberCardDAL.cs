@@ -7,11 +7,11 @@ namespace NormeTra.RHPS.DAL
     public class PS_MemberCardDAL
     {
         #region SQL 语句
-        const string SQL_FIND_MEMBER = @"SELECT iif( format(Birthday,'YYYY-MM-DD')='1753-01-01','' ,format(Birthday,'yyyy-m-d')) as Birthday,
-                                                     iif( format(LoginDate,'YYYY-MM-DD')='1753-01-01','' ,format(LoginDate,'yyyy-m-d')) as LoginDate,
-                                                     iif( format(StateChangeDate,'YYYY-MM-DD')='1753-01-01','' ,format(StateChangeDate,'yyyy-m-d')) as StateChangeDate,
-                                                     iif( Sex=0,'女','男') as Sex,
-                                                     iif( CardState=1,'挂失',iif( CardState=2,'注销','正常')) as CardState,
+        const string SQL_FIND_MEMBER = @"SELECT iif( format(MemberCard.Birthday,'YYYY-MM-DD')='1753-01-01','' ,format(MemberCard.Birthday,'yyyy-m-d')) as Birthday,
+                                                     iif( format(MemberCard.LoginDate,'YYYY-MM-DD')='1753-01-01','' ,format(MemberCard.LoginDate,'yyyy-m-d')) as LoginDate,
+                                                     iif( format(MemberCard.StateChangeDate,'YYYY-MM-DD')='1753-01-01','' ,format(MemberCard.StateChangeDate,'yyyy-m-d')) as StateChangeDate,
+                                                     iif( MemberCard.Sex=0,'女','男') as Sex,
+                                                     iif( MemberCard.CardState=1,'挂失',iif( MemberCard.CardState=2,'注销','正常')) as CardState,
                                                      ID,Name,IdentityCard,Telephone,Mobilephone,Address,IsEffective,Cash,Fraction,Discount,Remarks,Worker
                                             FROM MemberCard WHERE Name like @Item1 or  Mobilephone=@Item2 or Telephone=@Item3 or ID=@Item4 or IdentityCard=@Item5";
         const string SQL_INSERT_MC = "INSERT INTO MemberConsumption(CardID,IdentityCard,Fraction,ConsumptionID,Consumption) VALUES(@CardID,@IdentityCard,@Fraction,@ConsumptionID,@Consumption)";

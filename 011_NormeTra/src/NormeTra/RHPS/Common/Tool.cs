@@ -289,6 +289,7 @@ namespace NormeTra.RHPS.Common
         {
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(localFile));
                 using (WebClient client = new WebClient())
                     client.DownloadFile(url, localFile);
                 return true;

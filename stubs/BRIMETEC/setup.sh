@@ -1,0 +1,22 @@
+#!/usr/bin/env bash
+# Sets up the stand-in of the pharmacy management program's (BRIMETEC) single-workstation install on
+# this machine, in the folder given (default ~/BRIMETEC): its database GBHMS_DB/GBHMS_Data.mdb (an
+# SQLite file read through the Jet stand-in, from GBHMS_Data.sql: schema and sample data; an existing
+# one is kept unless --reset), its settings BaseInfo.dll and BRIMETEC.exe.Config, and the registry key
+# HKCU\Software\CalmeVik\BRIMETEC\Setup that the clinic program reads (under ~/.mono/registry).
+# Needs mono-complete (mcs, mono, Mono.Data.Sqlite).
+#   usage: stubs/BRIMETEC/setup.sh [folder] [--reset]
+set -euo pipefail
+here="$(cd "$(dirname "$0")" && pwd)"
+folder="$HOME/BRIMETEC"
+reset=""
+for arg in "$@"; do
+    case "$arg" in
+        --reset) reset="--reset" ;;
+        *) folder="$arg" ;;
+    esac
+done
+work="$(mktemp -d)"
+trap 'rm -rf "$work"' EXIT
+mcs -nologo -nowarn:618 -r:/usr/lib/mono/4.5/Mono.Data.Sqlite.dll -r:System.Data.dll -out:"$work/Setup.exe" "$here/Setup.cs"
+mono "$work/Setup.exe" "$here" "$folder" $reset

@@ -108,7 +108,7 @@ namespace NormeTra.RHPS.Facade
         public string GetNewIDPrescription(bool isMdc)
         {
             string newID = "";
-            string preID = isMdc ? "XR" : "ZR" + DateTime.Now.ToString("yyMMdd") + "0";
+            string preID = (isMdc ? "XR" : "ZR") + DateTime.Now.ToString("yyMMdd") + "0";
             preID = UserLogin.MdcUserID > -1 ? preID += UserLogin.MdcUserID.ToString("00") : preID += "00";
             bool isServer = UserLogin.CurrentPatient.IsServer;
 

@@ -15,6 +15,7 @@ namespace NormeTra.RHPS.Ctrl {
 	using System.Data;
 	using System.Drawing;
 	using System.Windows.Forms;
+	using NormeTra.RHPS.Common;
 
 
 	/// <summary>

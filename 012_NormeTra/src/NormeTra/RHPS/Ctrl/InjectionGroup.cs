@@ -15,6 +15,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using NormeTra.RHPS.BLL;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS.Ctrl
 {

@@ -1558,7 +1558,7 @@ namespace NormeTra.RHPS.Ctrl
 		{
 			try
 			{
-				Bind b = cboMdcChsCode.SelectedItem as Bind;
+				Facade.Bind b = cboMdcChsCode.SelectedItem as Facade.Bind;
 				if (b != null)
 				{
 					if (!this.cboMdcChsCode.DroppedDown)
@@ -1631,7 +1631,7 @@ namespace NormeTra.RHPS.Ctrl
 			{
 				if (e.KeyCode == Keys.Return)
 				{
-					Bind b = cboMdcChsCode.SelectedItem as Bind;
+					Facade.Bind b = cboMdcChsCode.SelectedItem as Facade.Bind;
 					if (b != null)
 					{
 						DataTable tbl = mainFCD.GetPatientInfoByID_G(b.Code);

@@ -660,9 +660,9 @@ namespace NormeTra.RHPS.Ctrl
 
         private void GetFormulae(int id)
         {
-            if (this.aa != null)
+            if (this.SelectChsMdcFormulae != null)
             {
-                this.aa(id.ToString());
+                this.SelectChsMdcFormulae(id.ToString());
             }
             if (Config.IsConnectBRIMETEC)
             {

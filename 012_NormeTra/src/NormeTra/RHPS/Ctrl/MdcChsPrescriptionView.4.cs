@@ -13,9 +13,6 @@ namespace NormeTra.RHPS.Ctrl
 {
     public partial class MdcChsPrescriptionView : UserControl
     {
-        public delegate void MdcPrescriptionRowEnter(object sender, EventArgs e);
-        public delegate void MdcAddPrescriptionHandler(object sender, EventArgs e);
-        public delegate void OpenPageHandler(string id);
 
       #region
         #region 方法
@@ -452,7 +449,7 @@ namespace NormeTra.RHPS.Ctrl
             {
                 if (e.KeyCode == Keys.Return)
                 {
-                    Bind bind = cboMdcChsChsCode.SelectedItem as Bind;
+                    Facade.Bind bind = cboMdcChsChsCode.SelectedItem as Facade.Bind;
                     if (bind!=null)
                     {
                         DataTable tbl = mainFCD.GetPatientInfoByID_G(bind.Code);
@@ -497,7 +494,7 @@ namespace NormeTra.RHPS.Ctrl
         {
             try
             {
-                Bind bind = cboMdcChsChsCode.SelectedItem as Bind;
+                Facade.Bind bind = cboMdcChsChsCode.SelectedItem as Facade.Bind;
                 if (bind != null)
                 {
                     if (!cboMdcChsChsCode.DroppedDown)//当点击时，SelectedIndexChanged会执行2次，就会出现下拉框打不开的现象
@@ -598,9 +595,9 @@ namespace NormeTra.RHPS.Ctrl
 
 
                 }
-                if (y != null)
+                if (PrescriptionAdd != null)
                 {
-                    y(sender, e);
+                    PrescriptionAdd(sender, e);
                 }
                 txtChsMemo.Text = "";
                 txtChsSum.Text = "0.00";
@@ -633,9 +630,9 @@ namespace NormeTra.RHPS.Ctrl
                 pm.Delete(lblChsID.Text);
                 prescriptionInfoBLL.Delete(lblChsID.Text);
 
-                if (y != null)
+                if (PrescriptionAdd != null)
                 {
-                    y(lblChsID.Text, null);
+                    PrescriptionAdd(lblChsID.Text, null);
                 }
                 ClearMedicineChs();
                 if (pagePrescription2.Open() < 1)
@@ -661,9 +658,9 @@ namespace NormeTra.RHPS.Ctrl
 
         private void mdcChsPrescriptionRow1_Enter(object sender, EventArgs e)
         {
-            if (x != null)
+            if (PrescriptionRowEnter != null)
             {
-                x(sender, e);
+                PrescriptionRowEnter(sender, e);
             }
 
         } 
@@ -783,9 +780,9 @@ namespace NormeTra.RHPS.Ctrl
 
         private void pagePrescription2_OpenPage(string id)
         {
-            if (z != null)
+            if (OpenPage != null)
             {
-                z(id);
+                OpenPage(id);
             }
             
         }

@@ -5,13 +5,8 @@
 using System;
 using System.Windows.Forms;
 using NormeTra.RHPS.BLL;
-using NormeTra.RHPS.IFacade;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.Common;
-using NormeTra.RHPS.PayBase.Controls;
-using NormeTra.RHPS.PayBase.Helper;
-using NormeTra.RHPS.PayBase.Model;
-using NormeTra.RHPS.PayBase.RDIService;
 using NormeTra.RHPS.Facade;
 
 

@@ -5,7 +5,6 @@ using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.Common;
-using PayBase;
 
 namespace NormeTra.RHPS.Ctrl
 {
@@ -2084,7 +2083,7 @@ namespace NormeTra.RHPS.Ctrl
             this.txtChsClinicalDiagnosis.FoucLeftContrl = this.txtChsPersonNo;
             this.txtChsClinicalDiagnosis.FoucRightContrl = this.dtpChsPrescriptionDate;
             this.txtChsClinicalDiagnosis.FoucUpContrl = this.txtChsPersonNo;
-            this.txtChsClinicalDiagnosis.IllNameSource = NormeTra.RHPS.Common.IllNameSourceType.YBPTMdcChs;
+            this.txtChsClinicalDiagnosis.IllNameSource = NormeTra.RHPS.Ctrl.IllNameSourceType.YBPTMdcChs;
             this.txtChsClinicalDiagnosis.Location = new System.Drawing.Point(75, 139);
             this.txtChsClinicalDiagnosis.MdcType = 'Z';
             this.txtChsClinicalDiagnosis.Name = "txtChsClinicalDiagnosis";

@@ -1509,7 +1509,7 @@ namespace NormeTra.RHPS.Ctrl
                 this.MedicalInsuranceID = row["MedicalInsuranceID"].ToString();
                 string limitInfo = "";
                 // Insurance price for the drug; limitInfo is filled by the call but not used here.
-                this.YBPrice = YB_Tool.YBPriceLimited(row["MedicalInsuranceID"].ToString(), ref limitInfo);
+                this.YBPrice = YB_Tool.YBPriceLimited(row["MedicalInsuranceID"].ToString(), out limitInfo);
                 // Keeps the stock price so ReComputer and the pay-way choice below can restore it.
                 this.TempPrice = float.Parse(row["OutPrice"].ToString());
                 this.TypeCode = row["TypeCode"].ToString();

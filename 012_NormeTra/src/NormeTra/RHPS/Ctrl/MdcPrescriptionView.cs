@@ -2816,7 +2816,7 @@ namespace NormeTra.RHPS.Ctrl
             {
                 // Only Bind items, as added by the search, act; the placeholder string gives null
                 // and is ignored.
-                Bind bind = this.cboMdcChsCode.SelectedItem as Bind;
+                Facade.Bind bind = this.cboMdcChsCode.SelectedItem as Facade.Bind;
                 if (bind != null)
                 {
                     // Acts only once the list is closed, so moving through the open list loads no
@@ -2914,7 +2914,7 @@ namespace NormeTra.RHPS.Ctrl
                     // Enter on a picked patient loads it exactly as closing the list does; with
                     // nothing picked the search text is cleared and focus returns to the search
                     // box.
-                    Bind bind = this.cboMdcChsCode.SelectedItem as Bind;
+                    Facade.Bind bind = this.cboMdcChsCode.SelectedItem as Facade.Bind;
                     if (bind != null)
                     {
                         DataTable dtPatient = this.mainFCD.GetPatientInfoByID_G(bind.Code);

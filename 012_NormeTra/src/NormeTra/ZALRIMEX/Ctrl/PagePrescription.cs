@@ -4,7 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace NormeTra.ZALRIMEX.Ctrl
+namespace NormeTra.RHPS.Ctrl
 {
     /// <summary>
     /// 翻页组件

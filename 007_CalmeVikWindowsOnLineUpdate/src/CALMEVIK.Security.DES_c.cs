@@ -4,6 +4,7 @@ using System.Text;
 using System.Management;                            //  获取CPU硬件
 using System.Runtime.InteropServices;
 using System.Management.Instrumentation;
+using NormeTra.RHPS.Common;
 
 namespace CalmeVik.Windows.OnLineUpdate
 {

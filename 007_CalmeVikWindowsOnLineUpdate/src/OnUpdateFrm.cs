@@ -342,6 +342,7 @@ namespace CalmeVik.Windows.OnLineUpdate
             return false;
         }
 
+#if MAILCLIENT // 邮件客户端库 CalmeVik.Net.EMail 不在，此路径不编译
         //从邮箱中获取信息
         private bool GetHeadUpdateInfoByEmail()
         {
@@ -370,6 +371,7 @@ namespace CalmeVik.Windows.OnLineUpdate
             }
             return false;
         }
+#endif
 
         //绘制线条
         private void OnUpdateFrm_Paint(object sender, PaintEventArgs e)

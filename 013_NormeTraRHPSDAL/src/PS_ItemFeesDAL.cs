@@ -71,6 +71,7 @@ namespace NormeTra.RHPS.DAL
                             (select Name from BaseInfo where MdsType='C' and NodeType='JS'  and Code=PayWayCode)  as PayWay,
                             (select Worker from ItemFees where ID=FeesID) as Worker,
                             (select PatientName from ItemFees where ID=FeesID) as PatientName,
+                            (select PatientID from ItemFees where ID=FeesID) as PatientID,
                             RetailFees.Price,[Count],Discount,PayDate, MedicalInsuranceID from RetailFees,OutPatientsFees where len(ItemID)<14 and ItemID=Code {0}
                             UNION 
                             select FeesID as ID, Retail.BarCode as Code,
@@ -80,6 +81,7 @@ namespace NormeTra.RHPS.DAL
                             (select Name from BaseInfo where MdsType='C' and NodeType='JS'  and Code=PayWayCode)  as PayWay,
                             (select Worker from ItemFees where ID=FeesID) as Worker,
                             (select PatientName from ItemFees where ID=FeesID) as PatientName,
+                            (select PatientID from ItemFees where ID=FeesID) as PatientID,
                             Retail.OutPrice as Price,Retail.[Count],Retail.Discount,PayDate,
                             (select MedicalInsuranceID  from MdcRoom Where BarCode=Retail.BarCode) as MedicalInsuranceID
                              from RetailFees,Retail where ItemID like 'X%' and ConsumptionID=ItemID  {0}
@@ -91,6 +93,7 @@ namespace NormeTra.RHPS.DAL
                             (select Name from BaseInfo where MdsType='C' and NodeType='JS'  and Code=PayWayCode)  as PayWay,
                             (select Worker from ItemFees where ID=FeesID) as Worker,
                             (select PatientName from ItemFees where ID=FeesID) as PatientName,
+                            (select PatientID from ItemFees where ID=FeesID) as PatientID,
                             RetailChs.OutPrice as Price,RetailChs.[Count],RetailChs.Discount,PayDate,
                             (select MedicalInsuranceID  from MdcChsRoom Where ID=RetailChs.ChsMdcID) as MedicalInsuranceID
                              from RetailFees,RetailChs where ItemID like 'Z%' and ConsumptionID=ItemID  {0}";

@@ -52,11 +52,11 @@ INSERT INTO SysDisposition (ID, KeyCode, Name, [Value]) VALUES
  (6, 'BackUpPath', '备份路径', '');
 
 -- Role 0 and user 0 are the administrator (all rights); user 1 is a pharmacist with role 1.
--- Passwords are kept as typed: administrator empty, pharmacist "1".
+-- Passwords are kept as their hash (SecurityDES.ConvertSecString): administrator empty, pharmacist "1".
 INSERT INTO Role (ID, Name) VALUES (0, '管理员'), (1, '药师');
 INSERT INTO UserInfo (ID, Name, [Password], RoleID, IsEffective, SubjectTypeCode) VALUES
- (0, '管理员', '', 0, -1, '000001'),
- (1, '药师', '1', 1, -1, '000001');
+ (0, '管理员', '1B2M2Y8AsgTpgAmY7PhCfg==', 0, -1, '000001'),
+ (1, '药师', 'BtSWMsncm8tirq75lhK6aw==', 1, -1, '000001');
 INSERT INTO Permission (Code, Name, [Key]) VALUES
  ('0601', '连接诊所', ''), ('0604', '更新价格', ''), ('0608', '诊所收费', ''), ('0610', '诊所开方', ''), ('0616', '共享病历', '');
 INSERT INTO RolePermission (RoleID, Code) VALUES (1, '0601'), (1, '0608'), (1, '0610');

@@ -6,22 +6,36 @@ using Xunit;
 
 namespace RHPS.Tests.Common
 {
+    [Collection("Ctrl")]   // with the other tests that use the settings file, the registry and the static connections
     public class CommonTests
     {
         [Fact]
         public void SysConfigSavesAndLoadsThePrescriptionSettings()
         {
-            SysConfig.MdcChsUseCount = 7;
-            SysConfig.IsMdcChs = false;
-            SysConfig.ExamineDoctor = "张三";
-            SysConfig.Save();
-            SysConfig.MdcChsUseCount = 10;
-            SysConfig.IsMdcChs = true;
-            SysConfig.ExamineDoctor = "";
-            SysConfig.Load();
-            Assert.Equal(7, SysConfig.MdcChsUseCount);
-            Assert.False(SysConfig.IsMdcChs);
-            Assert.Equal("张三", SysConfig.ExamineDoctor);
+            int count = SysConfig.MdcChsUseCount;
+            bool isMdcChs = SysConfig.IsMdcChs;
+            string doctor = SysConfig.ExamineDoctor;
+            try
+            {
+                SysConfig.MdcChsUseCount = 7;
+                SysConfig.IsMdcChs = false;
+                SysConfig.ExamineDoctor = "张三";
+                SysConfig.Save();
+                SysConfig.MdcChsUseCount = 10;
+                SysConfig.IsMdcChs = true;
+                SysConfig.ExamineDoctor = "";
+                SysConfig.Load();
+                Assert.Equal(7, SysConfig.MdcChsUseCount);
+                Assert.False(SysConfig.IsMdcChs);
+                Assert.Equal("张三", SysConfig.ExamineDoctor);
+            }
+            finally
+            {
+                SysConfig.MdcChsUseCount = count;
+                SysConfig.IsMdcChs = isMdcChs;
+                SysConfig.ExamineDoctor = doctor;
+                SysConfig.Save();
+            }
         }
 
         [Fact]

@@ -14,6 +14,7 @@ using NormeTra.RHPS.Model;
 using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Ctrl;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS
 {

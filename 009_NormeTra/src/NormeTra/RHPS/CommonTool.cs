@@ -1,5 +1,4 @@
 using System;
-using RHPS_Model;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -7,13 +6,12 @@ using Microsoft.Win32;
 using System.Drawing;
 using System.IO;
 using System.Xml.Serialization;
-using CCommonCtrl;
 using System.Drawing.Printing;
 using NormeTra.MIRIVEX.Talking;
 using NormeTra.MIRIVEX.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
-using RHPS_Facade;
+using NormeTra.RHPS.Common;
 
 namespace NormeTra.RHPS
 {

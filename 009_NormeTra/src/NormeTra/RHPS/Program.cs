@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
-using CCommonCtrl;
 using System.Security.Principal;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.BLL;
@@ -104,7 +103,7 @@ namespace NormeTra.RHPS
                
         }
 
-        private static void SetUserLogin(Users users)
+        internal static void SetUserLogin(Users users)
         {
             if (users.ID > 0)
             {

@@ -5,8 +5,6 @@ using NormeTra.MIRIVEX.Ctrl;
 using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Ctrl;
-using RHPS_Ctrl;
-using RHPS_Common;
 using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.RHPS.Model;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing.Printing;
 
 using System.Windows.Forms;
-using CCommCtrl;
 using NormeTra.MIRIVEX.Net;
 using NormeTra.MIRIVEX.Talking;
 using NormeTra.Net.Unit;
@@ -15,6 +14,7 @@ using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Model;
 
 using Newtonsoft.Json.Linq;
+using Bind = NormeTra.RHPS.Facade.Bind;
 
 namespace NormeTra.RHPS
 {

@@ -10,6 +10,7 @@ using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Model;
 using CalmeVik.CSharp.Ctrl;
 using System.Data;
+using Bind = NormeTra.RHPS.Facade.Bind;
 
 namespace NormeTra.RHPS
 {
@@ -319,7 +320,7 @@ namespace NormeTra.RHPS
             dgvInfos.Rows[index].Cells["PeopleDiscount"].Value = "100";
             dgvInfos.Rows[index].Cells["IsMemberDiscount"].Value = curRow["IsMemberDiscount"];
             string xjfs = "";
-            dgvInfos.Rows[index].Cells["YBPrice"].Value = YB_Tool.YBPriceLimited(curRow["MedicalInsuranceID"].ToString(),ref xjfs);
+            dgvInfos.Rows[index].Cells["YBPrice"].Value = YB_Tool.YBPriceLimited(curRow["MedicalInsuranceID"].ToString(),out xjfs);
             dgvInfos.Rows[index].Cells["XJFS"].Value = xjfs;
             dgvInfos.Rows[index].Cells["TempPrice"].Value = curRow["Price"];
             SaveHC_FeesRow(dgvInfos.Rows[index]);

@@ -19,7 +19,6 @@ using NormeTra.RHPS.Facade;
 using NormeTra.BRIMETEC.Model;
 using NormeTra.BRIMETEC.PayBase;
 using NormeTra.MIRIVEX.Ctrl;
-using NormeTra.RHPS.Repost;
 using Newtonsoft.Json;
 using NormeTra.BRIMETEC.PayBase.Billing;
 namespace NormeTra.RHPS

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using FastReport;
 using NormeTra.Net.Unit;
-using RHPS_BLL;
-using RHPS_Model;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.MIRIVEX.Talking;
-using NormeTra.MIRIVEX.Updates;
 
 
 namespace NormeTra.RHPS

@@ -1,24 +1,17 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Login;
-using BaseInter;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.BLL;
-using NormeTra.BRIMETEC.BLL;
 using NormeTra.BRIMETEC.Model;
-using NormeTra.GBMMM.Ctrl;
 using Tool = NormeTra.RHPS.Common.Tool;
-using CallDLL = NormeTra.RHPS.Common.CallDLL;
 
 namespace NormeTra.RHPS
 {
     public partial class frmMain : Form
     {
-        private NormeTra.MIRIVEX.Ctrl.ChatListItem historyGroup;
-
         /// <summary>
         /// 注销历史对话
         /// </summary>

@@ -19,6 +19,7 @@ using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Model;
+using Bind = NormeTra.RHPS.Facade.Bind;
 
 
 namespace NormeTra.RHPS
@@ -401,7 +402,7 @@ namespace NormeTra.RHPS
 
                 foreach(Model.Medicine curMdc in curPrescription.MedicineDetail)
                 {
-                    BRIMETEC.Model.Medicine mdc = mdcList.Where(m => m.PrescriptionDetailID == curMdc.ID).FirstOrDefault();
+                    BRIMETEC.Model.Medicine mdc = mdcList.Where(m => m.ID == curMdc.ID).FirstOrDefault();
                     curMdc.OutPrice = mdc.Price;
                     this.prescriptionMedicineBLL.Update(curPrescription.PrescriptionID, curMdc.ID, curMdc.OutPrice);
                 }
@@ -426,7 +427,7 @@ namespace NormeTra.RHPS
 
                 foreach (Model.ChineseMedicine curMdc in curPrescription.ChineseMedicineDetail)
                 {
-                    BRIMETEC.Model.ChineseMedicine mdc = mdcList.Where(m => m.PrescriptionDetailID == curMdc.ID).FirstOrDefault();
+                    BRIMETEC.Model.ChineseMedicine mdc = mdcList.Where(m => m.ID == curMdc.ID).FirstOrDefault();
                     curMdc.OutPrice = mdc.Price;
                     prescriptionMedicineBLL.Update(curPrescription.PrescriptionID, curMdc.ID, curMdc.OutPrice);
                 }
@@ -467,7 +468,7 @@ namespace NormeTra.RHPS
             try
             {
                 Report rpt = new Report();
-                Config.UIStyle = FastReport.Utils.UIStyle.Office2010Silver;
+                FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2010Silver;
                 List<FeesTicket> tickets = new List<FeesTicket>();
                 tickets.Add(feesTicket);
                 rpt.RegisterData(tickets, "FeesTicket");

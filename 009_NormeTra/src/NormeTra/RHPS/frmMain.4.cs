@@ -16,7 +16,6 @@ using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.MIRIVEX.Talking;
-using Login;
 using NormeTra.MIRIVEX.Net;
 
 namespace NormeTra.RHPS

@@ -8,9 +8,6 @@ using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.Net.Unit;
-using NormeTra.RHPS.Facade.Online;
-using NormeTra.RHPS.View;
-using NormeTra.RHPS.Ctrl.Chinese;
 
 namespace NormeTra.RHPS
 {
@@ -138,10 +135,10 @@ namespace NormeTra.RHPS
             dgvDelay.Columns.Add(column4);
 
             DataGridViewLinkColumn linkGet = new DataGridViewLinkColumn();
-            linkGet.Text = "取单";
             linkGet.Name = "Get";
             linkGet.HeaderText = " ";
             dgvDelay.Columns.Add(linkGet);
+            linkGet.Text = "取单";
 
             ColumnGridDataDelaySort();
         }

@@ -10,7 +10,6 @@ using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.Facade;
 using NormeTra.Net.Unit;
-using Exceptions;
 using MessageBox = NormeTra.MIRIVEX.Ctrl.PopupMessageBox;
 using System.ComponentModel.Design;
 using NormeTra.BRIMETEC.PayBase;

@@ -8,10 +8,8 @@ using NormeTra.RHPS.Common;
 using System.Data.Common;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.RHPS.Ctrl;
-using NormeTra.RHPS.Login;
 using NormeTra.MIRIVEX.Ctrl;
 using CalmeVik.Windows.OnLineUpdate;
-using NormeTra.RHPS.CommonCtrl;
 using System.IO.IsolatedStorage;
 
 namespace NormeTra.RHPS

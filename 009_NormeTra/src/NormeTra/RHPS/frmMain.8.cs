@@ -9,17 +9,13 @@ using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.RHPS.Facade;
 using NormeTra.RHPS.Model;
-using NormeTra.RHPS.Model.Enums;
 using NormeTra.RHPS.Windows.BaseInter;
 using FastReport;
 using FastReport.Data;
 using NormeTra.RHPS.Windows.Login;
-using CCommonCtrl;
-using AppLog;
 using NormeTra.MIRIVEX.Ctrl;
 using NormeTra.MIRIVEX.Net;
 using NormeTra.MIRIVEX.Talking;
-using OnLineUpdate;
 
 namespace NormeTra.RHPS
     {

@@ -16,6 +16,7 @@ using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.BRIMETEC.PayBase;
+using Bind = NormeTra.RHPS.Facade.Bind;
 
 namespace NormeTra.RHPS
 {

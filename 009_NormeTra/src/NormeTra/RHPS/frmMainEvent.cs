@@ -4,25 +4,14 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using NormeTra.Login;
 using NormeTra.RHPS.Model;
 using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.Windows.BaseInter;
-using NormeTra.RHPS.Windows.IRecrod;
-using NormeTra.RHPS.Windows.MedMous;
-using NormeTra.RHPS.Windows.SafetyMR;
-using NormeTra.RHPS.Windows.BaseInter.Charge;
 
 using FastReport;
 
 using NormeTra.Net.Unit;
-using NormeTra.RHPS.Utility;
-using NormeTra.RHPS.Windows.BaseInter.UserRight;
-using NormeTra.DBserver;
-using OnLineUpdate;
-using NormeTra.RHPS.Windows.Exchange;
-using NormeTra.RHPS.DataBase;
 using Newtonsoft.Json;
 
 namespace NormeTra.RHPS

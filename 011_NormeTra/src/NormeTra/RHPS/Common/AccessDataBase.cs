@@ -2,10 +2,11 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Data;
-using CalmeVik.RHPS.DBUtility;
+using NormeTra.RHPS.DBUtility;
 using System.Data.OleDb;
+using ICSharpCode.SharpZipLib.Zip;
 
-namespace CalmeVik.RHPS.Common
+namespace NormeTra.RHPS.Common
 {
     /// <summary>
     /// access数据库压缩
@@ -277,6 +278,90 @@ namespace CalmeVik.RHPS.Common
         }
 
         #endregion
+
+        /// <summary>
+        /// 网盘备份最多保留的备份文件数
+        /// </summary>
+        private const int NET_DISK_BACKUP_MAX = 30;
+
+        /// <summary>
+        /// 备份目录不存在时创建；备份文件已满时删除最早的备份，留出当天备份的位置
+        /// </summary>
+        public static void CheckNetDiskBackUpFull(string backPath)
+        {
+            if (!Directory.Exists(backPath))
+            {
+                Directory.CreateDirectory(backPath);
+            }
+            FileInfo[] files = new DirectoryInfo(backPath).GetFiles("RHPS_DB*.zip");
+            Array.Sort(files, (a, b) => a.LastWriteTime.CompareTo(b.LastWriteTime));
+            for (int i = 0; i <= files.Length - NET_DISK_BACKUP_MAX; i++)
+            {
+                files[i].Delete();
+            }
+        }
+
+        /// <summary>
+        /// 把数据库压缩备份到网盘目录，每天一个文件
+        /// </summary>
+        public void BackUpZipNetDisk(string backPath)
+        {
+            string zipFile = Path.Combine(backPath, "RHPS_DB" + DateTime.Now.ToString("yyyyMMdd") + ".zip");
+            using (FileStream src = new FileStream(DataPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(zipFile)))
+            {
+                zip.PutNextEntry(new ZipEntry(Path.GetFileName(DataPath)));
+                src.CopyTo(zip);
+                zip.CloseEntry();
+            }
+        }
+
+        /// <summary>
+        /// 旧版本数据导入：把所选数据库中与当前数据库同名的表、同名的列追加到当前数据库，已有的记录跳过
+        /// </summary>
+        public void ImportOld_DB(Form form)
+        {
+            OpenFileDialog ofd = new OpenFileDialog();
+            ofd.Filter = "旧版本数据库(*.mdb)|*.mdb";
+            if (ofd.ShowDialog(form) != DialogResult.OK) return;
+            int count = 0;
+            object[] restrict = new Object[] { null, null, null, "TABLE" };
+            using (OleDbConnection oldConn = new OleDbConnection(string.Format(CONN_STR, ofd.FileName, "<db-password>")))
+            using (OleDbConnection conn = new OleDbConnection(string.Format(CONN_STR, DataPath, "<db-password>")))
+            {
+                oldConn.Open();
+                conn.Open();
+                DataTable oldTables = oldConn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrict);
+                foreach (DataRow table in conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, restrict).Rows)
+                {
+                    string name = table["TABLE_NAME"].ToString();
+                    if (oldTables.Select("TABLE_NAME='" + name + "'").Length == 0) continue;
+                    DataTable cur = new DataTable();
+                    new OleDbDataAdapter("select * from [" + name + "] where 1=0", conn).Fill(cur);
+                    DataTable old = new DataTable();
+                    new OleDbDataAdapter("select * from [" + name + "]", oldConn).Fill(old);
+                    string cols = "", values = "";
+                    foreach (DataColumn c in old.Columns)
+                    {
+                        if (!cur.Columns.Contains(c.ColumnName)) continue;
+                        cols += (cols == "" ? "[" : ",[") + c.ColumnName + "]";
+                        values += (values == "" ? "?" : ",?");
+                    }
+                    if (cols == "") continue;
+                    foreach (DataRow row in old.Rows)
+                    {
+                        OleDbCommand cmd = new OleDbCommand("insert into [" + name + "](" + cols + ") values(" + values + ")", conn);
+                        foreach (DataColumn c in old.Columns)
+                        {
+                            if (cur.Columns.Contains(c.ColumnName)) cmd.Parameters.AddWithValue("@" + c.ColumnName, row[c]);
+                        }
+                        try { count += cmd.ExecuteNonQuery(); }
+                        catch (OleDbException) { }
+                    }
+                }
+            }
+            MessageBox.Show(string.Format("旧版本数据导入完毕，共导入 {0} 条记录！", count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
 
         /// <summary>
         /// 该文件(夹)是否存在,不存在创建..

@@ -1,0 +1,179 @@
+using System;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using NormeTra.RHPS;
+using NormeTra.RHPS.BLL;
+using NormeTra.RHPS.Common;
+using NormeTra.RHPS.Ctrl;
+using NormeTra.RHPS.DBUtility;
+using NormeTra.RHPS.Facade;
+using NormeTra.RHPS.Model;
+using RHPS.Tests.Data;
+using Xunit;
+
+namespace RHPS.Tests.Main
+{
+    /// <summary>The start (SplashFrm) and the main window on fresh test databases.</summary>
+    [Collection("Ctrl")]
+    public class MainTests
+    {
+        // Window code runs on its own STA thread, so a message box it opens fails the test instead of hanging the run;
+        // the thread has the Chinese culture the program is written for (it parses dates such as "26-12-21").
+        private static void OnUiThread(Action action)
+        {
+            Exception error = null;
+            Thread thread = new Thread(() => { try { action(); } catch (Exception ex) { error = ex; } });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.CurrentCulture = new CultureInfo("zh-CN");
+            thread.IsBackground = true;
+            thread.Start();
+            if (!thread.Join(60000)) throw new TimeoutException("the window waits for a dialog");
+            if (error != null) throw new Exception(error.Message, error);
+        }
+
+        private static T Field<T>(frmMain frm, string name)
+        {
+            return (T)typeof(frmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+        }
+
+        private static void Call(frmMain frm, string name, params object[] args)
+        {
+            typeof(frmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
+        }
+
+        // The pharmacy program installed in a temp folder (registry key and settings file) on a fresh pharmacy database;
+        // the local admin is bound to its pharmacist with the given stored password. Logs in, then puts the machine's key back.
+        private static void LoginWithPharmacy(string pharmacyPassword)
+        {
+            JetDatabases.Pharmacy();
+            string db = PS_DB.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length);
+            string dir = Path.GetDirectoryName(db) + Path.DirectorySeparatorChar;
+            File.WriteAllText(dir + "BaseInfo.dll", "<configuration><DataPath>" + db + "</DataPath>"
+                + "<StringConnect>Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password={1}</StringConnect></configuration>");
+            UsersRHPSBLL.Instance.SaveMdcUser(1, "药师", pharmacyPassword);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
+            {
+                string[] names = { "Path", "Version", "DBVersion", "VersionType" };
+                object[] saved = Array.ConvertAll(names, n => key.GetValue(n));
+                try
+                {
+                    key.SetValue("Path", dir);
+                    key.SetValue("Version", "3.0");
+                    key.SetValue("DBVersion", "3.0");
+                    key.SetValue("VersionType", "Person");
+                    Assert.True(SplashFrm.Login("admin", ""));
+                }
+                finally
+                {
+                    for (int i = 0; i < names.Length; i++)
+                    {
+                        if (saved[i] == null) key.DeleteValue(names[i], false); else key.SetValue(names[i], saved[i]);
+                    }
+                }
+            }
+        }
+
+        // Without the medical-record pages a new visit starts on the prescription tabs.
+        private static frmMain NewMainWindow()
+        {
+            SysConfig.IsMedicalRecord = false;
+            SysConfig.Save();
+            return new frmMain();
+        }
+
+        [Fact]
+        public void LoginChecksTheUserAndPassword()
+        {
+            JetDatabases.Local();
+            Assert.False(SplashFrm.Login("admin", "1"));
+            Assert.False(SplashFrm.Login("nobody", ""));
+            Assert.True(SplashFrm.Login("admin", ""));
+            Assert.Equal("admin", UserLogin.LoginName);
+        }
+
+        [Fact]
+        public void LoginLinksToTheInstalledPharmacyWithTheBoundUsersRights()
+        {
+            JetDatabases.Local();
+            LoginWithPharmacy(SecurityDES.ConvertSecString("1"));
+            Assert.True(Config.IsConnectBRIMETEC);
+            Assert.Equal("药师", UserLogin.MdcUserName);
+            Assert.True(BRIMETEC_DB.IsUserPay);
+
+            LoginWithPharmacy("wrong");
+            Assert.False(Config.IsConnectBRIMETEC);
+        }
+
+        [Fact]
+        public void TheMainWindowOpensWithItsTreesAndTodaysPatients()
+        {
+            JetDatabases.Local();
+            new PatientInfoBLL().Insert(new PatientInfo { ID = "P0001", Name = "张三", AgeUnit = "岁", Age = 30, LoginDate = DateTime.Now.Date, Nation = "汉族", PersonID = "", HealthyID = "", Address = "", Telephone = "" });
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = NewMainWindow();
+                Assert.NotEmpty(Field<TreeView>(frm, "tvwMdcMoublePrescription").Nodes);
+                Assert.NotEmpty(Field<TreeView>(frm, "tvwMdcChsMoublePrescription").Nodes);
+                Assert.Equal("共 1 个", Field<Label>(frm, "lblTodayMsg").Text);
+            });
+        }
+
+        // A new visit on the given prescription tab of a new main window, for the patient 张三.
+        private static frmMain NewVisit(string tab)
+        {
+            frmMain frm = NewMainWindow();
+            Field<TabControl>(frm, "tbcPrescription").SelectedTab = Field<TabPage>(frm, tab);
+            Call(frm, "tsbNew_Click", null, null);
+            return frm;
+        }
+
+        [Fact]
+        public void ANewVisitWithAWesternPrescriptionIsSavedAndReopened()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = NewVisit("tbpMdcPrescription");
+                MdcPrescriptionView view = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                view.txtName.Text = "张三";
+                view.mdcPrescriptionRow1.NameMdc = "阿莫西林胶囊";
+                view.mdcPrescriptionRow1.Count = "2";
+                view.mdcPrescriptionRow1.MdcSum = 7f;
+                Call(frm, "SaveAll", false);
+                string id = view.lblID.Text;
+                Assert.Equal("共 1 个", Field<Label>(frm, "lblTodayMsg").Text);
+
+                view.ClearText();
+                view.OpenPrescription(id);
+                Assert.Equal("张三", view.txtName.Text);
+                Assert.Equal("阿莫西林胶囊", view.mdcPrescriptionRow1.NameMdc);
+            });
+        }
+
+        [Fact]
+        public void AChinesePrescriptionIsSaved()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = NewVisit("tbpMdcChsPrescription");
+                MdcChsPrescriptionView view = Field<MdcChsPrescriptionView>(frm, "mdcChsPrescriptionView1");
+                view.txtChsName.Text = "张三";
+                MdcChsPrescriptionRow herb = (MdcChsPrescriptionRow)view.Controls.Find("mdcChsPrescriptionRow1", true)[0];
+                herb.NameMdc = "甘草";
+                herb.Count = "6";
+                Call(frm, "SaveAll", false);
+                DataTable herbs = new PrescriptionChineseMedicineBLL().GetPrescriptionMedicineByID(view.lblChsID.Text);
+                Assert.Equal("甘草", herbs.Rows[0]["Name"]);
+            });
+        }
+    }
+}

@@ -48,7 +48,7 @@ namespace NormeTra.RHPS
             lblTitle.Font = new Font(Font.FontFamily, 16F, FontStyle.Bold);
             lblTitle.Location = new Point(20, 15);
             lblTitle.Size = new Size(340, 35);
-            lblTitle.Text = "好好医医生端";
+            lblTitle.Text = "医生端";
             lblUser.Location = new Point(60, 70);
             lblUser.Size = new Size(60, 20);
             lblUser.Text = "用户名";
@@ -132,7 +132,7 @@ namespace NormeTra.RHPS
             {
                 lblMsg.Text = "";
                 CommonTool.GetRegeditValue();
-                lblTitle.Text = "好好医医生端V" + CommonTool.Version;
+                lblTitle.Text = "医生端V" + CommonTool.Version;
                 AccessSQLHelper.ConnectDB();
                 foreach (DataRow row in UsersRHPSBLL.Instance.GetUser().Rows)
                 {

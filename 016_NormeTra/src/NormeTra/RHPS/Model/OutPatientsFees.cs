@@ -13,4 +13,10 @@ namespace NormeTra.RHPS.Model
         public string TypeCode;
         public bool IsMemberDiscount = false;
     }
+
+    public class OutPatientsFeeView : OutPatientsFees
+    {
+        public string SubjectStudio;
+        public string Type;
+    }
 }

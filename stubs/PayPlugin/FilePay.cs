@@ -1,9 +1,10 @@
 /*
  * Stand-in insurance payment plug-in: the insurance vendors' plug-ins and their card readers are
- * not to be had. The card reader reads the card from the text file <SysSetupPath>\PayDLL\YBCard.txt,
- * one MedicareCardInfo member a line as Name=Value (CardID=…, Name=…, Sex=男, Age=…, PersonID=…,
- * Nation=…, Address=…, Related=本人 …); no file means no card. Settlement is a billing service and
- * always answers unpaid. Card tab and menu are plain.
+ * not to be had. The card reader reads the card from the text file <SysSetupPath>\YBCard.txt (not in
+ * PayDLL\, where a file would make the program look for its plug-ins there), one MedicareCardInfo
+ * member a line as Name=Value (CardID=…, Name=…, Sex=男, Age=…, PersonID=…, Nation=…, Address=…,
+ * Related=本人 …); members the file leaves out read as blank, as from a card; no file means no card.
+ * Settlement is a billing service and always answers unpaid. Card tab and menu are plain.
  */
 using System.Collections.Generic;
 using System.IO;
@@ -58,7 +59,7 @@ namespace NormeTra.BRIMETEC.FilePay
         /// </summary>
         public string CardFilePath
         {
-            get { return Path.Combine(SysSetupPath ?? "", "PayDLL", "YBCard.txt"); }
+            get { return Path.Combine(SysSetupPath ?? "", "YBCard.txt"); }
         }
 
         public override void Init(string version)
@@ -94,6 +95,10 @@ namespace NormeTra.BRIMETEC.FilePay
             MedicareCardInfo card = new MedicareCardInfo();
             if (File.Exists(CardFilePath))
             {
+                foreach (PropertyInfo member in typeof(MedicareCardInfo).GetProperties())
+                {
+                    member.SetValue(card, "");
+                }
                 foreach (string line in File.ReadAllLines(CardFilePath))
                 {
                     int i = line.IndexOf('=');

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Configuration;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
@@ -13,18 +13,22 @@ using Newtonsoft.Json.Linq;
 using NormeTra.MIRIVEX.Ctrl;
 using NormeTra.MIRIVEX.Protocol.Data;
 using NormeTra.MIRIVEX.Talking;
+using NormeTra.RHPS;
+using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Common;
+using RHPS.Tests.Data;
+using RHPS.Tests.Main;
 using Xunit;
 
 namespace RHPS.Tests.Chat
 {
     /// <summary>
-    /// Runs the chat stand-in (stubs/ChatServer) on free loopback ports for the chat tests.
+    /// Runs the chat stand-in (stubs/ChatServer) for the chat tests on the loopback ports of their settings (App.config).
     /// </summary>
     public class ChatServerFixture : IDisposable
     {
-        public readonly int Port = FreePort();
-        public readonly int HttpPort = FreePort();
+        public readonly int Port = int.Parse(ConfigurationManager.AppSettings["MIRIVEXServerPort"]);
+        public readonly int HttpPort = new Uri(ConfigurationManager.AppSettings["MIRIVEXFileServer"]).Port;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "rhps-chat-" + Guid.NewGuid().ToString("N"));
         private Process server;
 
@@ -60,22 +64,11 @@ namespace RHPS.Tests.Chat
 
         public TalkClient Client(bool isDoctor)
         {
-            TalkClient client = new TalkClient(isDoctor);
-            client.ServerPort = Port;
-            client.FileServer = "http://127.0.0.1:" + HttpPort + "/";
-            return client;
-        }
-
-        private static int FreePort()
-        {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
+            return new TalkClient(isDoctor);
         }
     }
 
+    [Collection("Ctrl")]
     public class ChatTests : IClassFixture<ChatServerFixture>
     {
         private readonly ChatServerFixture server;
@@ -104,6 +97,42 @@ namespace RHPS.Tests.Chat
             TalkClient patient = server.Client(false);
             Assert.True(patient.Login(id, name, 100001), patient.ErrorMessage);
             return patient;
+        }
+
+        // The main window's timer takes in what its chat client has received, until the condition holds.
+        private static void TimerTicksUntil(frmMain frm, Func<bool> done)
+        {
+            for (int i = 0; i < 100 && !done(); i++)
+            {
+                Thread.Sleep(100);
+                MainTests.Call(frm, "timerMsgArrived_Tick", null, null);
+            }
+        }
+
+        [Fact]
+        public void APatientsMessageToTheDoctorsOpenChatIsStoredByTheMainWindow()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            MainTests.OnUiThread(() =>
+            {
+                frmMain frm = new frmMain();
+                MainTests.Field<TextBox>(frm, "txtLoginName").Text = "doctor";
+                MainTests.Field<TextBox>(frm, "txtLoginPwd").Text = "123456";
+                MainTests.Call(frm, "btnConnect_Click", null, null);
+                TalkClient patient = Patient(200005, "孙七");
+                ChatListItem online = MainTests.Field<ChatListBox>(frm, "chatListBox1").Items[0];
+                TimerTicksUntil(frm, () => online.SubItems.Count > 0);
+                MainTests.Call(frm, "chatListBox1_DoubleClickSubItem", null, online.SubItems[0]);
+                Assert.Same(MainTests.Field<TabPage>(frm, "tbpMessage"), MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab);
+
+                Assert.True(patient.SendMessage(200005, 270101, "还咳嗽"));
+                DataTable stored = null;
+                TimerTicksUntil(frm, () => (stored = new MessageDetailBLL().GetMessageDetail("100001", "200005", "", 20)).Rows.Count > 0);
+                Assert.Equal("还咳嗽", stored.Rows[0]["MessageInfo"]);
+                patient.LoginOut();
+                MainTests.Call(frm, "btnLoginOut_Click", null, null);
+            });
         }
 
         [Fact]

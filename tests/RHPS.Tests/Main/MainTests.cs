@@ -2,10 +2,12 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using NormeTra.Ctrl.SM;
 using NormeTra.RHPS;
 using NormeTra.RHPS.BLL;
 using NormeTra.RHPS.Common;
@@ -24,7 +26,7 @@ namespace RHPS.Tests.Main
     {
         // Window code runs on its own STA thread, so a message box it opens fails the test instead of hanging the run;
         // the thread has the Chinese culture the program is written for (it parses dates such as "26-12-21").
-        private static void OnUiThread(Action action)
+        internal static void OnUiThread(Action action)
         {
             Exception error = null;
             Thread thread = new Thread(() => { try { action(); } catch (Exception ex) { error = ex; } });
@@ -36,19 +38,19 @@ namespace RHPS.Tests.Main
             if (error != null) throw new Exception(error.Message, error);
         }
 
-        private static T Field<T>(frmMain frm, string name)
+        internal static T Field<T>(frmMain frm, string name)
         {
             return (T)typeof(frmMain).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
         }
 
-        private static void Call(frmMain frm, string name, params object[] args)
+        internal static void Call(frmMain frm, string name, params object[] args)
         {
             typeof(frmMain).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, args);
         }
 
         // The pharmacy program installed in a temp folder (registry key and settings file) on a fresh pharmacy database;
         // the local admin is bound to its pharmacist with the given stored password. Logs in, then puts the machine's key back.
-        private static void LoginWithPharmacy(string pharmacyPassword)
+        internal static void LoginWithPharmacy(string pharmacyPassword)
         {
             JetDatabases.Pharmacy();
             string db = PS_DB.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length);
@@ -173,6 +175,40 @@ namespace RHPS.Tests.Main
                 Call(frm, "SaveAll", false);
                 DataTable herbs = new PrescriptionChineseMedicineBLL().GetPrescriptionMedicineByID(view.lblChsID.Text);
                 Assert.Equal("甘草", herbs.Rows[0]["Name"]);
+            });
+        }
+
+        [Fact]
+        public void FeesOfASavedWesternPrescriptionChargedInCashAreRecordedInThePharmacy()
+        {
+            JetDatabases.Local();
+            LoginWithPharmacy(SecurityDES.ConvertSecString("1"));
+            OnUiThread(() =>
+            {
+                frmMain frm = NewVisit("tbpMdcPrescription");
+                MdcPrescriptionView view = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                view.txtName.Text = "张三";
+                view.AddRowData("6901234500011");
+                Call(frm, "SaveAll", false);
+                // The cashier takes the amount due in the cash dialog that the payment opens.
+                System.Windows.Forms.Timer cashier = new System.Windows.Forms.Timer { Interval = 100 };
+                cashier.Tick += delegate
+                {
+                    foreach (PayCash pay in Application.OpenForms.OfType<PayCash>().ToList())
+                    {
+                        ((Button)pay.Controls.Find("btnOK", false)[0]).PerformClick();
+                    }
+                };
+                cashier.Start();
+                Call(frm, "btnPaying_Click", null, null);
+                cashier.Stop();
+
+                string id = view.lblID.Text;
+                Assert.Equal(new object[] { id, 12f }, PS_DB.ExecuteDataTable("select ID, RealPay from Consumption").Rows[0].ItemArray);
+                Assert.Equal(new object[] { id, "000001", 12f }, PS_DB.ExecuteDataTable("select ConsumptionID, PayWay, Pay from ConsumptionPay").Rows[0].ItemArray);
+                Assert.Equal(new object[] { id, "6901234500011", 1 }, PS_DB.ExecuteDataTable("select ConsumptionID, BarCode, [Count] from Retail").Rows[0].ItemArray);
+                Assert.Equal(99, PS_DB.ExecuteDataTable("select BarCode, [Count] from MdcBatch").Select("BarCode='6901234500011'")[0]["Count"]);
+                Assert.Empty(new PrescriptionInfoBLL().UnPayedPrescription(UserLogin.CurrentPatient.PaientID, DateTime.Now).Rows);
             });
         }
     }

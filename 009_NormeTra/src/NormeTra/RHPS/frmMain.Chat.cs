@@ -50,6 +50,7 @@ namespace NormeTra.RHPS
             chatListBox1.Items.Clear();
             chatListBox1.Items.Add(onLineGroup);
             chatListBox1.Items.Add(historyGroup);
+            tbcPrescription.TabPages.Add(tbpMessage);
             chatMessageBox1.SetDoctorPhoto(UserLogin.MIRIVEXUserSex);
             chatMessageBox1.OnReSend += delegate(string msgID, string msg) { SendText(msgID, msg); };
             chatMessageBox1.OnLoadMore += new ChatMessageBox.LoadMoreHandler(chatMessageBox1_OnLoadMore);
@@ -334,8 +335,15 @@ namespace NormeTra.RHPS
                 messageDetailBLL.Insert(msg);
                 if (msg.SuffererID == chatMessageBox1.SuffererID && tbcPrescription.SelectedTab == tbpMessage)
                 {
-                    ShowMessage(msg, false);
-                    chatMessageBox1.PlaySound();
+                    try
+                    {
+                        ShowMessage(msg, false);
+                        chatMessageBox1.PlaySound();
+                    }
+                    catch (Exception ex)
+                    {
+                        NetLog.WriteSystemLog(LogLevel.Error, "timerMsgArrived_Tick:" + ex.Message);
+                    }
                 }
                 else
                 {
@@ -388,15 +396,22 @@ namespace NormeTra.RHPS
             {
                 return;
             }
-            chatMessageBox1.ReOpen();
-            DataTable dt = messageDetailBLL.GetMessageDetail(UserLogin.DoctorID.ToString(), chatMessageBox1.SuffererID, "", HISTORY_COUNT);
-            for (int i = dt.Rows.Count - 1; i >= 0; i--)
+            try
             {
-                ShowMessage(ToMessageDetail(dt.Rows[i]), true);
+                chatMessageBox1.ReOpen();
+                DataTable dt = messageDetailBLL.GetMessageDetail(UserLogin.DoctorID.ToString(), chatMessageBox1.SuffererID, "", HISTORY_COUNT);
+                for (int i = dt.Rows.Count - 1; i >= 0; i--)
+                {
+                    ShowMessage(ToMessageDetail(dt.Rows[i]), true);
+                }
+                if (dt.Rows.Count >= HISTORY_COUNT)
+                {
+                    chatMessageBox1.LoadMoreShow();
+                }
             }
-            if (dt.Rows.Count >= HISTORY_COUNT)
+            catch (Exception ex)
             {
-                chatMessageBox1.LoadMoreShow();
+                NetLog.WriteSystemLog(LogLevel.Error, "LoadHistoryMessage:" + ex.Message);
             }
             msgNotRead.RemoveAll(m => m.SuffererID == chatMessageBox1.SuffererID);
             chatListBox1.HasTwinkle = msgNotRead.Count > 0;

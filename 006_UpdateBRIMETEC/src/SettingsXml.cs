@@ -39,7 +39,7 @@ namespace UpdateBRIMETEC
         private const string SERVER = "Server";
         private const string DATABASE = "Database";
         private const string USER = "User";
-        private const string PASSWORD = "YOUR_DB_PASSWORD";
+        private const string PASSWORD = "Password";
         private const string DATAPATH = "DataPath";
         private const string PATH = @"\RHPS_DB\RHPS_DB.mdb";
 
@@ -109,7 +109,7 @@ namespace UpdateBRIMETEC
             if (node5 != null) strUser = node5.InnerText;
 
             XmlNode node6 = xmlFile.SelectSingleNode("configuration/" + PASSWORD);
-            if (node6 != null) strPassword = PASSWORD;
+            if (node6 != null) strPassword = node6.InnerText;
         }
 
 

@@ -85,7 +85,7 @@ namespace UpdateBRIMETEC
                         // prefix with toPath, so toPath must end in a backslash: with startup
                         // folder C:\P and toPath D:\App\, C:\P\UpdateFile\bin\a.dll becomes
                         // D:\App\bin\a.dll.
-                        string fileName = fi.FullName.Replace(string.Format(UPDATE_FILE, Application.StartupPath), toPath);
+                        string fileName = fi.FullName.Replace(Path.GetFullPath(string.Format(UPDATE_FILE, Application.StartupPath)), toPath);
                         Tool.CreateDir(fileName);
                         lblMsg.Text = "正在升级文件：" + fileName;
                         // Lets the label repaint, since the copy loop runs on the UI thread.

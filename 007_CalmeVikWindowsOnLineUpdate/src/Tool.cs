@@ -51,22 +51,28 @@ namespace CalmeVik.Windows.OnLineUpdate
                     VerType = "单机版";
                     break;
                 case "WS_Person":
-                case "DogWS_Person":
                     VerType = "单机批发版";
                     break;
                 case "Computers":
-                case "DogComputers":
                     VerType = "多机版";
                     break;
                 case "WS_Computers":
-                case "DogWS_Computers":
                     VerType = "多机批发版";
+                    break;
+                case "DogWS_Person":
+                    VerType = "软件狗单机批发版";
+                    break;
+                case "DogComputers":
+                    VerType = "软件狗多机版";
+                    break;
+                case "DogWS_Computers":
+                    VerType = "软件狗多机批发版";
                     break;
                 case "Free":
                     VerType = "免费版";
                     break;
                 default:
-                    VerType = "";
+                    VerType = "可能早期版本";
                     break;
             }
         }

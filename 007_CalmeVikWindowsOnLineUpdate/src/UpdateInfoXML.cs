@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 
 namespace CalmeVik.Windows.OnLineUpdate
@@ -30,10 +31,18 @@ namespace CalmeVik.Windows.OnLineUpdate
 
         private static XmlDocument xmlFile = null;
 
+        /// <summary>
+        /// 读取下载到本地的升级信息；未下载到（文件不存在）时没有升级包
+        /// </summary>
         public static void Read(string fileName)
         {
             xmlFile = new XmlDocument();
-            xmlFile.Load(fileName);
+            if (!File.Exists(fileName))
+            {
+                xmlFile.LoadXml("<UpdateInfo Version=\"0\" URL=\"\" />");
+            }
+            else
+                xmlFile.Load(fileName);
             UpdateFileInfo.URL = xmlFile.DocumentElement.GetAttribute("URL");
             UpdateFileInfo.Version = xmlFile.DocumentElement.GetAttribute("Version");
         }

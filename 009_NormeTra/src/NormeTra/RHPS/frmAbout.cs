@@ -28,7 +28,7 @@ namespace NormeTra.RHPS
             this.lblProduct.Location = new System.Drawing.Point(20, 20);
             this.lblProduct.Name = "lblProduct";
             this.lblProduct.Size = new System.Drawing.Size(300, 30);
-            this.lblProduct.Text = "好好医医生端";
+            this.lblProduct.Text = "医生端";
             this.lblVersion.Location = new System.Drawing.Point(22, 60);
             this.lblVersion.Name = "lblVersion";
             this.lblVersion.Size = new System.Drawing.Size(300, 20);

@@ -18,7 +18,7 @@ using NormeTra.RHPS.Model;
 namespace NormeTra.RHPS
 {
     /// <summary>
-    /// 患者在线反馈：登录好好医网，在线患者列表，与患者收发文字、图片和文件
+    /// 患者在线反馈：登录在线就诊服务，在线患者列表，与患者收发文字、图片和文件
     /// </summary>
     public partial class frmMain : Form
     {
@@ -144,7 +144,7 @@ namespace NormeTra.RHPS
         }
 
         /// <summary>
-        /// 好好医账号到期检查：即将到期时提示，过期后下线
+        /// 在线账号到期检查：即将到期时提示，过期后下线
         /// </summary>
         private void UseMIRIVEXTimeOver()
         {
@@ -157,7 +157,7 @@ namespace NormeTra.RHPS
             {
                 btnLoginOut_Click(null, null);
                 lblLastLoginDate.Text = "已过期：" + UserLogin.MIRIVEXEffectiveDate.ToString("yyyy-MM-dd");
-                MessageBox.Show("好好医账号已过期，请续费后再登录！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("在线账号已过期，请续费后再登录！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -177,7 +177,7 @@ namespace NormeTra.RHPS
         }
 
         /// <summary>
-        /// 打开好好医网页（网址取程序配置）
+        /// 打开在线服务网页（网址取程序配置）
         /// </summary>
         private void OpenMIRIVEXPage(string key)
         {

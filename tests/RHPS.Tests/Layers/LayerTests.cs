@@ -30,13 +30,16 @@ namespace RHPS.Tests.Layers
 
             string patientId = fcd.GetNewIDPatient();
             Assert.Equal(day + "003001", patientId);
-            new PatientInfoBLL().Insert(new PatientInfo { ID = patientId, Name = "张三", AgeUnit = "岁", PersonID = "", Address = "", HealthyID = "", Nation = "", Telephone = "", LoginDate = DateTime.Today });
+            new PatientInfoBLL().Insert(new PatientInfo { ID = patientId, Name = "张三", Sex = true, AgeUnit = "岁", PersonID = "", Address = "", HealthyID = "", Nation = "", Telephone = "", LoginDate = DateTime.Today });
             Assert.Equal(day + "003002", fcd.GetNewIDPatient());
 
             string western = fcd.GetNewIDPrescription(true);
             Assert.Equal("XR" + day + "003001", western);
-            new PrescriptionInfoBLL().Insert(Prescription(western));
+            PrescriptionInfo info = Prescription(western);
+            info.PatientID = patientId;
+            new PrescriptionInfoBLL().Insert(info);
             Assert.Equal("XR" + day + "003002", fcd.GetNewIDPrescription(true));
+            Assert.Equal("男", new PrescriptionInfoBLL().GetPrescription(western).Sex);   // Sex is stored true for 男
             Assert.Equal("ZR" + day + "003001", fcd.GetNewIDPrescription(false));
         }
 

@@ -53,7 +53,7 @@ namespace NormeTra.RHPS.BLL
                 chinesePrescription.Name = dtPast.Rows[0]["Name"].ToString();
                 chinesePrescription.Nation = dtPast.Rows[0]["Nation"].ToString();
                 chinesePrescription.PersonID = dtPast.Rows[0]["PersonID"].ToString();
-                chinesePrescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "女" : "男";
+                chinesePrescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "男" : "女";
             }
             //处方药品信息
             PrescriptionChineseMedicineBLL ppBLL = new PrescriptionChineseMedicineBLL();
@@ -126,7 +126,7 @@ namespace NormeTra.RHPS.BLL
                 prescription.Name = dtPast.Rows[0]["Name"].ToString();
                 prescription.Nation = dtPast.Rows[0]["Nation"].ToString();
                 prescription.PersonID = dtPast.Rows[0]["PersonID"].ToString();
-                prescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "女" : "男";
+                prescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "男" : "女";
             }
             //处方药品信息
             MdcRoomBLL mBll = new MdcRoomBLL();
@@ -206,7 +206,7 @@ namespace NormeTra.RHPS.BLL
                 prescription.Name = dtPast.Rows[0]["Name"].ToString();
                 prescription.Nation = dtPast.Rows[0]["Nation"].ToString();
                 prescription.PersonID = dtPast.Rows[0]["PersonID"].ToString();
-                prescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "女" : "男";
+                prescription.Sex = bool.Parse(dtPast.Rows[0]["Sex"].ToString()) ? "男" : "女";
             }
             //处方药品信息
             PrescriptionMedicineBLL ppBLL = new PrescriptionMedicineBLL();

@@ -6,8 +6,19 @@
 # HKCU\Software\CalmeVik\BRIMETEC\Setup that the clinic program reads (under ~/.mono/registry).
 # Needs mono-complete (mcs, mono, Mono.Data.Sqlite).
 #   usage: stubs/BRIMETEC/setup.sh [folder] [--reset]
+#          stubs/BRIMETEC/setup.sh [folder] --edition Computers|HisComputers [--reset]   (SetupServer.cs)
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
+# The multi-workstation edition (--edition Computers|HisComputers): SetupServer.cs installs it.
+for arg in "$@"; do
+    case "$arg" in
+        Computers|HisComputers)
+            work="$(mktemp -d)"; trap 'rm -rf "$work"' EXIT
+            mcs -nologo -r:/usr/lib/mono/4.5/Mono.Data.Sqlite.dll -r:System.Data.dll -out:"$work/SetupServer.exe" "$here/SetupServer.cs"
+            mono "$work/SetupServer.exe" "$here" "$@"
+            exit ;;
+    esac
+done
 folder="$HOME/BRIMETEC"
 reset=""
 for arg in "$@"; do

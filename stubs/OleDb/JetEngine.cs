@@ -492,6 +492,57 @@ namespace System.Data.OleDb
         public override object Invoke(object[] args) { return JetValues.DateText(DateTime.Now); }
     }
 
+    // T-SQL's year/month/day and left/right (JetSql renames them under T-SQL).
+    [SqliteFunction(Name = "ts_year", Arguments = 1, FuncType = FunctionType.Scalar)]
+    internal sealed class TSqlYearFunction : SqliteFunction
+    {
+        public override object Invoke(object[] args) { return TSqlPart(args[0], 'y'); }
+
+        internal static object TSqlPart(object v, char part)
+        {
+            DateTime d;
+            if (v == null || v is DBNull) return DBNull.Value;
+            if (!JetValues.TryAsDate(v, out d)) return new OleDbException("Conversion failed when converting date and/or time from character string.", null);
+            return (long)(part == 'y' ? d.Year : part == 'm' ? d.Month : d.Day);
+        }
+    }
+
+    [SqliteFunction(Name = "ts_month", Arguments = 1, FuncType = FunctionType.Scalar)]
+    internal sealed class TSqlMonthFunction : SqliteFunction
+    {
+        public override object Invoke(object[] args) { return TSqlYearFunction.TSqlPart(args[0], 'm'); }
+    }
+
+    [SqliteFunction(Name = "ts_day", Arguments = 1, FuncType = FunctionType.Scalar)]
+    internal sealed class TSqlDayFunction : SqliteFunction
+    {
+        public override object Invoke(object[] args) { return TSqlYearFunction.TSqlPart(args[0], 'd'); }
+    }
+
+    [SqliteFunction(Name = "ts_left", Arguments = 2, FuncType = FunctionType.Scalar)]
+    internal sealed class TSqlLeftFunction : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[0] == null || args[0] is DBNull || args[1] == null || args[1] is DBNull) return DBNull.Value;
+            string s = JetValues.CStr(args[0]);
+            int n = Math.Max(0, Convert.ToInt32(args[1], CultureInfo.InvariantCulture));
+            return s.Length <= n ? s : s.Substring(0, n);
+        }
+    }
+
+    [SqliteFunction(Name = "ts_right", Arguments = 2, FuncType = FunctionType.Scalar)]
+    internal sealed class TSqlRightFunction : SqliteFunction
+    {
+        public override object Invoke(object[] args)
+        {
+            if (args[0] == null || args[0] is DBNull || args[1] == null || args[1] is DBNull) return DBNull.Value;
+            string s = JetValues.CStr(args[0]);
+            int n = Math.Max(0, Convert.ToInt32(args[1], CultureInfo.InvariantCulture));
+            return s.Length <= n ? s : s.Substring(s.Length - n);
+        }
+    }
+
     internal static class JetEngine
     {
         private static readonly object Gate = new object();
@@ -503,7 +554,8 @@ namespace System.Data.OleDb
             {
                 if (functionsRegistered) return;
                 foreach (Type t in new[] { typeof(JetIsNullFunction), typeof(JetCStrFunction), typeof(JetCDateFunction), typeof(JetDateNormFunction),
-                                           typeof(JetCIntFunction), typeof(JetFormatFunction), typeof(JetDateFunction), typeof(JetNowFunction) })
+                                           typeof(JetCIntFunction), typeof(JetFormatFunction), typeof(JetDateFunction), typeof(JetNowFunction),
+                                           typeof(TSqlYearFunction), typeof(TSqlMonthFunction), typeof(TSqlDayFunction), typeof(TSqlLeftFunction), typeof(TSqlRightFunction) })
                     SqliteFunction.RegisterFunction(t);
                 functionsRegistered = true;
             }
@@ -583,7 +635,7 @@ namespace System.Data.OleDb
             return cur;
         }
 
-        public static SqliteConnection Open(string connectionString)
+        public static SqliteConnection Open(string connectionString, bool tsql = false)
         {
             string path = FilePath(connectionString);
             if (string.IsNullOrEmpty(path))
@@ -598,7 +650,7 @@ namespace System.Data.OleDb
             try
             {
                 sc.Open();
-                Prepare(sc);
+                Prepare(sc, tsql);
             }
             catch (SqliteException e)
             {
@@ -621,19 +673,21 @@ namespace System.Data.OleDb
 
         // Per connection: Jet's system table list, and temporary triggers that store Yes/No values as
         // Jet does (-1/0, never null) and anything written to a Date/Time column as a date.
-        private static void Prepare(SqliteConnection sc)
+        private static void Prepare(SqliteConnection sc, bool tsql)
         {
             Exec(sc, "PRAGMA busy_timeout=30000");
             Exec(sc, "CREATE TEMP VIEW IF NOT EXISTS MSysObjects AS SELECT name COLLATE NOCASE AS Name, " +
                      "CASE type WHEN 'table' THEN 1 ELSE 5 END AS Type, 0 AS Flags, 0 AS Id, 0 AS ParentId, " +
                      "NULL AS DateCreate, NULL AS DateUpdate, NULL AS Connect, NULL AS [Database], NULL AS ForeignName, NULL AS Owner " +
                      "FROM main.sqlite_master WHERE type IN ('table','view') AND name NOT LIKE 'sqlite!_%' ESCAPE '!'");
-            PrepareTables(sc);
+            PrepareTables(sc, tsql);
         }
 
         // The triggers for each table; again after the program changes the schema (tables made later).
-        private static void PrepareTables(SqliteConnection sc)
+        // Under T-SQL (SQL Server's bit) true is stored as 1, under Jet as -1.
+        private static void PrepareTables(SqliteConnection sc, bool tsql = false)
         {
+            string on = tsql ? "1" : "-1";
             var tables = new List<string>();
             using (SqliteCommand c = sc.CreateCommand())
             {
@@ -652,9 +706,9 @@ namespace System.Data.OleDb
                     string q = Quote(col.Key);
                     if (t == typeof(bool))
                     {
-                        conds.Add("NEW." + q + " IS NULL OR NEW." + q + " NOT IN (0,-1)");
+                        conds.Add("NEW." + q + " IS NULL OR NEW." + q + " NOT IN (0," + on + ")");
                         sets.Add(q + "=CASE WHEN " + q + " IS NULL THEN 0 WHEN typeof(" + q + ")='text' THEN (CASE WHEN upper(trim(" + q +
-                                 ")) IN ('','0','FALSE','NO','OFF') THEN 0 ELSE -1 END) WHEN " + q + "=0 THEN 0 ELSE -1 END");
+                                 ")) IN ('','0','FALSE','NO','OFF') THEN 0 ELSE " + on + " END) WHEN " + q + "=0 THEN 0 ELSE " + on + " END");
                     }
                     else if (t == typeof(DateTime))
                     {
@@ -702,17 +756,26 @@ namespace System.Data.OleDb
             SqliteCommand sq = cmd.Connection.Inner.CreateCommand();
             sq.CommandText = sql;
             OleDbParameterCollection ps = cmd.Parameters;
-            if (ps.Count < st.Slots.Count)
+            if (ps.Count < st.Slots.Count && !cmd.Connection.TSql)
                 throw new OleDbException("No value given for one or more required parameters.", null);
-            for (int i = 0; i < st.Slots.Count; i++)   // by position, as OleDb; further parameters are not used
+            for (int i = 0; i < st.Slots.Count; i++)   // by position, as OleDb (by name under T-SQL); further parameters are not used
             {
-                OleDbParameter p = ps[i];
+                OleDbParameter p = cmd.Connection.TSql ? ByName(ps, st.Slots[i]) : ps[i];
                 if (p.Value == null)
                     throw new OleDbException("Parameter " + (string.IsNullOrEmpty(p.ParameterName) ? "?_" + (i + 1) : p.ParameterName) + " has no default value.", null);
-                var sp = new SqliteParameter("$p" + (i + 1).ToString(CultureInfo.InvariantCulture), JetValues.ToDb(p));
+                object value = JetValues.ToDb(p);
+                if (cmd.Connection.TSql && (p.Value is bool || p.OleDbType == OleDbType.Boolean) && value is long) value = (long)value != 0 ? 1L : 0L;
+                var sp = new SqliteParameter("$p" + (i + 1).ToString(CultureInfo.InvariantCulture), value);
                 sq.Parameters.Add(sp);
             }
             return sq;
+        }
+
+        private static OleDbParameter ByName(OleDbParameterCollection ps, string name)
+        {
+            foreach (OleDbParameter p in ps)
+                if (string.Equals(p.ParameterName.TrimStart('@'), name, StringComparison.OrdinalIgnoreCase)) return p;
+            throw new OleDbException("Must declare the scalar variable \"@" + name + "\".", null);
         }
 
         private static JetStatement Statement(OleDbCommand cmd)
@@ -723,7 +786,7 @@ namespace System.Data.OleDb
             if (cmd.CommandType == CommandType.TableDirect) text = "SELECT * FROM [" + text + "]";
             else if (cmd.CommandType == CommandType.StoredProcedure)
                 throw new NotSupportedException("Stored queries are not part of the Jet stand-in.");
-            return JetSql.Translate(text);
+            return JetSql.Translate(text, cmd.Connection.TSql);
         }
 
         public static int ExecuteNonQuery(OleDbCommand cmd)
@@ -734,13 +797,13 @@ namespace System.Data.OleDb
                 if (st.SelectIntoTable != null)
                 {
                     int rows = SelectInto(cmd, st);
-                    PrepareTables(cmd.Connection.Inner);
+                    PrepareTables(cmd.Connection.Inner, cmd.Connection.TSql);
                     return rows;
                 }
                 int n;
                 using (SqliteCommand sq = Command(cmd, st, st.Sql))
                     n = sq.ExecuteNonQuery();
-                if (st.ChangesSchema) PrepareTables(cmd.Connection.Inner);
+                if (st.ChangesSchema) PrepareTables(cmd.Connection.Inner, cmd.Connection.TSql);
                 return n;
             }
             catch (SqliteException e) { throw Wrap(e); }
@@ -754,7 +817,7 @@ namespace System.Data.OleDb
                 if (st.SelectIntoTable != null)
                 {
                     int n = SelectInto(cmd, st);
-                    PrepareTables(cmd.Connection.Inner);
+                    PrepareTables(cmd.Connection.Inner, cmd.Connection.TSql);
                     return new OleDbDataReader(new string[0], new Type[0], new string[0], new List<object[]>(), n, behavior, cmd.Connection);
                 }
                 if (st.ChangesSchema)

@@ -80,6 +80,9 @@ namespace System.Data.OleDb
 
         public override ConnectionState State { get { return state; } }
 
+        /// <summary>Set by the SQL Server stand-in (stubs/SqlClient): T-SQL text, bit as 1/0.</summary>
+        internal bool TSql;
+
         internal SqliteConnection Inner
         {
             get
@@ -94,7 +97,7 @@ namespace System.Data.OleDb
         {
             if (state == ConnectionState.Open)
                 throw new InvalidOperationException("The connection was not closed. The connection's current state is open.");
-            inner = JetEngine.Open(connectionString);
+            inner = JetEngine.Open(connectionString, TSql);
             state = ConnectionState.Open;
             OnStateChange(new StateChangeEventArgs(ConnectionState.Closed, ConnectionState.Open));
         }

@@ -10,6 +10,11 @@
 //   - `+` next to a string literal or a string function is Jet's string concatenation -> `||`; `&` -> `||`;
 //   - IsNull(x), CStr, CDate, CInt, Format, Date() -> jet_* functions (JetFunctions.cs); Mid -> substr; Len -> length;
 //   - "double-quoted" strings -> 'single-quoted'; #date# literals -> the stored date text.
+// With tsql (the SQL Server stand-in, stubs/SqlClient) it takes SQL Server's T-SQL instead, where
+// parameters go by name (each distinct @name is one slot) and, beside `+` and TOP as above:
+//   - dbo.x -> x; `delete t` -> `delete from t`; `truncate table t` -> `delete from t`; `alias = expr` in a select list -> `expr AS alias`;
+//   - isnull(a,b) -> ifnull; len -> length; substring -> substr; year/month/day/left/right/getdate -> ts_*;
+//   - cast(x as varchar(n)) is text for `+`; date literals ('1753-01-01 00:00:00.000') -> the stored date text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,14 +55,26 @@ namespace System.Data.OleDb
             "jet_cstr", "jet_format", "substr", "upper", "lower", "trim", "ltrim", "rtrim", "replace",
         };
 
+        private static readonly Dictionary<string, string> TSqlFunctionNames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "isnull", "ifnull" }, { "len", "length" }, { "substring", "substr" }, { "year", "ts_year" }, { "month", "ts_month" },
+            { "day", "ts_day" }, { "left", "ts_left" }, { "right", "ts_right" }, { "getdate", "jet_now" }, { "scope_identity", "last_insert_rowid" },
+        };
+
+        private static readonly HashSet<string> SelectListEnds = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "from", "into", "where", "order", "group", "union", "having",
+        };
+
         private static readonly HashSet<string> NotParameters = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "null", "true", "false", "not", "and", "or", "is", "like", "in", "between", "case", "when", "then", "else", "end", "select",
         };
 
-        public static JetStatement Translate(string jet)
+        public static JetStatement Translate(string jet, bool tsql = false)
         {
             List<Tok> t = Tokenize(jet ?? "");
+            if (tsql) TSql(t);
             var st = new JetStatement();
 
             // One statement only, as Jet: a trailing ';' is allowed.
@@ -95,7 +112,7 @@ namespace System.Data.OleDb
             st.ChangesSchema = st.SelectIntoTable != null || (first >= 0 && (IsWord(t[first], "create") || IsWord(t[first], "alter") || IsWord(t[first], "drop")));
 
             // Bare names in VALUES(...) are parameters to Jet.
-            for (int i = 0; i < t.Count; i++)
+            for (int i = 0; i < t.Count && !tsql; i++)
             {
                 if (!IsWord(t[i], "values")) continue;
                 int open = NextSig(t, i);
@@ -134,7 +151,12 @@ namespace System.Data.OleDb
                     bool call = n >= 0 && t[n].Text == "(";
                     if (afterDot) continue;
                     string lower = k.Text.ToLowerInvariant();
-                    if (!call && (lower == "true" || lower == "false"))
+                    if (tsql)
+                    {
+                        string mapped;
+                        if (call && TSqlFunctionNames.TryGetValue(k.Text, out mapped)) k.Text = mapped;
+                    }
+                    else if (!call && (lower == "true" || lower == "false"))
                     {
                         k.Text = lower == "true" ? "-1" : "0";
                     }
@@ -203,7 +225,61 @@ namespace System.Data.OleDb
         {
             if (open < 0) return false;
             int f = PrevSig(t, open);
-            return f >= 0 && t[f].Kind == K.Ident && StringFunctions.Contains(t[f].Text);
+            if (f >= 0 && IsWord(t[f], "cast"))
+            {
+                int[] depth = Depths(t);
+                for (int i = open + 1; i < t.Count && depth[i] > depth[open]; i++)
+                    if (depth[i] == depth[open] + 1 && IsWord(t[i], "as"))
+                    {
+                        int ty = NextSig(t, i);
+                        return ty >= 0 && (t[ty].Text.ToLowerInvariant().Contains("char") || IsWord(t[ty], "text"));
+                    }
+            }
+            return f >= 0 && t[f].Kind == K.Ident && (StringFunctions.Contains(t[f].Text) || t[f].Text == "ts_left" || t[f].Text == "ts_right");
+        }
+
+        // The T-SQL forms SQLite lacks (see the top of the file), before the rewrites both dialects share.
+        private static void TSql(List<Tok> t)
+        {
+            int[] depth = Depths(t);
+            for (int i = 0; i < t.Count; i++)
+            {
+                Tok k = t[i];
+                int n = NextSig(t, i);
+                if ((IsWord(k, "dbo") || k.Text == "[dbo]") && n >= 0 && t[n].Text == ".") { k.Text = ""; t[n].Text = ""; }
+                else if (IsWord(k, "delete") && n >= 0 && !IsWord(t[n], "from")) k.Text = "DELETE FROM";
+                else if (IsWord(k, "truncate") && n >= 0 && IsWord(t[n], "table")) { k.Text = "DELETE"; t[n].Text = "FROM"; }
+                else if (k.Kind == K.Str && k.Text.Length >= 12 && char.IsDigit(k.Text[1]) && k.Text[5] == '-')
+                {
+                    DateTime d;
+                    string text = k.Text.Substring(1, k.Text.Length - 2);
+                    if (DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.fff" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+                        k.Text = "'" + JetValues.DateText(d) + "'";
+                }
+                else if (IsWord(k, "select"))
+                {
+                    // Each item of this select list: `alias = expr` becomes `expr AS alias`.
+                    int j = n;
+                    if (j >= 0 && (IsWord(t[j], "distinct") || IsWord(t[j], "all"))) j = NextSig(t, j);
+                    if (j >= 0 && IsWord(t[j], "top")) j = NextSig(t, NextSig(t, j));
+                    while (j >= 0)
+                    {
+                        int eq = NextSig(t, j);
+                        bool alias = (t[j].Kind == K.Ident || t[j].Kind == K.Bracket) && eq >= 0 && t[eq].Text == "=" && !(PrevSig(t, j) >= 0 && t[PrevSig(t, j)].Text == ".");
+                        int e = j;
+                        while (e < t.Count && !(depth[e] == depth[i] && (t[e].Text == "," || (t[e].Text == ")" && e > i) || (t[e].Kind == K.Ident && SelectListEnds.Contains(t[e].Text))))) e++;
+                        if (alias)
+                        {
+                            string name = t[j].Text;
+                            t[j].Text = ""; t[eq].Text = "";
+                            if (e < t.Count) t[e].Pre += " AS " + name + " ";
+                            else t[t.Count - 1].Text += " AS " + name;
+                        }
+                        if (e >= t.Count || t[e].Text != ",") break;
+                        j = NextSig(t, e);
+                    }
+                }
+            }
         }
 
         // The '(' that opens the ')' at index close (see Depths).

@@ -1,0 +1,32 @@
+-- The pharmacy management program's multi-workstation server database (SQL Server), as this
+-- program reads and writes it (CP_DB, 013_NormeTraRHPSDAL CP_*/HC_* DALs): an SQLite file read
+-- through the SQL Server stand-in (stubs/SqlClient). SetupServer.cs makes it from GBHMS_Data.sql
+-- (the tables both editions share, with their sample data) and then this file: the columns and
+-- tables only the server has, a member card, and the settings of the edition. BIT is SQL Server's
+-- bit (1/0; SetupServer turns the shared sample data's -1 into 1).
+ALTER TABLE PatientInfo ADD ChsCode VARCHAR(20) COLLATE NOCASE;
+ALTER TABLE PatientInfo ADD Nation VARCHAR(20) COLLATE NOCASE;
+ALTER TABLE PatientInfo ADD Telephone VARCHAR(20) COLLATE NOCASE;
+ALTER TABLE PrescriptionInfo ADD RecordType INTEGER DEFAULT 0;
+ALTER TABLE PrescriptionInfo ADD Cost FLOAT DEFAULT 0;
+ALTER TABLE PrescriptionInfo ADD EffectiveCode VARCHAR(20) COLLATE NOCASE;
+ALTER TABLE PrescriptionInfo ADD MID VARCHAR(20) COLLATE NOCASE;
+ALTER TABLE PrescriptionMedicine ADD InPrice FLOAT DEFAULT 0;
+ALTER TABLE PrescriptionMedicine ADD UnitCode VARCHAR(8) COLLATE NOCASE;
+ALTER TABLE PrescriptionMedicine ADD MedicalInsuranceID VARCHAR(50) COLLATE NOCASE;
+ALTER TABLE PrescriptionMedicine ADD Price FLOAT DEFAULT 0;
+ALTER TABLE PrescriptionChineseMedicine ADD Standards VARCHAR(30) COLLATE NOCASE;
+ALTER TABLE PrescriptionChineseMedicine ADD InPrice FLOAT DEFAULT 0;
+ALTER TABLE PrescriptionChineseMedicine ADD UnitCode VARCHAR(8) COLLATE NOCASE;
+ALTER TABLE PrescriptionChineseMedicine ADD MedicalInsuranceID VARCHAR(50) COLLATE NOCASE;
+ALTER TABLE PrescriptionChineseMedicine ADD Price FLOAT DEFAULT 0;
+
+CREATE TABLE MedicalRecords (PID VARCHAR(20) COLLATE NOCASE, MID VARCHAR(20) COLLATE NOCASE, RecordType INTEGER DEFAULT 0, VisitDate DATETIME, Subject VARCHAR(20) COLLATE NOCASE, ChiefComplaint TEXT, PresentIllnessHistory TEXT, PastHistory TEXT, PersonalHistory TEXT, FamillyHistory TEXT, MenorrheaChildbearingHistory TEXT, PhysicalExamination TEXT, LaboratoryFindings TEXT, TherapeuticObservations TEXT, ClinicalDiagnosis TEXT, Doctor VARCHAR(20) COLLATE NOCASE, [Explain] TEXT, Shared BIT DEFAULT 0);
+CREATE TABLE PatientInfoMedical (ID VARCHAR(20) COLLATE NOCASE, LoginDate DATETIME, BloodGroup VARCHAR(10) COLLATE NOCASE, NativePlace VARCHAR(40) COLLATE NOCASE, Occupation VARCHAR(20) COLLATE NOCASE, MaritalStatus VARCHAR(10) COLLATE NOCASE, AllergiesHistory TEXT, FeesType VARCHAR(10) COLLATE NOCASE);
+CREATE TABLE PrescriptionFees (PatientID VARCHAR(20) COLLATE NOCASE, MID VARCHAR(20) COLLATE NOCASE, FeesID VARCHAR(18) COLLATE NOCASE, ItemID VARCHAR(18) COLLATE NOCASE, Price FLOAT DEFAULT 0, [Count] INTEGER DEFAULT 0, Discount INTEGER DEFAULT 100, CreateDate DATETIME, State INTEGER DEFAULT 0, PayWayCode VARCHAR(8) COLLATE NOCASE, KeyData VARCHAR(50) COLLATE NOCASE);
+CREATE VIEW MdcBatchRoomView AS SELECT MdcRoom.*, MdcBatch.InStorageDate, MdcBatch.BatchNumber, MdcBatch.ProductionDate, MdcBatch.EffectiveDate, MdcBatch.InPrice, MdcBatch.OutPrice, MdcBatch.[Count], MdcBatch.InCount, MdcBatch.SupplyFactoryCode, MdcBatch.PriceCode, MdcBatch.PriceEditDate FROM MdcRoom INNER JOIN MdcBatch ON MdcRoom.BarCode = MdcBatch.BarCode;
+CREATE VIEW MdcChsBatchRoomView AS SELECT MdcChsRoom.*, MdcChsBatch.InStorageDate, MdcChsBatch.BatchNumber, MdcChsBatch.ProductionDate, MdcChsBatch.EffectiveDate, MdcChsBatch.InPrice, MdcChsBatch.OutPrice, MdcChsBatch.[Count], MdcChsBatch.InCount, MdcChsBatch.SupplyFactoryCode, MdcChsBatch.PriceCode, MdcChsBatch.PriceEditDate FROM MdcChsRoom INNER JOIN MdcChsBatch ON MdcChsRoom.ID = MdcChsBatch.ID;
+
+INSERT INTO MemberCard (ID, Name, Sex, Birthday, IdentityCard, Telephone, Mobilephone, Address, Cash, Discount, Fraction, CardState, IsEffective, LoginDate, StateChangeDate, Worker, Remarks) VALUES
+ ('M0001', '李四', 1, '1980-05-01 00:00:00', '110101198005010011', '', '13800000001', '北京', 200, 95, 0, 0, 1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '管理员', '');
+UPDATE SysDisposition SET [Value] = 'Computers' WHERE KeyCode = 'DBType';

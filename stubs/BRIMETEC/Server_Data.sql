@@ -30,3 +30,13 @@ CREATE VIEW MdcChsBatchRoomView AS SELECT MdcChsRoom.*, MdcChsBatch.InStorageDat
 INSERT INTO MemberCard (ID, Name, Sex, Birthday, IdentityCard, Telephone, Mobilephone, Address, Cash, Discount, Fraction, CardState, IsEffective, LoginDate, StateChangeDate, Worker, Remarks) VALUES
  ('M0001', '李四', 1, '1980-05-01 00:00:00', '110101198005010011', '', '13800000001', '北京', 200, 95, 0, 0, 1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '管理员', '');
 UPDATE SysDisposition SET [Value] = 'Computers' WHERE KeyCode = 'DBType';
+-- A patient the pharmacy's registration desk registered on the server (State 1, 已挂号).
+INSERT INTO PatientInfo (ID, Name, Sex, Age, AgeUnit, Weight, PersonID, Address, HealthyID, LoginDate, State, ChsCode, Nation, Telephone) VALUES
+ ('2401100001', '王五', 1, 35, '岁', 0, '', '', '', '2024-01-10 00:00:00', 1, 'WW', '汉族', '13900000002');
+-- A doctor (user 2, password "1", role 2): connects and writes prescriptions to the server (0604), takes no pay.
+INSERT INTO Role (ID, Name) VALUES (2, '医生');
+INSERT INTO UserInfo (ID, Name, [Password], RoleID, IsEffective, SubjectTypeCode) VALUES (2, '医生', 'BtSWMsncm8tirq75lhK6aw==', 2, 1, '000001');
+INSERT INTO RolePermission (RoleID, Code) VALUES (2, '0601'), (2, '0604'), (2, '0610');
+-- The registration fee the pharmacy's cashier charged 王五.
+INSERT INTO ItemFees (ID, PatientID, PatientName, Pay, PayDate, PayWay, Worker) VALUES ('F24011000001', '2401100001', '王五', 5, '2024-01-10 00:00:00', '000001', '药师');
+INSERT INTO RetailFees (FeesID, ItemID, [Count], Discount, Price, PayDate, PayWayCode, KeyData) VALUES ('F24011000001', '001', 1, 100, 5, '2024-01-10 00:00:00', '000001', '');

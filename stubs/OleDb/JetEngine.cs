@@ -774,7 +774,7 @@ namespace System.Data.OleDb
         private static OleDbParameter ByName(OleDbParameterCollection ps, string name)
         {
             foreach (OleDbParameter p in ps)
-                if (string.Equals(p.ParameterName.TrimStart('@'), name, StringComparison.OrdinalIgnoreCase)) return p;
+                if (string.Equals(p.ParameterName.Trim().TrimStart('@'), name, StringComparison.OrdinalIgnoreCase)) return p;
             throw new OleDbException("Must declare the scalar variable \"@" + name + "\".", null);
         }
 

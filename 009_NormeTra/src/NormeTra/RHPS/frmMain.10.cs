@@ -342,7 +342,9 @@ namespace NormeTra.RHPS
           this.tsmEditPassword.Enabled = false;
           this.tsmChsFormulaeRelation.Enabled = false;
         }
-        if (this.btnConnect.Enabled)
+        // Under Mono a modal dialog (the cash dialog) disables this window, and btnConnect.Enabled
+        // then reads false while the chat is not logged in (docServer still null).
+        if (this.btnConnect.Enabled || this.docServer == null)
           return;
         this.docServer.ConnectState();
         this.UseMIRIVEXTimeOver();

@@ -14,7 +14,7 @@
 // parameters go by name (each distinct @name is one slot) and, beside `+` and TOP as above:
 //   - dbo.x -> x; `delete t` -> `delete from t`; `truncate table t` -> `delete from t`; `alias = expr` in a select list -> `expr AS alias`;
 //   - isnull(a,b) -> ifnull; len -> length; substring -> substr; year/month/day/left/right/getdate -> ts_*;
-//   - cast(x as varchar(n)) is text for `+`; date literals ('1753-01-01 00:00:00.000') -> the stored date text.
+//   - cast(x as varchar(n)) is text for `+`; date literals ('1753-01-01 00:00:00.000', '2026/1/2 0:00:00') -> the stored date text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -249,11 +249,11 @@ namespace System.Data.OleDb
                 if ((IsWord(k, "dbo") || k.Text == "[dbo]") && n >= 0 && t[n].Text == ".") { k.Text = ""; t[n].Text = ""; }
                 else if (IsWord(k, "delete") && n >= 0 && !IsWord(t[n], "from")) k.Text = "DELETE FROM";
                 else if (IsWord(k, "truncate") && n >= 0 && IsWord(t[n], "table")) { k.Text = "DELETE"; t[n].Text = "FROM"; }
-                else if (k.Kind == K.Str && k.Text.Length >= 12 && char.IsDigit(k.Text[1]) && k.Text[5] == '-')
+                else if (k.Kind == K.Str && k.Text.Length >= 10 && char.IsDigit(k.Text[1]) && (k.Text[5] == '-' || k.Text[5] == '/'))
                 {
                     DateTime d;
                     string text = k.Text.Substring(1, k.Text.Length - 2);
-                    if (DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.fff" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
+                    if (DateTime.TryParseExact(text, new[] { "yyyy-MM-dd", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm:ss.fff", "yyyy/M/d", "yyyy/M/d H:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d))
                         k.Text = "'" + JetValues.DateText(d) + "'";
                 }
                 else if (IsWord(k, "select"))

@@ -12,6 +12,7 @@ using NormeTra.RHPS.Common;
 using NormeTra.RHPS.Ctrl;
 using NormeTra.RHPS.DBUtility;
 using NormeTra.RHPS.Facade;
+using NormeTra.RHPS.Windows.Login;
 using RHPS.Tests.Data;
 using RHPS.Tests.Main;
 using Xunit;
@@ -112,6 +113,35 @@ namespace RHPS.Tests.Server
         }
 
         [Fact]
+        public void ThePharmacyPasswordIsChangedOnTheServerAndTheBindingFollows()
+        {
+            Login("Computers", SecurityDES.ConvertSecString("1"));
+            MainTests.OnUiThread(() =>
+            {
+                using (EditPasswordFrm frm = new EditPasswordFrm(UserLogin.MdcUserID))
+                {
+                    frm.Show();
+                    frm.Controls.Find("txtPassworded", false)[0].Text = "1";
+                    frm.Controls.Find("txtNewPassword", false)[0].Text = "2";
+                    frm.Controls.Find("txtRePassword", false)[0].Text = "2";
+                    ((Button)frm.Controls.Find("btnOK", false)[0]).PerformClick();
+                    Assert.Equal(DialogResult.OK, frm.DialogResult);
+                }
+            });
+            Assert.Equal(SecurityDES.ConvertSecString("2"), new UserBLL().GetPassword(1));
+            Assert.True(SplashFrm.Login("admin", ""));
+            Assert.True(Config.IsConnectBRIMETEC);
+        }
+
+        [Fact]
+        public void AMemberCardIsFoundOnTheServer()
+        {
+            Login("Computers", SecurityDES.ConvertSecString("1"));
+            DataRow card = new MainFCD().GetMemberCardInfo("M0001").Rows[0];
+            Assert.Equal(new object[] { "李四", "男", 95f, "1980-5-1", "" }, new[] { card["Name"], card["Sex"], card["Discount"], card["Birthday"], card["StateChangeDate"] });
+        }
+
+        [Fact]
         public void FeesOfAWesternPrescriptionChargedInCashAreRecordedOnTheServerAndTheStockGoesDown()
         {
             Login("Computers", SecurityDES.ConvertSecString("1"));
@@ -190,6 +220,30 @@ namespace RHPS.Tests.Server
                 chs.ClearTextChs();
                 chs.OpenPrescriptionChs(chsID);
                 Assert.Equal("黄芪", herb.NameMdc);
+            });
+        }
+
+        [Fact]
+        public void OnTheHospitalEditionAFeeItemAddedForAServerPatientIsKeptOnTheServer()
+        {
+            Login("HisComputers", "医生", SecurityDES.ConvertSecString("1"));
+            MainTests.OnUiThread(() =>
+            {
+                frmMain frm = NewMainWindow();
+                MainTests.Field<RadioButton>(frm, "rdoServer").Checked = true;
+                MainTests.Field<CheckBox>(frm, "chkFindName").Checked = true;
+                MainTests.Field<TextBox>(frm, "txtFindName").Text = "王五";
+                MainTests.Call(frm, "btnFind_Click", null, null);
+                MainTests.Field<TextBox>(frm, "txtMPChsCode").Text = "ZJ";
+                MainTests.Call(frm, "txtMPChsCode_KeyDown", null, new KeyEventArgs(Keys.Return));
+                MainTests.Field<ComboBox>(frm, "cboMPChsCode").SelectedIndex = 0;
+                MainTests.Call(frm, "cboMPChsCode_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(new object[] { "002", 20.0 }, new PrescriptionFeesBLL().GetPrescriptionFees("2401100001").Rows.Cast<DataRow>().Select(r => new[] { r["ItemID"], r["Price"] }).Single());
+
+                DataGridView fees = MainTests.Field<DataGridView>(frm, "dgvInfos");
+                fees.RowCount = 0;
+                MainTests.Call(frm, "ShowDataHC_FeesRow");
+                Assert.Equal("针灸", fees.Rows[0].Cells["Name"].Value);
             });
         }
 

@@ -81,7 +81,7 @@ namespace System.Data.OleDb
         public override ConnectionState State { get { return state; } }
 
         /// <summary>Set by the SQL Server stand-in (stubs/SqlClient): T-SQL text, bit as 1/0.</summary>
-        internal bool TSql;
+        internal bool TSql { get; set; }
 
         internal SqliteConnection Inner
         {

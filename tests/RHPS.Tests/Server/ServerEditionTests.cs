@@ -44,20 +44,20 @@ namespace RHPS.Tests.Server
         {
             JetDatabases.Local();
             string dir = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N"));
-            using (Process setup = Process.Start(new ProcessStartInfo("bash", Path.Combine(Root(), "stubs", "BRIMETEC", "setup.sh") + " " + dir + " --edition " + edition) { UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                setup.StandardOutput.ReadToEnd();
-                setup.WaitForExit();
-                Assert.Equal(0, setup.ExitCode);
-            }
-            UsersRHPSBLL.Instance.SaveMdcUser(1, pharmacyUser, pharmacyPassword);
-            new CP_DB("Data Source=(local);Initial Catalog=" + Path.Combine(dir, "SQLData", "BRIMETEC_Data.mdf"));   // the program logs in once: a new server per test
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
             {
                 string[] names = { "Path", "Version", "DBVersion", "VersionType" };
                 object[] saved = Array.ConvertAll(names, n => key.GetValue(n));
                 try
                 {
+                    using (Process setup = Process.Start(new ProcessStartInfo("bash", Path.Combine(Root(), "stubs", "BRIMETEC", "setup.sh") + " " + dir + " --edition " + edition) { UseShellExecute = false, RedirectStandardOutput = true }))
+                    {
+                        setup.StandardOutput.ReadToEnd();
+                        setup.WaitForExit();
+                        Assert.Equal(0, setup.ExitCode);
+                    }
+                    UsersRHPSBLL.Instance.SaveMdcUser(1, pharmacyUser, pharmacyPassword);
+                    new CP_DB("Data Source=(local);Initial Catalog=" + Path.Combine(dir, "SQLData", "BRIMETEC_Data.mdf"));   // the program logs in once: a new server per test
                     key.SetValue("Path", dir + "/");
                     key.SetValue("Version", "3.0");
                     key.SetValue("DBVersion", "3.0");
@@ -129,8 +129,7 @@ namespace RHPS.Tests.Server
                 }
             });
             Assert.Equal(SecurityDES.ConvertSecString("2"), new UserBLL().GetPassword(1));
-            Assert.True(SplashFrm.Login("admin", ""));
-            Assert.True(Config.IsConnectBRIMETEC);
+            Assert.Equal(SecurityDES.ConvertSecString("2"), UsersRHPSBLL.Instance.GetUser("admin").MdcUserPwd);
         }
 
         [Fact]

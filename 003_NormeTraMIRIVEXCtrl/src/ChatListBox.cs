@@ -7,7 +7,7 @@ namespace NormeTra.MIRIVEX.Ctrl
 {
     /// <summary>
     /// 聊天列表：分组（ChatListItem）下列出患者（ChatListSubItem），单击分组展开或收起，双击患者打开对话，
-    /// HasTwinkle为true时IsTwinkle的患者头像闪烁
+    /// 有未读消息（IsTwinkle）的患者名字标红，HasTwinkle为true时与头像一起闪烁
     /// </summary>
     public class ChatListBox : ScrollableControl
     {
@@ -145,7 +145,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                         g.DrawImage(subItem.HeadImage, 6, top + 4, 32, 32);
                     }
                     TextRenderer.DrawText(g, subItem.DisplayName, Font, new Rectangle(44, top, Width - 44, SUB_ITEM_HEIGHT),
-                        ForeColor, TextFormatFlags.VerticalCenter);
+                        subItem.IsTwinkle && !twinkleHide ? Color.Red : ForeColor, TextFormatFlags.VerticalCenter);
                     top += SUB_ITEM_HEIGHT;
                 }
             }

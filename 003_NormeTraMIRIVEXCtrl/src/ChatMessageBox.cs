@@ -459,7 +459,7 @@ namespace NormeTra.MIRIVEX.Ctrl
         /// <param name="msgID"></param>
         public void SendSucceed(string msgID)
         {
-            wbMessage.Document.InvokeScript("SendSucceed", new string[] { msgID });
+            wbMessage.Document?.InvokeScript("SendSucceed", new string[] { msgID });
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                   string.IsNullOrEmpty(sendDate)?DateTime.Now.ToString("yyyy-MM-dd HH:mm"): sendDate
             };
 
-            wbMessage.Document.InvokeScript("leftShow", args);
+            wbMessage.Document?.InvokeScript("leftShow", args);
         }
 
         public void SendShow(string msg, string sendDate)
@@ -499,7 +499,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                 string.IsNullOrEmpty(sendDate)?DateTime.Now.ToString("yyyy-MM-dd HH:mm"): sendDate
             };
 
-            wbMessage.Document.InvokeScript("rightShow", args);
+            wbMessage.Document?.InvokeScript("rightShow", args);
             Application.DoEvents();
         }
 
@@ -530,15 +530,15 @@ namespace NormeTra.MIRIVEX.Ctrl
         {
             string[] tmpObj = args as string[];
             string msgID = tmpObj[0];
-            wbMessage.Document.InvokeScript("rightShow", tmpObj);
-            wbMessage.Document.InvokeScript("SendStart", new string[] { msgID });
+            wbMessage.Document?.InvokeScript("rightShow", tmpObj);
+            wbMessage.Document?.InvokeScript("SendStart", new string[] { msgID });
         }       
 
         delegate void SendShowRightHandler(object args);
 
         public void PlaySound()
         {
-            wbMessage.Document.InvokeScript("playSound");
+            wbMessage.Document?.InvokeScript("playSound");
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace NormeTra.MIRIVEX.Ctrl
         /// <param name="msgID"></param>
         public void SendStart(string msgID)
         {
-            wbMessage.Document.InvokeScript("SendStart", new string[] { msgID });
+            wbMessage.Document?.InvokeScript("SendStart", new string[] { msgID });
         }
 
         public void MoreSuffer(string msg, string sendDate, string createDate, string infoType)
@@ -560,7 +560,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                    string.IsNullOrEmpty( sendDate)?DateTime.Now.ToString("yyyy-MM-dd HH:mm") :sendDate,
                     createDate
                 };
-                wbMessage.Document.InvokeScript("moreLeftShow", args);
+                wbMessage.Document?.InvokeScript("moreLeftShow", args);
             }
             else
             {
@@ -578,7 +578,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                      string.IsNullOrEmpty(sendDate)?DateTime.Now.ToString("yyyy-MM-dd HH:mm"): sendDate,
                     createDate
                 };
-                wbMessage.Document.InvokeScript("moreRightShow", args);
+                wbMessage.Document?.InvokeScript("moreRightShow", args);
             }
             else
             {
@@ -591,7 +591,7 @@ namespace NormeTra.MIRIVEX.Ctrl
         public void LoadMoreShow()
         {
 
-            wbMessage.Document.InvokeScript("loadMoreShow");
+            wbMessage.Document?.InvokeScript("loadMoreShow");
         }
 
         /// <summary>
@@ -599,17 +599,17 @@ namespace NormeTra.MIRIVEX.Ctrl
         /// </summary>
         public void LoadMoreHide()
         {
-            wbMessage.Document.InvokeScript("loadMoreHide");
+            wbMessage.Document?.InvokeScript("loadMoreHide");
         }
 
         public void InitBody()
         {
-            wbMessage.Document.InvokeScript("InitBody");
+            wbMessage.Document?.InvokeScript("InitBody");
         }
 
         public void HistoryMessageShow()
         {
-            wbMessage.Document.InvokeScript("HistoryMessageInfo");
+            wbMessage.Document?.InvokeScript("HistoryMessageInfo");
         }
 
         /// <summary>
@@ -624,7 +624,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                 PhotoDoctorPath,
                 DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss")
             };
-            wbMessage.Document.InvokeScript("RightShowFileInfo", args);
+            wbMessage.Document?.InvokeScript("RightShowFileInfo", args);
         }
 
         public void LeftShowFile(string msg, string ico, string sendDate, string receiveDate, bool isMore)
@@ -640,11 +640,11 @@ namespace NormeTra.MIRIVEX.Ctrl
                     local = "chatPic\\ImgFailed.gif";
                 }
 
-                html = wbMessage.Document.InvokeScript("SendSuccessImg", new string[] { local }).ToString();
+                html = wbMessage.Document?.InvokeScript("SendSuccessImg", new string[] { local }).ToString();
 
                 if (!IsLimiteFrame(local))
                 {
-                    html = html.Replace("class='fileFrame'", "");
+                    html = html?.Replace("class='fileFrame'", "");
                 }
             }
             else
@@ -655,7 +655,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                 {
                     local = "none";
                 }
-                html = wbMessage.Document.InvokeScript("ShowFileInfo",
+                html = wbMessage.Document?.InvokeScript("ShowFileInfo",
                     new string[] { tmpObjs[1], tmpObjs[2], local }).ToString();
             }
 
@@ -665,7 +665,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                 sendDate
                 , receiveDate,isMore.ToString().ToLower(),DateTime.Now.ToString("sss")
             };
-            wbMessage.Document.InvokeScript("leftShowFile", args);
+            wbMessage.Document?.InvokeScript("leftShowFile", args);
         }
 
         public void RightShowFile(string msg, string ico, string sendDate, string receiveDate, bool isMore)
@@ -681,11 +681,11 @@ namespace NormeTra.MIRIVEX.Ctrl
                     local = "chatPic\\ImgFailed.gif";
                 }
 
-                html = wbMessage.Document.InvokeScript("SendSuccessImg", new string[] { local }).ToString();
+                html = wbMessage.Document?.InvokeScript("SendSuccessImg", new string[] { local }).ToString();
 
                 if (!IsLimiteFrame(local))
                 {
-                    html = html.Replace("class='fileFrame'", "");
+                    html = html?.Replace("class='fileFrame'", "");
                 }
             }
             else
@@ -696,7 +696,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                     local = "none";
                 }
 
-                html = wbMessage.Document.InvokeScript("ShowFileInfo",
+                html = wbMessage.Document?.InvokeScript("ShowFileInfo",
                     new string[] { tmpObjs[1], tmpObjs[3], local }).ToString();
             }
 
@@ -707,7 +707,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                 , receiveDate,isMore.ToString().ToLower(),DateTime.Now.ToString("sss")
             };
 
-            wbMessage.Document.InvokeScript("rightShowFile", args);
+            wbMessage.Document?.InvokeScript("rightShowFile", args);
         }
 
         private bool IsLimiteFrame(string fileName)
@@ -803,26 +803,26 @@ namespace NormeTra.MIRIVEX.Ctrl
 
         private void SuccessSendImg(string msgID, string url, string reMsg)
         {
-            object res = wbMessage.Document.InvokeScript("SendSuccessImg", new string[] { url });
-            wbMessage.Document.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString(), reMsg });
+            object res = wbMessage.Document?.InvokeScript("SendSuccessImg", new string[] { url });
+            wbMessage.Document?.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString(), reMsg });
         }
 
         private void SuccessSendFile(string msgID, string fileName, string size, string url, string reMsg)
         {
-            object res = wbMessage.Document.InvokeScript("SendSuccessedFileInfo", new string[] { fileName, size, url });
-            wbMessage.Document.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString(), reMsg });
+            object res = wbMessage.Document?.InvokeScript("SendSuccessedFileInfo", new string[] { fileName, size, url });
+            wbMessage.Document?.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString(), reMsg });
         }
 
         private void FailedSendImg(string msgID, string errInfo)
         {
-            object res = wbMessage.Document.InvokeScript("SendFailedImg", new string[] { errInfo });
-            wbMessage.Document.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString() });
+            object res = wbMessage.Document?.InvokeScript("SendFailedImg", new string[] { errInfo });
+            wbMessage.Document?.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString() });
         }
 
         private void FailedSendFile(string msgID, string fileName, string error)
         {
-            object res = wbMessage.Document.InvokeScript("SendFailedFileInfo", new string[] { fileName, error });
-            wbMessage.Document.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString() });
+            object res = wbMessage.Document?.InvokeScript("SendFailedFileInfo", new string[] { fileName, error });
+            wbMessage.Document?.InvokeScript("FileLoadingShow", new string[] { msgID, res.ToString() });
         }
 
         public void ClearInfo()

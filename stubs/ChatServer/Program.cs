@@ -3,7 +3,7 @@
 //   chat (TCP, the packets of part 004): doctors log in against the accounts file, patients log in naming a doctor;
 //     it keeps who is online, tells a doctor which of his patients are online, and relays text and file messages both ways;
 //   files (HTTP): POST SaveFileHandler.ashx (multipart, needs the key of a logged-in user) answers {IsSuccess, Result, Name, Size};
-//     GET FILE/{id} returns the file.
+//     GET FILE/{id} returns the file; GET Register, Intro, Use answer a plain page.
 // Usage: mono ChatServer.exe [accounts.txt] [-port 9100] [-http 9101] [-files dir]
 //        mono ChatServer.exe patient <suffererID> <name> <doctorID> [-port 9100]   plays a patient: lines typed are sent,
 //        what the doctor sends is printed.
@@ -41,6 +41,11 @@ namespace ChatServer
         private static readonly HashSet<string> keys = new HashSet<string>();
         private static string[][] accounts;
         private static string filesDir;
+        //程序的“注册账号”“简介”“使用”按钮打开的网页（程序配置 MIRIVEXRegUrl、MIRIVEXIntroUrl、MIRIVEXUseUrl）
+        private static readonly Dictionary<string, string> Pages = new Dictionary<string, string>
+        {
+            { "/Register", "注册账号" }, { "/Intro", "在线咨询简介" }, { "/Use", "在线咨询使用说明" }
+        };
 
         private static int Main(string[] args)
         {
@@ -210,6 +215,11 @@ namespace ChatServer
                 if (path.EndsWith("/SaveFileHandler.ashx", StringComparison.OrdinalIgnoreCase))
                 {
                     answer = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(Upload(c.Request)));
+                }
+                else if (Pages.ContainsKey(path))
+                {
+                    c.Response.ContentType = "text/html; charset=utf-8";
+                    answer = Encoding.UTF8.GetBytes("<html><head><meta charset=\"utf-8\"><title>" + Pages[path] + "</title></head><body><h1>" + Pages[path] + "</h1></body></html>");
                 }
                 else
                 {

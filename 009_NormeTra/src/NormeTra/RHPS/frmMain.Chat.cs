@@ -42,6 +42,7 @@ namespace NormeTra.RHPS
         const int MSG_SEND = 1;     //医生发出
         const int MSG_RECEIVE = 0;  //患者发来
         const int HISTORY_COUNT = 20;
+        const string DATE_FORMAT = "yyyy-MM-dd HH:mm:ss";
 
         private void frmMainChatInit()
         {
@@ -183,11 +184,26 @@ namespace NormeTra.RHPS
         {
             try
             {
-                Process.Start(ConfigurationManager.AppSettings[key]);
+                OpenWithShell(ConfigurationManager.AppSettings[key]);
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// 用系统关联的程序打开文件、文件夹或网址；Mono在Windows以外不转交桌面，交给xdg-open
+        /// </summary>
+        private static void OpenWithShell(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + path + "\"");
+            }
+            else
+            {
+                Process.Start(path);
             }
         }
 
@@ -400,10 +416,7 @@ namespace NormeTra.RHPS
             {
                 chatMessageBox1.ReOpen();
                 DataTable dt = messageDetailBLL.GetMessageDetail(UserLogin.DoctorID.ToString(), chatMessageBox1.SuffererID, "", HISTORY_COUNT);
-                for (int i = dt.Rows.Count - 1; i >= 0; i--)
-                {
-                    ShowMessage(ToMessageDetail(dt.Rows[i]), true);
-                }
+                ShowEarlierMessage(dt.Rows.Cast<DataRow>());
                 if (dt.Rows.Count >= HISTORY_COUNT)
                 {
                     chatMessageBox1.LoadMoreShow();
@@ -420,23 +433,44 @@ namespace NormeTra.RHPS
         private void chatMessageBox1_OnLoadMore(string sdatetime, string rdatetime)
         {
             DataTable dt = messageDetailBLL.GetMessageDetailPre(UserLogin.DoctorID.ToString(), chatMessageBox1.SuffererID, "", sdatetime, rdatetime, HISTORY_COUNT);
-            foreach (DataRow row in dt.Rows)
+            ShowEarlierMessage(EarlierMessage(dt, sdatetime, rdatetime));
+            if (dt.Rows.Count < HISTORY_COUNT)
+            {
+                chatMessageBox1.LoadMoreHide();
+            }
+        }
+
+        /// <summary>
+        /// 最早显示的一条（页面记下它的发送、创建时间）之前的消息：查询含这一条本身，略去
+        /// </summary>
+        private IEnumerable<DataRow> EarlierMessage(DataTable dt, string sdatetime, string rdatetime)
+        {
+            return dt.Rows.Cast<DataRow>().Where(row => Convert.ToDateTime(row["SendDate"]).ToString(DATE_FORMAT) != sdatetime
+                || Convert.ToDateTime(row["CreateDate"]).ToString(DATE_FORMAT) != rdatetime);
+        }
+
+        /// <summary>
+        /// 按时间倒序逐条显示在已显示的消息之上，带发送、创建时间（加载更多据此查询更早的消息）
+        /// </summary>
+        private void ShowEarlierMessage(IEnumerable<DataRow> rows)
+        {
+            foreach (DataRow row in rows)
             {
                 string type = row["InfoType"].ToString();
-                string sendDate = Convert.ToDateTime(row["SendDate"]).ToString("yyyy-MM-dd HH:mm");
-                string createDate = Convert.ToDateTime(row["CreateDate"]).ToString("yyyy-MM-dd HH:mm:ss");
+                string sendDate = Convert.ToDateTime(row["SendDate"]).ToString(DATE_FORMAT);
+                string createDate = Convert.ToDateTime(row["CreateDate"]).ToString(DATE_FORMAT);
                 if (Converter.StrToInt(row["Type"].ToString(), 0) == MSG_SEND)
                 {
                     chatMessageBox1.MoreDoctor(row["MessageInfo"].ToString(), sendDate, createDate, type);
                 }
                 else
                 {
+                    if (Converter.StrToInt(type, 0) != 0)
+                    {
+                        chatMessageBox1.DownFile(row["MessageInfo"].ToString());
+                    }
                     chatMessageBox1.MoreSuffer(row["MessageInfo"].ToString(), sendDate, createDate, type);
                 }
-            }
-            if (dt.Rows.Count < HISTORY_COUNT)
-            {
-                chatMessageBox1.LoadMoreHide();
             }
         }
 
@@ -444,12 +478,9 @@ namespace NormeTra.RHPS
         {
             try
             {
-                string local = chatMessageBox1.GetLocalFileName(fileName);
-                if (!File.Exists(local))
-                {
-                    chatMessageBox1.DownFile(type + "|" + fileName + "|" + fileName);
-                }
-                Process.Start(isOpenFile ? local : Path.GetDirectoryName(local));
+                //页面中的文件地址是本地路径，“\”记为“#”
+                string local = Path.GetFullPath(fileName.Replace('#', '\\'));
+                OpenWithShell(isOpenFile ? local : Path.GetDirectoryName(local));
             }
             catch (Exception ex)
             {
@@ -532,6 +563,11 @@ namespace NormeTra.RHPS
                 if (dt.Rows.Count > 0)
                 {
                     name = dt.Rows[0]["Name"].ToString();
+                }
+                else if (string.IsNullOrEmpty(name))
+                {
+                    //不在患者信息中：用在线列表中服务发来的名字
+                    name = onLineGroup.SubItems.Where(s => s.ID == id).Select(s => s.DisplayName).FirstOrDefault();
                 }
                 item = new ChatListSubItem(id, string.IsNullOrEmpty(name) ? id.ToString() : name, "");
                 group.SubItems.Add(item);

@@ -29,7 +29,8 @@ namespace NormeTra.MIRIVEX.Ctrl
             HeadImagePath = headImagePath;
             if (File.Exists(headImagePath))
             {
-                headImage = Image.FromFile(headImagePath);
+                //Mono的GDI+不认“\”分隔的路径
+                headImage = Image.FromFile(Path.GetFullPath(headImagePath));
             }
         }
 

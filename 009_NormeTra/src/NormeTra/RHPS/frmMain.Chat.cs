@@ -560,16 +560,19 @@ namespace NormeTra.RHPS
             if (item == null)
             {
                 DataTable dt = patientInfoBLL.GetPatientInfoByID(id.ToString());
+                //头像与对话框中的相同
+                string photo = chatMessageBox1.GetPhotoPath("0", "岁", true);
                 if (dt.Rows.Count > 0)
                 {
                     name = dt.Rows[0]["Name"].ToString();
+                    photo = chatMessageBox1.GetPhotoPath(Converter.StrToInt(dt.Rows[0]["Age"].ToString(), 0).ToString(), dt.Rows[0]["AgeUnit"].ToString(), Converter.StrToBool(dt.Rows[0]["Sex"].ToString(), false));
                 }
                 else if (string.IsNullOrEmpty(name))
                 {
                     //不在患者信息中：用在线列表中服务发来的名字
                     name = onLineGroup.SubItems.Where(s => s.ID == id).Select(s => s.DisplayName).FirstOrDefault();
                 }
-                item = new ChatListSubItem(id, string.IsNullOrEmpty(name) ? id.ToString() : name, "");
+                item = new ChatListSubItem(id, string.IsNullOrEmpty(name) ? id.ToString() : name, Application.StartupPath + "\\" + ChatMessageBox.DIR + photo);
                 group.SubItems.Add(item);
             }
             return item;

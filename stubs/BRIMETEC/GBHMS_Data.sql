@@ -35,7 +35,7 @@ CREATE TABLE RetailFees (FeesID VARCHAR(18) COLLATE NOCASE, ItemID VARCHAR(18) C
 CREATE TABLE Role (ID INTEGER, Name VARCHAR(20) COLLATE NOCASE);
 CREATE TABLE RolePermission (RoleID INTEGER, Code VARCHAR(20) COLLATE NOCASE);
 CREATE TABLE SysDisposition (ID INTEGER, KeyCode VARCHAR(20) COLLATE NOCASE, Name VARCHAR(20) COLLATE NOCASE, [Value] VARCHAR(50) COLLATE NOCASE);
-CREATE TABLE UserInfo (ID INTEGER, Name VARCHAR(20) COLLATE NOCASE, [Password] TEXT, RoleID INTEGER DEFAULT 0, IsEffective BIT DEFAULT -1, SubjectTypeCode VARCHAR(8) COLLATE NOCASE);
+CREATE TABLE UserInfo (ID INTEGER, Name VARCHAR(20) COLLATE NOCASE, [Password] TEXT, RoleID INTEGER DEFAULT 0, IsEffective BIT DEFAULT -1, SubjectTypeCode VARCHAR(8) COLLATE NOCASE, UserType INTEGER DEFAULT 0);
 -- Tables of DALs still missing (PS_ItemFeesDAL, PS_MemberCardDAL), after the models and their CP twins.
 CREATE TABLE ItemFees (ID VARCHAR(18) COLLATE NOCASE, PatientID VARCHAR(20) COLLATE NOCASE, PatientName VARCHAR(20) COLLATE NOCASE, Pay REAL DEFAULT 0, PayDate DATETIME, PayWay VARCHAR(8) COLLATE NOCASE, Worker VARCHAR(20) COLLATE NOCASE);
 CREATE TABLE MemberCard (ID VARCHAR(20) COLLATE NOCASE, Name VARCHAR(20) COLLATE NOCASE, Sex BIT DEFAULT 0, Birthday DATETIME, IdentityCard VARCHAR(20) COLLATE NOCASE, Telephone VARCHAR(20) COLLATE NOCASE, Mobilephone VARCHAR(20) COLLATE NOCASE, Address VARCHAR(60) COLLATE NOCASE, Cash REAL DEFAULT 0, Discount REAL DEFAULT 100, Fraction REAL DEFAULT 0, CardState INTEGER DEFAULT 0, IsEffective BIT DEFAULT -1, LoginDate DATETIME, StateChangeDate DATETIME, Worker VARCHAR(20) COLLATE NOCASE, Remarks VARCHAR(100) COLLATE NOCASE);
@@ -50,16 +50,20 @@ INSERT INTO SysDisposition (ID, KeyCode, Name, [Value]) VALUES
  (4, 'MdcChsDoctor', '医生统一折扣', '1'),
  (5, 'TicketPrinter', '小票打印机', ''),
  (6, 'BackUpPath', '备份路径', '');
+-- setup.sh sets DBType to the edition it installs and an empty BackUpPath to <folder>/BackUp/.
 
--- Role 0 and user 0 are the administrator (all rights); user 1 is a pharmacist with role 1.
--- Passwords are kept as their hash (SecurityDES.ConvertSecString): administrator empty, pharmacist "1".
-INSERT INTO Role (ID, Name) VALUES (0, '管理员'), (1, '药师');
-INSERT INTO UserInfo (ID, Name, [Password], RoleID, IsEffective, SubjectTypeCode) VALUES
- (0, '管理员', '1B2M2Y8AsgTpgAmY7PhCfg==', 0, -1, '000001'),
- (1, '药师', 'BtSWMsncm8tirq75lhK6aw==', 1, -1, '000001');
+-- Role 0 and user 0 are the administrator (all rights). User 1 is a pharmacist with pay rights (role 1),
+-- user 2 a doctor (UserType 1: listed as 医师 in 门诊单机版) and user 3 a pharmacist without pay rights.
+-- Passwords are kept as their hash (SecurityDES.ConvertSecString): administrator empty, the others "1".
+INSERT INTO Role (ID, Name) VALUES (0, '管理员'), (1, '药师'), (2, '医师'), (3, '药士');
+INSERT INTO UserInfo (ID, Name, [Password], RoleID, IsEffective, SubjectTypeCode, UserType) VALUES
+ (0, '管理员', '1B2M2Y8AsgTpgAmY7PhCfg==', 0, -1, '000001', 0),
+ (1, '药师', 'BtSWMsncm8tirq75lhK6aw==', 1, -1, '000001', 0),
+ (2, '王医师', 'BtSWMsncm8tirq75lhK6aw==', 2, -1, '000002', 1),
+ (3, '药士', 'BtSWMsncm8tirq75lhK6aw==', 3, -1, '000001', 0);
 INSERT INTO Permission (Code, Name, [Key]) VALUES
  ('0601', '连接诊所', ''), ('0604', '更新价格', ''), ('0608', '诊所收费', ''), ('0610', '诊所开方', ''), ('0616', '共享病历', '');
-INSERT INTO RolePermission (RoleID, Code) VALUES (1, '0601'), (1, '0608'), (1, '0610');
+INSERT INTO RolePermission (RoleID, Code) VALUES (1, '0601'), (1, '0608'), (1, '0610'), (2, '0601'), (2, '0610'), (3, '0601'), (3, '0610');
 
 INSERT INTO BaseInfo (MdsType, NodeType, Code, Name, ChsCode) VALUES
  ('C', 'JS', '000001', '现金', 'XJ'),
@@ -136,3 +140,11 @@ INSERT INTO OutPatientsFees (Code, Name, ChsCode, Price, Unit, SubjectStudioCode
 INSERT INTO DR_BZML (BZBM, BZMC, ZJM, BZFL, JMBZFL) VALUES
  ('J06.900', '急性上呼吸道感染', 'JXSHXDGR', '', ''),
  ('I10.x00', '原发性高血压', 'YFXGXY', '', '');
+
+-- Member cards (discount in percent, balance in Cash); the holder of M0001 is also the patient 20240110001.
+INSERT INTO MemberCard (ID, Name, Sex, Birthday, IdentityCard, Telephone, Mobilephone, Address, Cash, Discount, Fraction, CardState, IsEffective, LoginDate, StateChangeDate, Worker, Remarks) VALUES
+ ('M0001', '张三', -1, '1985-03-12 00:00:00', '110101198503120011', '', '13800000001', '北京市东城区', 200, 95, 0, 0, -1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '药师', ''),
+ ('M0002', '李红', 0, '1990-07-01 00:00:00', '110101199007010022', '010-66660002', '13800000002', '北京市西城区', 500, 90, 0, 0, -1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '药师', ''),
+ ('M0003', '王五', -1, '1753-01-01 00:00:00', '', '', '13800000003', '', 0, 100, 0, 0, -1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '药师', '');
+INSERT INTO PatientInfo (ID, Name, Sex, Age, AgeUnit, Weight, PersonID, Address, HealthyID, LoginDate, State) VALUES
+ ('20240110001', '张三', -1, 38, '岁', 0, '110101198503120011', '北京市东城区', '', '2024-01-10 00:00:00', 0);

@@ -2,21 +2,26 @@
 # Sets up the stand-in of the pharmacy management program's (BRIMETEC) single-workstation install on
 # this machine, in the folder given (default ~/BRIMETEC): its database GBHMS_DB/GBHMS_Data.mdb (an
 # SQLite file read through the Jet stand-in, from GBHMS_Data.sql: schema and sample data; an existing
-# one is kept unless --reset), its settings BaseInfo.dll and BRIMETEC.exe.Config, and the registry key
+# one is kept unless --reset) and its insurance lists YB_Data.mdb, its settings BaseInfo.dll and
+# BRIMETEC.exe.Config, its receipt template TemplateReport/Ticket.frx, and the registry key
 # HKCU\Software\CalmeVik\BRIMETEC\Setup that the clinic program reads (under ~/.mono/registry).
+# --edition picks the edition: Person (单机版, the default) or HisPerson (门诊单机版).
 # Needs mono-complete (mcs, mono, Mono.Data.Sqlite).
-#   usage: stubs/BRIMETEC/setup.sh [folder] [--reset]
+#   usage: stubs/BRIMETEC/setup.sh [folder] [--reset] [--edition Person|HisPerson]
 set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 folder="$HOME/BRIMETEC"
 reset=""
-for arg in "$@"; do
-    case "$arg" in
+edition="Person"
+while [ $# -gt 0 ]; do
+    case "$1" in
         --reset) reset="--reset" ;;
-        *) folder="$arg" ;;
+        --edition) edition="${2:?--edition needs Person or HisPerson}"; shift ;;
+        *) folder="$1" ;;
     esac
+    shift
 done
 work="$(mktemp -d)"
 trap 'rm -rf "$work"' EXIT
 mcs -nologo -nowarn:618 -r:/usr/lib/mono/4.5/Mono.Data.Sqlite.dll -r:System.Data.dll -out:"$work/Setup.exe" "$here/Setup.cs"
-mono "$work/Setup.exe" "$here" "$folder" $reset
+mono "$work/Setup.exe" "$here" "$folder" $reset --edition "$edition"

@@ -18,7 +18,7 @@ namespace RHPS.Tests.Data
     /// </summary>
     internal static class JetDatabases
     {
-        private static string Root()
+        internal static string Root()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (dir != null && !File.Exists(Path.Combine(dir, "RHPS.sln"))) dir = Path.GetDirectoryName(dir);

@@ -60,6 +60,7 @@ static class Setup
         }
         Console.WriteLine("edition    " + edition + "; backup folder " + backUp);
 
+        const string ticketStyle = "Ticket.frx";
         const string connect = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password={1}";
         File.WriteAllText(Path.Combine(folder, "BaseInfo.dll"),
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
@@ -77,15 +78,15 @@ static class Setup
             "    <add key=\"IsMdcFees\" value=\"false\" />\n" +
             "    <add key=\"MdcFees\" value=\"药品费\" />\n" +
             "    <add key=\"MdcChsFees\" value=\"中草药\" />\n" +
-            "    <add key=\"TicketStyle\" value=\"Ticket.frx\" />\n" +
+            "    <add key=\"TicketStyle\" value=\"" + ticketStyle + "\" />\n" +
             "  </appSettings>\n" +
             "</configuration>\n", new UTF8Encoding(false));
         Console.WriteLine("settings   " + Path.Combine(folder, "BaseInfo.dll") + ", " + Path.Combine(folder, "BRIMETEC.exe.Config"));
         string templates = Path.Combine(folder, "TemplateReport");
         Directory.CreateDirectory(templates);
-        File.Copy(Path.Combine(source, "..", "..", "009_NormeTra", "src", "NormeTra", "RHPS", "TemplateReport", "Ticket.frx"),
-            Path.Combine(templates, "Ticket.frx"), true);
-        Console.WriteLine("receipt    " + Path.Combine(templates, "Ticket.frx"));
+        File.Copy(Path.Combine(source, "..", "..", "009_NormeTra", "src", "NormeTra", "RHPS", "TemplateReport", ticketStyle),
+            Path.Combine(templates, ticketStyle), true);
+        Console.WriteLine("receipt    " + Path.Combine(templates, ticketStyle));
 
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
         {

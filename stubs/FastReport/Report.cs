@@ -3,13 +3,16 @@
  * Only the members the program calls. A template (.frx) is a small XML file of this plain form:
  *   <Report>
  *     <Text>a line with [Field] placeholders</Text>
+ *     <Picture Method="Namespace.Type.StaticMethod">[Field]</Picture>
  *     <Data Source="Prescription"> lines and nested <Data Source="MedicineDetail"> blocks </Data>
  *   </Report>
  * A Data block repeats its contents for each row of the data registered under that name, or of the list
  * member of that name of an enclosing row. [Field] takes the field, property or column of the innermost
  * row that has it, else a parameter; [Source.Field] starts from the row of the enclosing block of that
- * source, [A.B] goes on through members. Show displays the filled text in a plain window, Print sends it
- * to a printer through System.Drawing.Printing, Design opens the template's XML in a plain editor.
+ * source, [A.B] goes on through members. A Picture whose filled text is not empty shows the image (Image or
+ * image bytes) that the host's static method returns for that text, as a report script would set it.
+ * Show draws the filled report in a plain window, Print sends it to a printer through
+ * System.Drawing.Printing, Design opens the template's XML in a plain editor.
  */
 using System;
 using System.Collections;
@@ -59,23 +62,32 @@ namespace FastReport
             parameters[name] = value;
         }
 
-        /// <summary>The template filled with the registered data, one line per text line.</summary>
-        private string Prepare()
+        /// <summary>The template filled with the registered data: a string per text line, an Image per picture.</summary>
+        private List<object> Prepare()
         {
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(template);
-            StringBuilder sb = new StringBuilder();
-            Fill(doc.DocumentElement, new List<KeyValuePair<string, object>>(), sb);
-            return sb.ToString();
+            List<object> items = new List<object>();
+            Fill(doc.DocumentElement, new List<KeyValuePair<string, object>>(), items);
+            return items;
         }
 
-        private void Fill(XmlNode node, List<KeyValuePair<string, object>> rows, StringBuilder sb)
+        private void Fill(XmlNode node, List<KeyValuePair<string, object>> rows, List<object> items)
         {
             foreach (XmlNode child in node.ChildNodes)
             {
                 if (child.Name == "Text")
                 {
-                    sb.Append(Regex.Replace(child.InnerText, @"\[([^\[\]]+)\]", m => Convert.ToString(Find(m.Groups[1].Value, rows)))).Append("\r\n");
+                    items.Add(Regex.Replace(child.InnerText, @"\[([^\[\]]+)\]", m => Convert.ToString(Find(m.Groups[1].Value, rows))));
+                }
+                else if (child.Name == "Picture")
+                {
+                    string text = Regex.Replace(child.InnerText, @"\[([^\[\]]+)\]", m => Convert.ToString(Find(m.Groups[1].Value, rows)));
+                    if (text.Length > 0)
+                    {
+                        Image image = Picture(child.Attributes["Method"].Value, text);
+                        if (image != null) items.Add(image);
+                    }
                 }
                 else if (child.Name == "Data")
                 {
@@ -87,7 +99,7 @@ namespace FastReport
                     foreach (object row in list)
                     {
                         rows.Insert(0, new KeyValuePair<string, object>(source, row));
-                        Fill(child, rows, sb);
+                        Fill(child, rows, items);
                         rows.RemoveAt(0);
                     }
                 }
@@ -124,25 +136,79 @@ namespace FastReport
             return value;
         }
 
+        /// <summary>The image that the named static method (Namespace.Type.Method) of a loaded assembly returns for the text.</summary>
+        private static Image Picture(string method, string text)
+        {
+            int dot = method.LastIndexOf('.');
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(method.Substring(0, dot));
+                if (type == null) continue;
+                object value = type.GetMethod(method.Substring(dot + 1), new Type[] { typeof(string) }).Invoke(null, new object[] { text });
+                byte[] bytes = value as byte[];
+                if (bytes == null) return value as Image;
+                return bytes.Length == 0 ? null : Image.FromStream(new MemoryStream(bytes));
+            }
+            return null;
+        }
+
+        /// <summary>Draws the items from next on down from the top of the bounds while they fit (the first always); returns whether items are left.</summary>
+        private static bool Draw(Graphics g, List<object> items, ref int next, RectangleF bounds, Font font)
+        {
+            float y = bounds.Top;
+            for (; next < items.Count; next++)
+            {
+                Image image = items[next] as Image;
+                float height = image == null ? font.GetHeight(g) : image.Height;
+                if (y + height > bounds.Bottom && y > bounds.Top) break;
+                if (image == null)
+                    g.DrawString((string)items[next], font, Brushes.Black, bounds.Left, y);
+                else
+                    g.DrawImage(image, bounds.Left, y, image.Width, image.Height);
+                y += height;
+            }
+            return next < items.Count;
+        }
+
         public void Show()
         {
+            List<object> items = Prepare();
+            SizeF size = new SizeF(0, 0);
             using (Form form = new Form())
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
             {
+                using (Graphics g = form.CreateGraphics())
+                {
+                    foreach (object item in items)
+                    {
+                        SizeF one = item is Image ? ((Image)item).Size : g.MeasureString((string)item, font);
+                        size = new SizeF(Math.Max(size.Width, one.Width), size.Height + (item is Image ? one.Height : font.GetHeight(g)));
+                    }
+                }
+                Bitmap page = new Bitmap((int)size.Width + 40, (int)size.Height + 40);
                 form.Text = FileName;
                 form.Size = new Size(640, 720);
                 form.StartPosition = FormStartPosition.CenterScreen;
-                TextBox text = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill, Text = Prepare() };
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    int next = 0;
+                    g.Clear(Color.White);
+                    Draw(g, items, ref next, new RectangleF(20, 20, page.Width - 40, float.MaxValue), font);
+                }
+                Panel view = new Panel { AutoScroll = true, Dock = DockStyle.Fill, BackColor = Color.White };
+                view.Controls.Add(new PictureBox { Image = page, SizeMode = PictureBoxSizeMode.AutoSize });
                 Button print = new Button { Text = "打印", Dock = DockStyle.Bottom };
                 print.Click += delegate { Print(); };
-                form.Controls.Add(text);
+                form.Controls.Add(view);
                 form.Controls.Add(print);
                 form.ShowDialog();
+                page.Dispose();
             }
         }
 
         public void Print()
         {
-            string[] lines = Prepare().Split(new string[] { "\r\n" }, StringSplitOptions.None);
+            List<object> items = Prepare();
             int next = 0;
             using (PrintDocument doc = new PrintDocument())
             using (Font font = new Font(FontFamily.GenericSansSerif, 10))
@@ -161,13 +227,7 @@ namespace FastReport
                 }
                 doc.PrintPage += delegate (object sender, PrintPageEventArgs e)
                 {
-                    float y = e.MarginBounds.Top, height = font.GetHeight(e.Graphics);
-                    while (next < lines.Length && y + height <= e.MarginBounds.Bottom)
-                    {
-                        e.Graphics.DrawString(lines[next++], font, Brushes.Black, e.MarginBounds.Left, y);
-                        y += height;
-                    }
-                    e.HasMorePages = next < lines.Length;
+                    e.HasMorePages = Draw(e.Graphics, items, ref next, e.MarginBounds, font);
                 };
                 doc.Print();
             }

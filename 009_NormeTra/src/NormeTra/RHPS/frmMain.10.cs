@@ -342,7 +342,8 @@ namespace NormeTra.RHPS
           this.tsmEditPassword.Enabled = false;
           this.tsmChsFormulaeRelation.Enabled = false;
         }
-        if (this.btnConnect.Enabled)
+        // Under Mono a modal dialog disables the window, so btnConnect reads disabled then too: no chat login means no docServer.
+        if (this.btnConnect.Enabled || this.docServer == null)
           return;
         this.docServer.ConnectState();
         this.UseMIRIVEXTimeOver();

@@ -39,7 +39,7 @@ namespace RHPS.Tests.Dialogs
         }
 
         /// <summary>A shipped file put beside the program (Application.StartupPath) for the test, removed again after it.</summary>
-        private sealed class BesideProgram : IDisposable
+        internal sealed class BesideProgram : IDisposable
         {
             private readonly string file;
             private readonly bool madeDir;

@@ -1,0 +1,133 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using NormeTra.RHPS;
+using NormeTra.RHPS.Common;
+using NormeTra.RHPS.Ctrl;
+using NormeTra.RHPS.Facade;
+using RHPS.Tests.Data;
+using RHPS.Tests.Dialogs;
+using RHPS.Tests.Main;
+using Xunit;
+
+namespace RHPS.Tests.Print
+{
+    /// <summary>
+    /// The toolbar's 打印 on the default printer: the PDF printer of cups-pdf, which .ci/run sets up (see the README);
+    /// it writes each job as a PDF file into ~/PDF of the user that prints.
+    /// </summary>
+    [Collection("Ctrl")]
+    public class PrintTests
+    {
+        private static string Run(string program, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(start))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return output;
+            }
+        }
+
+        // cups-pdf writes into the PDF folder of the home that the system gives the user, whatever HOME says.
+        private static string PdfFolder()
+        {
+            string home = File.ReadAllLines("/etc/passwd").Select(line => line.Split(':')).First(f => f[0] == Environment.UserName)[5];
+            return Path.Combine(home, "PDF");
+        }
+
+        // Prints the open prescription tab from the toolbar and waits for the PDF that holds the prescription's ID.
+        private static string PrintToPdf(frmMain frm, string prescriptionID)
+        {
+            string folder = PdfFolder();
+            string[] before = Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+            MainTests.Call(frm, "tsbPrint_Click", null, null);
+            for (DateTime end = DateTime.Now.AddSeconds(60); DateTime.Now < end; Thread.Sleep(500))
+            {
+                if (!Directory.Exists(folder)) continue;
+                foreach (string pdf in Directory.GetFiles(folder, "*.pdf").Except(before))
+                {
+                    if (Run("pdftotext", "\"" + pdf + "\" -").Contains(prescriptionID)) return pdf;
+                }
+            }
+            throw new TimeoutException("no PDF of " + prescriptionID + " in " + folder);
+        }
+
+        private static frmMain NewVisit(string tab)
+        {
+            SysConfig.IsMedicalRecord = false;
+            SysConfig.Save();
+            frmMain frm = new frmMain();
+            frm.Show();
+            MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab = MainTests.Field<TabPage>(frm, tab);
+            MainTests.Call(frm, "tsbNew_Click", null, null);
+            return frm;
+        }
+
+        [Fact]
+        public void AWesternPrescriptionPrintedFromTheToolbarReachesThePrinterWithoutAQRCode()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            using (new DialogTests.BesideProgram("TemplateReport/Prescription.frx"))
+            {
+                MainTests.OnUiThread(() =>
+                {
+                    frmMain frm = NewVisit("tbpMdcPrescription");
+                    MdcPrescriptionView view = MainTests.Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                    view.txtName.Text = "张三";
+                    view.mdcPrescriptionRow1.NameMdc = "阿莫西林胶囊";
+                    view.mdcPrescriptionRow1.Count = "2";
+                    MainTests.Call(frm, "SaveAll", false);
+                    string pdf = PrintToPdf(frm, view.lblID.Text);
+                    string text = Run("pdftotext", "\"" + pdf + "\" -");
+                    Assert.Contains("张三", text);
+                    Assert.Contains("阿莫西林胶囊", text);
+                    Assert.DoesNotContain(" image ", Run("pdfimages", "-list \"" + pdf + "\""));
+                });
+            }
+        }
+
+        [Fact]
+        public void APaidChatDoctorsChinesePrescriptionPrintsTheVisitQRCode()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            long doctorID = UserLogin.DoctorID;
+            DateTime paidUntil = UserLogin.MIRIVEXEffectiveDate;
+            UserLogin.DoctorID = 200016;
+            UserLogin.MIRIVEXEffectiveDate = DateTime.Now.Date.AddDays(30);
+            try
+            {
+                using (new DialogTests.BesideProgram("ChinaTemplateReport/ChsPrescription.frx"))
+                {
+                    MainTests.OnUiThread(() =>
+                    {
+                        frmMain frm = NewVisit("tbpMdcChsPrescription");
+                        MdcChsPrescriptionView view = MainTests.Field<MdcChsPrescriptionView>(frm, "mdcChsPrescriptionView1");
+                        view.txtChsName.Text = "张三";
+                        MdcChsPrescriptionRow herb = (MdcChsPrescriptionRow)view.Controls.Find("mdcChsPrescriptionRow1", true)[0];
+                        herb.NameMdc = "甘草";
+                        herb.Count = "6";
+                        MainTests.Call(frm, "SaveAll", false);
+                        string pdf = PrintToPdf(frm, view.lblChsID.Text);
+                        string png = Path.Combine(Path.GetTempPath(), "rhps-qr");
+                        Run("pdftoppm", "-r 150 -png -singlefile \"" + pdf + "\" \"" + png + "\"");
+                        string code = Run("zbarimg", "-q --raw \"" + png + ".png\"").Trim();
+                        File.Delete(png + ".png");
+                        Assert.StartsWith(ConstTool.MIRIVEXUrl + UserLogin.CurrentPatient.PaientID + "|200016|", code);
+                    });
+                }
+            }
+            finally
+            {
+                UserLogin.DoctorID = doctorID;
+                UserLogin.MIRIVEXEffectiveDate = paidUntil;
+            }
+        }
+    }
+}

@@ -40,7 +40,7 @@ namespace RHPS.Tests.Print
             return Path.Combine(home, "PDF");
         }
 
-        // Prints the open prescription tab from the toolbar and waits for the PDF that holds the prescription's ID.
+        // Prints the open tab from the toolbar and waits for the PDF that holds the given text (a prescription's ID).
         private static string PrintToPdf(frmMain frm, string prescriptionID)
         {
             string folder = PdfFolder();
@@ -57,9 +57,9 @@ namespace RHPS.Tests.Print
             throw new TimeoutException("no PDF of " + prescriptionID + " in " + folder);
         }
 
-        private static frmMain NewVisit(string tab)
+        private static frmMain NewVisit(string tab, bool medicalRecord = false)
         {
-            SysConfig.IsMedicalRecord = false;
+            SysConfig.IsMedicalRecord = medicalRecord;
             SysConfig.Save();
             frmMain frm = new frmMain();
             frm.Show();
@@ -88,6 +88,45 @@ namespace RHPS.Tests.Print
                     Assert.Contains("张三", text);
                     Assert.Contains("阿莫西林胶囊", text);
                     Assert.DoesNotContain(" image ", Run("pdfimages", "-list \"" + pdf + "\""));
+                });
+            }
+        }
+
+        [Fact]
+        public void ThePatientsRecordPrintsThroughThePrintDialogAndTheStatusTimerStaysQuietMeanwhile()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            using (new DialogTests.BesideProgram("TemplateClinicHistory/MedicalRecord.frx"))
+            {
+                MainTests.OnUiThread(() =>
+                {
+                    frmMain frm = NewVisit("tbpPatientInfo", true);
+                    MainTests.Field<PatientInfoView>(frm, "patientInfoView1").Controls.Find("txtName", true)[0].Text = "张三";
+                    MainTests.Call(frm, "SaveAll", false);
+                    MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab = MainTests.Field<TabPage>(frm, "tbpMedicalRecords");
+                    MedicalRecordsEdit record = MainTests.Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1");
+                    record.IChiefComplaint = "咳嗽三天";
+                    record.ISubject = "内科";
+                    MainTests.Call(frm, "SaveAll", false);
+                    MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab = MainTests.Field<TabPage>(frm, "tbpPatientInfo");
+                    // While the print dialog is open the status timer ticks (under Mono the window reads disabled then); the user then presses OK.
+                    bool ticked = false;
+                    System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 500 };
+                    user.Tick += delegate
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Print" && f.Visible);
+                        if (dialog == null) return;
+                        if (!ticked) MainTests.Call(frm, "tmrStatic_Tick", null, EventArgs.Empty);
+                        ticked = true;
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    };
+                    user.Start();
+                    string pdf = PrintToPdf(frm, "咳嗽三天");
+                    user.Stop();
+                    Assert.True(ticked);
+                    Assert.Contains("张三", Run("pdftotext", "\"" + pdf + "\" -"));
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name.Contains("MessageBox"));
                 });
             }
         }

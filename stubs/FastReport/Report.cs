@@ -11,8 +11,8 @@
  * row that has it, else a parameter; [Source.Field] starts from the row of the enclosing block of that
  * source, [A.B] goes on through members. A Picture whose filled text is not empty shows the image (Image or
  * image bytes) that the host's static method returns for that text, as a report script would set it.
- * Show draws the filled report in a plain window, Print sends it to a printer through
- * System.Drawing.Printing, Design opens the template's XML in a plain editor.
+ * Show displays the filled text in a plain window with the pictures below it, Print draws both in order
+ * on a printer through System.Drawing.Printing, Design opens the template's XML in a plain editor.
  */
 using System;
 using System.Collections;
@@ -173,36 +173,27 @@ namespace FastReport
         public void Show()
         {
             List<object> items = Prepare();
-            SizeF size = new SizeF(0, 0);
             using (Form form = new Form())
-            using (Font font = new Font(FontFamily.GenericSansSerif, 10))
             {
-                using (Graphics g = form.CreateGraphics())
-                {
-                    foreach (object item in items)
-                    {
-                        SizeF one = item is Image ? ((Image)item).Size : g.MeasureString((string)item, font);
-                        size = new SizeF(Math.Max(size.Width, one.Width), size.Height + (item is Image ? one.Height : font.GetHeight(g)));
-                    }
-                }
-                Bitmap page = new Bitmap((int)size.Width + 40, (int)size.Height + 40);
                 form.Text = FileName;
                 form.Size = new Size(640, 720);
                 form.StartPosition = FormStartPosition.CenterScreen;
-                using (Graphics g = Graphics.FromImage(page))
+                StringBuilder text = new StringBuilder();
+                FlowLayoutPanel pictures = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, BackColor = Color.White };
+                foreach (object item in items)
                 {
-                    int next = 0;
-                    g.Clear(Color.White);
-                    Draw(g, items, ref next, new RectangleF(20, 20, page.Width - 40, float.MaxValue), font);
+                    if (item is Image)
+                        pictures.Controls.Add(new PictureBox { Image = (Image)item, SizeMode = PictureBoxSizeMode.AutoSize });
+                    else
+                        text.Append(item).Append("\r\n");
                 }
-                Panel view = new Panel { AutoScroll = true, Dock = DockStyle.Fill, BackColor = Color.White };
-                view.Controls.Add(new PictureBox { Image = page, SizeMode = PictureBoxSizeMode.AutoSize });
+                TextBox lines = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill, Text = text.ToString() };
                 Button print = new Button { Text = "打印", Dock = DockStyle.Bottom };
                 print.Click += delegate { Print(); };
-                form.Controls.Add(view);
+                form.Controls.Add(lines);
+                form.Controls.Add(pictures);
                 form.Controls.Add(print);
                 form.ShowDialog();
-                page.Dispose();
             }
         }
 

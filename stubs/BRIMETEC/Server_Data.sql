@@ -2,7 +2,7 @@
 -- program reads and writes it (CP_DB, 013_NormeTraRHPSDAL CP_*/HC_* DALs): an SQLite file read
 -- through the SQL Server stand-in (stubs/SqlClient). SetupServer.cs makes it from GBHMS_Data.sql
 -- (the tables both editions share, with their sample data) and then this file: the columns and
--- tables only the server has, a member card, and the settings of the edition. BIT is SQL Server's
+-- tables only the server has, its sample data, and the settings of the edition. BIT is SQL Server's
 -- bit (1/0; SetupServer turns the shared sample data's -1 into 1).
 ALTER TABLE PatientInfo ADD ChsCode VARCHAR(20) COLLATE NOCASE;
 ALTER TABLE PatientInfo ADD Nation VARCHAR(20) COLLATE NOCASE;
@@ -27,16 +27,12 @@ CREATE TABLE PrescriptionFees (PatientID VARCHAR(20) COLLATE NOCASE, MID VARCHAR
 CREATE VIEW MdcBatchRoomView AS SELECT MdcRoom.*, MdcBatch.InStorageDate, MdcBatch.BatchNumber, MdcBatch.ProductionDate, MdcBatch.EffectiveDate, MdcBatch.InPrice, MdcBatch.OutPrice, MdcBatch.[Count], MdcBatch.InCount, MdcBatch.SupplyFactoryCode, MdcBatch.PriceCode, MdcBatch.PriceEditDate FROM MdcRoom INNER JOIN MdcBatch ON MdcRoom.BarCode = MdcBatch.BarCode;
 CREATE VIEW MdcChsBatchRoomView AS SELECT MdcChsRoom.*, MdcChsBatch.InStorageDate, MdcChsBatch.BatchNumber, MdcChsBatch.ProductionDate, MdcChsBatch.EffectiveDate, MdcChsBatch.InPrice, MdcChsBatch.OutPrice, MdcChsBatch.[Count], MdcChsBatch.InCount, MdcChsBatch.SupplyFactoryCode, MdcChsBatch.PriceCode, MdcChsBatch.PriceEditDate FROM MdcChsRoom INNER JOIN MdcChsBatch ON MdcChsRoom.ID = MdcChsBatch.ID;
 
-INSERT INTO MemberCard (ID, Name, Sex, Birthday, IdentityCard, Telephone, Mobilephone, Address, Cash, Discount, Fraction, CardState, IsEffective, LoginDate, StateChangeDate, Worker, Remarks) VALUES
- ('M0001', '李四', 1, '1980-05-01 00:00:00', '110101198005010011', '', '13800000001', '北京', 200, 95, 0, 0, 1, '2024-01-10 00:00:00', '1753-01-01 00:00:00', '管理员', '');
 UPDATE SysDisposition SET [Value] = 'Computers' WHERE KeyCode = 'DBType';
 -- A patient the pharmacy's registration desk registered on the server (State 1, 已挂号).
 INSERT INTO PatientInfo (ID, Name, Sex, Age, AgeUnit, Weight, PersonID, Address, HealthyID, LoginDate, State, ChsCode, Nation, Telephone) VALUES
  ('2401100001', '王五', 1, 35, '岁', 0, '', '', '', '2024-01-10 00:00:00', 1, 'WW', '汉族', '13900000002');
--- A doctor (user 2, password "1", role 2): connects and writes prescriptions to the server (0604), takes no pay.
-INSERT INTO Role (ID, Name) VALUES (2, '医生');
-INSERT INTO UserInfo (ID, Name, [Password], RoleID, IsEffective, SubjectTypeCode) VALUES (2, '医生', 'BtSWMsncm8tirq75lhK6aw==', 2, 1, '000001');
-INSERT INTO RolePermission (RoleID, Code) VALUES (2, '0601'), (2, '0604'), (2, '0610');
+-- The doctor (王医师, role 2) writes prescriptions to the server (0604).
+INSERT INTO RolePermission (RoleID, Code) VALUES (2, '0604');
 -- The registration fee the pharmacy's cashier charged 王五.
 INSERT INTO ItemFees (ID, PatientID, PatientName, Pay, PayDate, PayWay, Worker) VALUES ('F24011000001', '2401100001', '王五', 5, '2024-01-10 00:00:00', '000001', '药师');
 INSERT INTO RetailFees (FeesID, ItemID, [Count], Discount, Price, PayDate, PayWayCode, KeyData) VALUES ('F24011000001', '001', 1, 100, 5, '2024-01-10 00:00:00', '000001', '');

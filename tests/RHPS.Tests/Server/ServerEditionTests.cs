@@ -137,7 +137,7 @@ namespace RHPS.Tests.Server
         {
             Login("Computers", SecurityDES.ConvertSecString("1"));
             DataRow card = new MainFCD().GetMemberCardInfo("M0001").Rows[0];
-            Assert.Equal(new object[] { "李四", "男", 95f, "1980-5-1", "" }, new[] { card["Name"], card["Sex"], card["Discount"], card["Birthday"], card["StateChangeDate"] });
+            Assert.Equal(new object[] { "张三", "男", 95f, "1985-3-12", "" }, new[] { card["Name"], card["Sex"], card["Discount"], card["Birthday"], card["StateChangeDate"] });
         }
 
         [Fact]
@@ -184,7 +184,7 @@ namespace RHPS.Tests.Server
         [Fact]
         public void OnTheHospitalEditionADoctorsPrescriptionsAreSavedToTheServerAndFoundThere()
         {
-            Login("HisComputers", "医生", SecurityDES.ConvertSecString("1"));
+            Login("HisComputers", "王医师", SecurityDES.ConvertSecString("1"));
             Assert.Equal("HisComputers", UserLogin.LoginDBType);
             MainTests.OnUiThread(() =>
             {
@@ -225,7 +225,7 @@ namespace RHPS.Tests.Server
         [Fact]
         public void OnTheHospitalEditionAFeeItemAddedForAServerPatientIsKeptOnTheServer()
         {
-            Login("HisComputers", "医生", SecurityDES.ConvertSecString("1"));
+            Login("HisComputers", "王医师", SecurityDES.ConvertSecString("1"));
             MainTests.OnUiThread(() =>
             {
                 frmMain frm = NewMainWindow();

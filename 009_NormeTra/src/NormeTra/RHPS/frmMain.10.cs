@@ -342,8 +342,7 @@ namespace NormeTra.RHPS
           this.tsmEditPassword.Enabled = false;
           this.tsmChsFormulaeRelation.Enabled = false;
         }
-        // Under Mono a modal dialog (the cash dialog) disables this window, and btnConnect.Enabled
-        // then reads false while the chat is not logged in (docServer still null).
+        // Under Mono a modal dialog disables the window, so btnConnect reads disabled then too: no chat login means no docServer.
         if (this.btnConnect.Enabled || this.docServer == null)
           return;
         this.docServer.ConnectState();

@@ -13,7 +13,8 @@
 // With tsql (the SQL Server stand-in, stubs/SqlClient) it takes SQL Server's T-SQL instead, where
 // parameters go by name (each distinct @name is one slot) and, beside `+` and TOP as above:
 //   - dbo.x -> x; `delete t` -> `delete from t`; `truncate table t` -> `delete from t`; `alias = expr` in a select list -> `expr AS alias`;
-//   - isnull(a,b) -> ifnull; len -> length; substring -> substr; year/month/day/left/right/getdate -> ts_*;
+//   - isnull(a,b) -> ifnull; len -> length; substring -> substr; year/month/day/left/right -> ts_*; getdate -> jet_now;
+//     scope_identity -> last_insert_rowid;
 //   - cast(x as varchar(n)) is text for `+`; date literals ('1753-01-01 00:00:00.000', '2026/1/2 0:00:00') -> the stored date text.
 using System;
 using System.Collections.Generic;

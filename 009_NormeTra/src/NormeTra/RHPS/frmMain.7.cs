@@ -226,7 +226,7 @@ namespace NormeTra.RHPS
             {
                 if (tvwChsFormulae.SelectedNode.Tag != null)
                 {
-                    if (chsMdcFormulae1.State == ModeState.Add)
+                    if (chsMdcFormulae1.State == ModeState.View)
                     {
                         chsMdcFormulae1.ClearText();
                         chsMdcFormulae1.OpenFormulae(tvwChsFormulae.SelectedNode);
@@ -290,6 +290,7 @@ namespace NormeTra.RHPS
 
                         medicalRecordsEdit1.State = Ctrl.ModeState.Add;
                         patientInfoView1.Open();
+                        medicalRecordsEdit1.Open();
                         tbcPrescription.SelectedTab = tbpPatientInfo;
                         if (!string.IsNullOrEmpty(Common.SysConfig.MoubleMR))
                         {

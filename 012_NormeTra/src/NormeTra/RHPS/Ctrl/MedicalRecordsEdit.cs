@@ -113,6 +113,12 @@ namespace NormeTra.RHPS.Ctrl
                 : medicalRecordsBLL.GetMedicalRecordsShared(patient.PaientID, UserLogin.MdcUserName);
             DataRow[] current = records.Select(string.Format("MID='{0}' and RecordType={1}",
                 patient.MedicalRecordID.Replace("'", "''"), Convert.ToInt32(patient.MedicalType)));
+            DateTime visitDate;
+            if (current.Length == 0 && patient.MedicalRecordID == "0" && DateTime.TryParse(patient.VisitDate, out visitDate))
+            {
+                // 就诊当天已有的病历
+                current = Array.FindAll(records.Select(), row => Convert.ToDateTime(row["VisitDate"]).Date == visitDate.Date);
+            }
             if (current.Length > 0)
             {
                 ShowData(ToMedicalRecords(current[0]));
@@ -349,6 +355,11 @@ namespace NormeTra.RHPS.Ctrl
             }
         }
 
+        private void Item_TextChanged(object sender, EventArgs e)
+        {
+            if (State == ModeState.Default) State = ModeState.Edit;
+        }
+
         private void btnPicture_Click(object sender, EventArgs e)
         {
             try
@@ -387,6 +398,7 @@ namespace NormeTra.RHPS.Ctrl
             box.Location = new Point(80, bottom);
             box.Size = new Size(480, height);
             box.Enter += new EventHandler(Item_Enter);
+            box.TextChanged += new EventHandler(Item_TextChanged);
             TextBox text = box as TextBox;
             if (text != null && height > 21)
             {

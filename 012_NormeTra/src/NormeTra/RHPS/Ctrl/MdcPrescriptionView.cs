@@ -169,9 +169,11 @@ namespace NormeTra.RHPS.Ctrl
                 MdcPrescriptionRow uiMdcRow = this.pnlRP.Controls[rowName] as MdcPrescriptionRow;
                 if (!string.IsNullOrEmpty(uiMdcRow.ID) && uiMdcRow.ID == barCode)
                 {
-                    // A repeated scan adds one to the count, so 2 becomes 3; a count text such as
-                    // 1.5 is not an integer and Convert.ToInt32 throws.
+                    // A repeated scan adds one to the count, so 2 becomes 3, and the line totals
+                    // follow; a count text such as 1.5 is not an integer and Convert.ToInt32 throws.
                     uiMdcRow.Count = (Convert.ToInt32(uiMdcRow.Count) + 1).ToString();
+                    uiMdcRow.MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble(float.Parse(uiMdcRow.Count) * uiMdcRow.OutPrice), 3));
+                    uiMdcRow.MdcCostSum = Convert.ToSingle(Math.Round(Convert.ToDouble(float.Parse(uiMdcRow.Count) * uiMdcRow.InPrice), 3));
                     isMdcNull = false;
                     break;
                 }
@@ -656,9 +658,9 @@ namespace NormeTra.RHPS.Ctrl
                 prescriptionInfoBLL.Insert(prescriptionInfo);
             }
             // The injection path is taken when the injection tab is open with no drug rows, or
-            // when the prescription carries injection groups. Because ToUIPrescription fills
-            // InjectionList only when there are no drug rows, a prescription with drugs always
-            // takes the drug path.
+            // when the prescription carries injection groups. ToUIPrescription fills InjectionList
+            // on the injection tab or when there are no drug rows, so elsewhere a prescription with
+            // drugs takes the drug path.
             if (((this.tbcRP.SelectedTab == this.tbpInjection)
                 && prescrip.MedicineDetail.Count == 0)
                 || prescrip.InjectionList.Count > 0)
@@ -912,8 +914,8 @@ namespace NormeTra.RHPS.Ctrl
         public Model.Prescription ToUIPrescription()
         {
             // Reads the whole form into a Prescription model. The drug rows are collected in row
-            // order, injection groups are collected only when no drug row qualifies, and the type
-            // combo is reset as a side effect.
+            // order, injection groups are collected on the injection tab or when no drug row
+            // qualifies, and the type combo is reset as a side effect.
             Model.Prescription prescription = new Model.Prescription();
             prescription.Address = this.txtAddress.Text;
             // Age is stored as number plus unit text, so 35 with 岁 gives 35岁.
@@ -1004,15 +1006,15 @@ namespace NormeTra.RHPS.Ctrl
 
 
             prescription.MedicineDetail = med;
-            // Injection groups are read only when no drug row qualified, so a prescription carries
-            // either drug lines or injection groups.
-            if (prescription.MedicineDetail.Count == 0)
+            // Injection groups are read on the injection tab, or when no drug row qualified.
+            bool isInjection = prescription.MedicineDetail.Count == 0 || this.tbcRP.SelectedTab == this.tbpInjection;
+            if (isInjection)
             {
                 prescription.InjectionList = this.injectionGroupList1.ToGroupItemInjectionList();
             }
             // The combo is reset to the default drug or injection type according to what was
             // collected.
-            if (prescription.MedicineDetail.Count > 0)
+            if (!isInjection)
             {
                 cboPrescriptionType.Text = MoubleMdc_PRO;
             }

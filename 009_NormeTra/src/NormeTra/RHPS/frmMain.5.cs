@@ -175,6 +175,8 @@ namespace NormeTra.RHPS
                 DataRow dr = dt.Rows[0];
                 string identityCard = dr["IdentityCard"].ToString();
                 string name = dr["Name"].ToString();
+                DataTable dtPatientInfo = patientInfoBLL.GetPatientInfo(identityCard, name);
+                if (dtPatientInfo.Rows.Count == 0) tsbNew_Click(null, null);
                 txtMemberCardID.Text = dr["ID"].ToString();
                 txtMemberCardName.Text = name;
                 txtMemberCardSex.Text = dr["Sex"].ToString();
@@ -182,7 +184,6 @@ namespace NormeTra.RHPS
                 txtCach.Text = dr["Cash"].ToString();
                 IsPayed();
                 UserLogin.CurrentPatient = new PaientPass();
-                DataTable dtPatientInfo = patientInfoBLL.GetPatientInfo(identityCard, name);
                 if (dtPatientInfo.Rows.Count > 0)
                 {
                     UserLogin.CurrentPatient.PaientID = dtPatientInfo.Rows[0]["ID"].ToString();
@@ -231,7 +232,6 @@ namespace NormeTra.RHPS
                 }
                 else
                 {
-                    tsbNew_Click(null, null);
                     if (SysConfig.IsMedicalRecord)
                     {
                         patientInfoView1.Open();

@@ -56,16 +56,11 @@ namespace NormeTra.RHPS.Common
             return new string(c);
         }
 
-        private static readonly int[] chsCodeAreas = { 0xB0A1, 0xB0C5, 0xB2C1, 0xB4EE, 0xB6EA, 0xB7A2, 0xB8C1, 0xB9FE, 0xBBF7,
-            0xBFA6, 0xC0AC, 0xC2E8, 0xC4C3, 0xC5B6, 0xC5BE, 0xC6DA, 0xC8BB, 0xC8F6, 0xCBFA, 0xCDDA, 0xCEF4, 0xD1B9, 0xD4D1, 0xD7FA };
-        private const string chsCodeLetters = "ABCDEFGHJKLMNOPQRSTWXYZ";
-
         /// <summary>
-        /// 取汉字拼音首字母（GB2312 一级汉字按拼音排序），其它字符原样大写
+        /// 取汉字拼音首字母，其它字符原样大写
         /// </summary>
         public static string ToChsCode(string chs)
         {
-            Encoding gb = Encoding.GetEncoding("GB2312");
             StringBuilder sb = new StringBuilder();
             foreach (char c in chs)
             {
@@ -74,18 +69,9 @@ namespace NormeTra.RHPS.Common
                     sb.Append(char.ToUpper(c));
                     continue;
                 }
-                byte[] b = gb.GetBytes(c.ToString());
-                if (b.Length < 2)
-                    continue;
-                int code = b[0] * 256 + b[1];
-                for (int i = 0; i < chsCodeLetters.Length; i++)
-                {
-                    if (code >= chsCodeAreas[i] && code < chsCodeAreas[i + 1])
-                    {
-                        sb.Append(chsCodeLetters[i]);
-                        break;
-                    }
-                }
+                int i = c - ChsCodeTable.First;
+                if (i >= 0 && i < ChsCodeTable.Letters.Length && ChsCodeTable.Letters[i] != ' ')
+                    sb.Append(ChsCodeTable.Letters[i]);
             }
             return sb.ToString();
         }

@@ -103,6 +103,7 @@ namespace RHPS.Tests.Common
         {
             Assert.Equal("AMXL", Tool.ToChsCode("阿莫西林"));
             Assert.Equal("DG10", Tool.ToChsCode("当归10"));
+            Assert.Equal("GS TBKWP", Tool.ToChsCode("刮痧 头孢克肟片"));
             Assert.Equal("当归  |", Tool.PadRightFaxed("当归", 6, ' ') + "|");
             Assert.Equal("ABC123", Tool.ToStrDBC("ＡＢＣ１２３"));
         }

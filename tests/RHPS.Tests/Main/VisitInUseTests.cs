@@ -1,0 +1,216 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NormeTra.Ctrl.SM;
+using NormeTra.RHPS;
+using NormeTra.RHPS.BLL;
+using NormeTra.RHPS.Common;
+using NormeTra.RHPS.Ctrl;
+using NormeTra.RHPS.DBUtility;
+using NormeTra.RHPS.Facade;
+using NormeTra.RHPS.Model;
+using RHPS.Tests.Ctrl;
+using RHPS.Tests.Data;
+using Xunit;
+using static RHPS.Tests.Main.MainTests;
+
+namespace RHPS.Tests.Main
+{
+    /// <summary>Records, formulas, prescriptions and fees of a visit, as the main window joins them.</summary>
+    [Collection("Ctrl")]
+    public class VisitInUseTests
+    {
+        private static frmMain MainWindow(bool medicalRecord)
+        {
+            SysConfig.IsMedicalRecord = medicalRecord;
+            SysConfig.Save();
+            return new frmMain();
+        }
+
+        // SQL with its values as parameters of the program's own OleDb types (the Jet stand-in compiled into RHPS.exe).
+        private static void Execute(Type helper, string sql, params object[] values)
+        {
+            Type parameter = helper.Assembly.GetType("System.Data.OleDb.OleDbParameter");
+            Array parameters = Array.CreateInstance(parameter, values.Length);
+            for (int i = 0; i < values.Length; i++) parameters.SetValue(Activator.CreateInstance(parameter, "@p" + i, values[i]), i);
+            helper.GetMethod("ExecuteNonQuery", new[] { typeof(CommandType), typeof(string), parameters.GetType() }).Invoke(null, new object[] { CommandType.Text, sql, parameters });
+        }
+
+        private static T Member<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        // An event handler of a control, run as its event runs it (a form that was never shown raises no tab or click events).
+        private static void Handler(object owner, string name)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        private static void Select(frmMain frm, string tab)
+        {
+            Field<TabControl>(frm, "tbcPrescription").SelectedTab = Field<TabPage>(frm, tab);
+        }
+
+        // A new patient saved on the patient page, then a record with the given complaint saved on the record page.
+        private static void NewPatientWithRecord(frmMain frm, string name, string complaint)
+        {
+            Select(frm, "tbpPatientInfo");
+            Call(frm, "tsbNew_Click", null, null);
+            Field<PatientInfoView>(frm, "patientInfoView1").PatientName = name;
+            Call(frm, "SaveAll", false);
+            Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1").IChiefComplaint = complaint;
+            Call(frm, "SaveAll", false);
+        }
+
+        [Fact]
+        public void EditingASavedRecordStoresAllItsFields()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                NewPatientWithRecord(frm, "王五", "头痛三天");
+                MedicalRecordsEdit record = Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1");
+                Select(frm, "tbpMedicalRecords");
+                record.IChiefComplaint = "头痛五天";
+                Call(frm, "SaveAll", false);
+                DataRow saved = new MedicalRecordsBLL().GetMedicalRecordsShared(UserLogin.CurrentPatient.PaientID, "").Rows[0];
+                Assert.Equal("头痛五天", saved["ChiefComplaint"]);
+            });
+        }
+
+        [Fact]
+        public void APatientReopenedFromTodaysListShowsTodaysRecord()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                NewPatientWithRecord(frm, "王五", "头痛三天");
+                NewPatientWithRecord(frm, "赵六", "咳嗽");
+                DataGridView today = Field<DataGridView>(frm, "dgvToday");
+                foreach (DataGridViewRow row in today.Rows) row.Selected = row.Cells["Name"].Value.ToString() == "王五";
+                Call(frm, "dgvToday_DoubleClick", null, null);
+                Assert.Equal("头痛三天", Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1").IChiefComplaint);
+            });
+        }
+
+        [Fact]
+        public void AFormulaSelectedInTheLibraryIsShownAndEditedInPlace()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            new DirChsFormulaeBLL().Insert(new DirChsFormulae { ID = 1, ParentID = 0, Name = "解表剂", Type = "DR" });
+            new ChsFormulaeBLL().Insert(new ChsFormulae { ParentID = 1, Name = "麻黄汤", ChsCode = "MHT", Function = "发汗解表", MainFunction = "外感风寒", Remark = "" });
+            new ChsFormulaeDetailBLL().Insert(new ChsFormulaeDetail { ID = 1, FormulaeID = 1, RelationID = "", Name = "麻黄", Count = 9, Unit = "g", UseWay = "" });
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                Select(frm, "tbpMdcChsPrescription");
+                TreeView tree = Field<TreeView>(frm, "tvwChsFormulae");
+                tree.SelectedNode = tree.Nodes.Find("FJ_1", true)[0];
+                Call(frm, "tvwChsFormulae_AfterSelect", null, null);
+                ChsMdcFormulae formula = Field<ChsMdcFormulae>(frm, "chsMdcFormulae1");
+                Assert.Equal("麻黄汤", Member<TextBox>(formula, "txtName").Text);
+
+                Call(frm, "tsmEditChsFormulae_Click", null, null);
+                Member<TextBox>(formula, "txtMainFunction").Text = "外感风寒表实证";
+                Handler(formula, "btnSave_Click");
+                DataRow saved = new ChsFormulaeBLL().GetChsFormulaeByID(1).Rows[0];
+                Assert.Equal("麻黄汤", saved["Name"]);
+                Assert.Equal("外感风寒表实证", saved["MainFunction"]);
+                Assert.Equal("麻黄", new ChsFormulaeDetailBLL().GetChsFormulaeDetailByFormulaeID(1).Rows[0]["Name"]);
+            });
+        }
+
+        [Fact]
+        public void SaveOnTheGroupTabStoresTheShownGroups()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            PrescriptionTests.UseWays();
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                Select(frm, "tbpMdcPrescription");
+                Call(frm, "tsbNew_Click", null, null);
+                MdcPrescriptionView view = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                view.txtName.Text = "周八";
+                view.mdcPrescriptionRow1.NameMdc = "阿莫西林胶囊";
+                view.mdcPrescriptionRow1.Count = "1";
+                view.mdcPrescriptionRow2.NameMdc = "氯化钠注射液";
+                view.mdcPrescriptionRow2.Count = "1";
+                Call(frm, "SaveAll", false);
+                view.tbcRP.SelectedTab = PrescriptionTests.Find<TabPage>(view, "tbpInjection");
+                Handler(view, "tbcRP_SelectedIndexChanged");
+                Handler(view, "btnInjection_Click");
+                Assert.Equal("tbpInjection", view.tbcRP.SelectedTab.Name);
+                Call(frm, "SaveAll", false);
+                Assert.Equal(2, new InjectionDetailBLL().GetInjectionDetail(view.lblID.Text).Count);
+            });
+        }
+
+        [Fact]
+        public void ADrugScannedTwiceIsShownSavedAndChargedAtItsCount()
+        {
+            JetDatabases.Local();
+            LoginWithPharmacy(SecurityDES.ConvertSecString("1"));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                Select(frm, "tbpMdcPrescription");
+                Call(frm, "tsbNew_Click", null, null);
+                MdcPrescriptionView view = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                view.txtName.Text = "孙七";
+                view.AddRowData("6901234500028");
+                view.AddRowData("6901234500028");
+                Assert.Equal("31.60", view.txtSum.Text);
+                Call(frm, "SaveAll", false);
+                Timer cashier = new Timer { Interval = 100 };
+                cashier.Tick += delegate
+                {
+                    foreach (PayCash pay in Application.OpenForms.OfType<PayCash>().ToList())
+                        ((Button)pay.Controls.Find("btnOK", false)[0]).PerformClick();
+                };
+                cashier.Start();
+                Call(frm, "btnPaying_Click", null, null);
+                cashier.Stop();
+                Assert.Equal("31.60", new PrescriptionInfoBLL().GetPrescriptionInfoByID(view.lblID.Text).Rows[0]["Formal"]);
+                Assert.Equal(31.6f, PS_DB.ExecuteDataTable("select RealPay from Consumption").Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void AMemberCardOfNoLocalPatientStaysShownOnTheNewVisit()
+        {
+            JetDatabases.Local();
+            LoginWithPharmacy(SecurityDES.ConvertSecString("1"));
+            Execute(typeof(PS_DB), "insert into MemberCard(ID, Name, IdentityCard, Cash, Discount) values(?, ?, ?, ?, ?)", "M900", "钱九", "110101198005010011", 250f, 90f);
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                Call(frm, "MemberShow", "M900");
+                Assert.Equal("M900", Field<TextBox>(frm, "txtMemberCardID").Text);
+                Assert.Equal("250", Field<TextBox>(frm, "txtCach").Text);
+            });
+        }
+
+        [Fact]
+        public void TheShippedSchemaRefusesASecondRowWithTheSameID()
+        {
+            JetDatabases.Local();
+            foreach (string table in new[] { "PatientInfo", "PrescriptionInfo", "SysDisposition" })
+            {
+                string insert = "insert into " + table + "(ID) values(?)";
+                Execute(typeof(AccessSQLHelper), insert, 9001);
+                Exception refused = Assert.Throws<TargetInvocationException>(() => Execute(typeof(AccessSQLHelper), insert, 9001));
+                Assert.Equal("OleDbException", refused.InnerException.GetType().Name);
+            }
+        }
+    }
+}

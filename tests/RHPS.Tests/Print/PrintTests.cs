@@ -158,7 +158,8 @@ namespace RHPS.Tests.Print
                         Run("pdftoppm", "-r 150 -png -singlefile \"" + pdf + "\" \"" + png + "\"");
                         string code = Run("zbarimg", "-q --raw \"" + png + ".png\"").Trim();
                         File.Delete(png + ".png");
-                        Assert.StartsWith(ConstTool.MIRIVEXUrl + UserLogin.CurrentPatient.PaientID + "|200016|", code);
+                        EffectiveDate effective = (EffectiveDate)typeof(MdcChsPrescriptionView).GetField("effectiveDate", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(view);
+                        Assert.Equal(ConstTool.MIRIVEXUrl + UserLogin.GetVisitFingerQRCode(effective.Value), code);
                     });
                 }
             }

@@ -1,10 +1,11 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace NormeTra.RHPS
 {
     /// <summary>
-    /// 状态提示小窗口（如：正在保存，请稍后）
+    /// 状态提示小窗口（如：正在保存，请稍后）；调用者不关闭它，显示后界面空闲时自行关闭
     /// </summary>
     public class frmCurrentState : Form
     {
@@ -14,6 +15,14 @@ namespace NormeTra.RHPS
         {
             InitializeComponent();
             this.lblState.Text = state;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            Timer closeTimer = new Timer { Interval = 1000 };
+            closeTimer.Tick += delegate { closeTimer.Dispose(); Close(); };
+            closeTimer.Start();
         }
 
         private void InitializeComponent()

@@ -342,7 +342,7 @@ namespace NormeTra.RHPS
           this.tsmEditPassword.Enabled = false;
           this.tsmChsFormulaeRelation.Enabled = false;
         }
-        if (this.btnConnect.Enabled)
+        if (this.btnConnect.Enabled || this.docServer == null)
           return;
         this.docServer.ConnectState();
         this.UseMIRIVEXTimeOver();

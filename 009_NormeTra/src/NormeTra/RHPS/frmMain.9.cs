@@ -48,12 +48,12 @@ namespace NormeTra.RHPS
                 files = Tool.GetFiles(Application.StartupPath + REPORT_DIR_CHS);
                 foreach (FileInfo f in files)
                 {
-                    File.Copy(f.FullName, chspath + f, true);
+                    File.Copy(f.FullName, chspath + f.Name, true);
                 }
                 files = Tool.GetFiles(Application.StartupPath + REPORT_DIR_MR);
                 foreach (FileInfo f in files)
                 {
-                    File.Copy(f.FullName, mrpath + f, true);
+                    File.Copy(f.FullName, mrpath + f.Name, true);
                 }
 
                 DirectoryInfo[] dirs = Tool.GetDirectoryInfo(Application.StartupPath + "\\SysPatientPicture\\");
@@ -63,7 +63,7 @@ namespace NormeTra.RHPS
                     files = d.GetFiles();
                     foreach (FileInfo f in files)
                     {
-                        File.Copy(f.FullName, picpath + d.Name + "\\" + f, true);
+                        File.Copy(f.FullName, picpath + d.Name + "\\" + f.Name, true);
                     }
                 }
 
@@ -98,7 +98,7 @@ namespace NormeTra.RHPS
                         string cmd = "Restore|" + ofdRestore.FileName + "|" + sqlDatabase.DataPath;
                         AccessDataBase.IsExit = true;
                         Application.Exit();
-                        System.Diagnostics.Process.Start("RHPS", cmd);
+                        System.Diagnostics.Process.Start(System.Reflection.Assembly.GetExecutingAssembly().Location, cmd);
                     }
                 }
                 this.Cursor = Cursors.Default;
@@ -167,7 +167,7 @@ namespace NormeTra.RHPS
                 {
                     AccessDataBase.IsExit = true;
                     Application.Exit();
-                    Process.Start("RHPS", "Optimize|" + sqlDatabase.DataPath);
+                    Process.Start(System.Reflection.Assembly.GetExecutingAssembly().Location, "Optimize|" + sqlDatabase.DataPath);
                 }
             }
             catch (Exception ie)

@@ -179,21 +179,21 @@ namespace NormeTra.RHPS
             RegistryKey companyKey = softKey.OpenSubKey("CalmeVik", true);
             if (companyKey == null)
             {
-                softKey.CreateSubKey("CalmeVik");
+                softKey.CreateSubKey("CalmeVik").Close();
                 companyKey = softKey.OpenSubKey("CalmeVik", true);
             }
 
             RegistryKey productKey = companyKey.OpenSubKey("RHPS", true);
             if (productKey == null)
             {
-                companyKey.CreateSubKey("RHPS");
+                companyKey.CreateSubKey("RHPS").Close();
                 productKey = companyKey.OpenSubKey("RHPS", true);
             }
 
             RegistryKey setupKey = productKey.OpenSubKey("Setup", true);
             if (setupKey == null)
             {
-                productKey.CreateSubKey("Setup");
+                productKey.CreateSubKey("Setup").Close();
                 setupKey = productKey.OpenSubKey("Setup", true);
             }
             setupKey.SetValue("Path", curPath);
@@ -201,6 +201,7 @@ namespace NormeTra.RHPS
             setupKey.SetValue("VersionType", VerType);
             setupKey.SetValue("DBVersion", DBVersion);
             setupKey.Flush();
+            setupKey.Close(); productKey.Close(); companyKey.Close(); softKey.Close();
 
             rootKey.Flush();
             rootKey.Close();
@@ -223,7 +224,7 @@ namespace NormeTra.RHPS
                 RegistryKey companyKey = softKey.OpenSubKey("CalmeVik", true);
                 if (companyKey == null)
                 {
-                    softKey.CreateSubKey("CalmeVik");
+                    softKey.CreateSubKey("CalmeVik").Close();
                     companyKey = softKey.OpenSubKey("CalmeVik", true);
 
                     CreateRegedit_RHPS();
@@ -238,7 +239,7 @@ namespace NormeTra.RHPS
                         return;
                     }
 
-                    companyKey.CreateSubKey("RHPS");
+                    companyKey.CreateSubKey("RHPS").Close();
                     productKey = companyKey.OpenSubKey("RHPS", true);
 
                     CreateRegedit_RHPS();
@@ -247,7 +248,7 @@ namespace NormeTra.RHPS
                 RegistryKey setupKey = productKey.OpenSubKey("Setup", true);
                 if (setupKey == null)
                 {
-                    productKey.CreateSubKey("Setup");
+                    productKey.CreateSubKey("Setup").Close();
                     setupKey = productKey.OpenSubKey("Setup", true);
                 }
 
@@ -260,7 +261,7 @@ namespace NormeTra.RHPS
                 }
 
                 strVerType = setupKey.GetValue("VersionType").ToString();
-               
+                setupKey.Close(); productKey.Close(); companyKey.Close(); softKey.Close();
                 rootKey.Close();
             }
             catch

@@ -22,15 +22,23 @@ namespace UpdateSite
                     try { c = listener.GetContext(); }
                     catch (HttpListenerException) { return; }
                     string file = Path.Combine(root, Uri.UnescapeDataString(c.Request.Url.AbsolutePath).TrimStart('/'));
-                    if (File.Exists(file))
+                    try
                     {
-                        byte[] data = File.ReadAllBytes(file);
-                        c.Response.ContentLength64 = data.Length;
-                        c.Response.OutputStream.Write(data, 0, data.Length);
+                        if (File.Exists(file))
+                        {
+                            byte[] data = File.ReadAllBytes(file);
+                            c.Response.ContentLength64 = data.Length;
+                            c.Response.OutputStream.Write(data, 0, data.Length);
+                        }
+                        else
+                            c.Response.StatusCode = 404;
+                        c.Response.Close();
                     }
-                    else
-                        c.Response.StatusCode = 404;
-                    c.Response.Close();
+                    catch (Exception e) when (e is IOException || e is HttpListenerException)
+                    {
+                        // The client went away before the answer was written (a HEAD request, an aborted download).
+                        c.Response.Abort();
+                    }
                 }
             }) { IsBackground = true }.Start();
             return listener;

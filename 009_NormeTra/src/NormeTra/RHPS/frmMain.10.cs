@@ -201,6 +201,10 @@ namespace NormeTra.RHPS
 
     private void tsmiHelp_Click(object sender, EventArgs e)
     {
+      // Mono hands the viewer (MONO_HELP_VIEWER) "file::/page", which xchm can't open; the page is the file's default topic.
+      if (Type.GetType("Mono.Runtime") != null)
+        Help.ShowHelp((Control) this, this.hlpRHPS.HelpNamespace);
+      else
       Help.ShowHelp((Control) this, this.hlpRHPS.HelpNamespace, "WelcomeRHPSHelp.htm");
     }
 

@@ -81,7 +81,7 @@ namespace RHPS.Tests.Main
         }
 
         // Without the medical-record pages a new visit starts on the prescription tabs.
-        private static frmMain NewMainWindow()
+        internal static frmMain NewMainWindow()
         {
             SysConfig.IsMedicalRecord = false;
             SysConfig.Save();
@@ -127,7 +127,7 @@ namespace RHPS.Tests.Main
         }
 
         // A new visit on the given prescription tab of a new main window, for the patient 张三.
-        private static frmMain NewVisit(string tab)
+        internal static frmMain NewVisit(string tab)
         {
             frmMain frm = NewMainWindow();
             Field<TabControl>(frm, "tbcPrescription").SelectedTab = Field<TabPage>(frm, tab);

@@ -155,6 +155,17 @@ static class Driver {
             Assert.Equal("2.6", Setup("DBVersion", null));
         }
 
+        [Fact]
+        public void TheUpdaterInTheMainProgramSeesTheVersionThePatchWrote()
+        {
+            Install("3.5");
+            NormeTra.RHPS.CommonTool.GetRegeditValue();   // the main program reads its version at the start
+            WritePatch();
+            Run(dir + "patch/", "UpdateBRIMETEC.exe", "");
+            CalmeVik.Windows.OnLineUpdate.Tool.GetRegeditValue();   // as OnUpdateFrm does once the patch has exited
+            Assert.Equal(4f, CalmeVik.Windows.OnLineUpdate.Tool.CurVerson);
+        }
+
         [Theory]
         [InlineData("4.5", "该补丁版本较低！")]
         [InlineData("2.5", "该补丁需要在版本V3.00上运行。")]

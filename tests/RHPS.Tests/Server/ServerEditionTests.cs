@@ -74,13 +74,6 @@ namespace RHPS.Tests.Server
             }
         }
 
-        private static frmMain NewMainWindow()
-        {
-            SysConfig.IsMedicalRecord = false;
-            SysConfig.Save();
-            return new frmMain();
-        }
-
         // Answers each message box the window opens with the given result.
         private static Timer Answer(DialogResult result)
         {
@@ -146,7 +139,7 @@ namespace RHPS.Tests.Server
             Login("Computers", SecurityDES.ConvertSecString("1"));
             MainTests.OnUiThread(() =>
             {
-                frmMain frm = NewMainWindow();
+                frmMain frm = MainTests.NewMainWindow();
                 MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab = MainTests.Field<TabPage>(frm, "tbpMdcPrescription");
                 MainTests.Call(frm, "tsbNew_Click", null, null);
                 MdcPrescriptionView view = MainTests.Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
@@ -171,7 +164,7 @@ namespace RHPS.Tests.Server
             Login("Computers", SecurityDES.ConvertSecString("1"));
             MainTests.OnUiThread(() =>
             {
-                frmMain frm = NewMainWindow();
+                frmMain frm = MainTests.NewMainWindow();
                 Timer yes = Answer(DialogResult.Yes);
                 MainTests.Call(frm, "tsmiDownMdc_Click", null, null);
                 MainTests.Call(frm, "tsmiDownMdcChs_Click", null, null);
@@ -188,7 +181,7 @@ namespace RHPS.Tests.Server
             Assert.Equal("HisComputers", UserLogin.LoginDBType);
             MainTests.OnUiThread(() =>
             {
-                frmMain frm = NewMainWindow();
+                frmMain frm = MainTests.NewMainWindow();
                 MainTests.Field<TabControl>(frm, "tbcPrescription").SelectedTab = MainTests.Field<TabPage>(frm, "tbpMdcPrescription");
                 MainTests.Call(frm, "tsbNew_Click", null, null);
                 MdcPrescriptionView view = MainTests.Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
@@ -228,7 +221,7 @@ namespace RHPS.Tests.Server
             Login("HisComputers", "王医师", SecurityDES.ConvertSecString("1"));
             MainTests.OnUiThread(() =>
             {
-                frmMain frm = NewMainWindow();
+                frmMain frm = MainTests.NewMainWindow();
                 MainTests.Field<RadioButton>(frm, "rdoServer").Checked = true;
                 MainTests.Field<CheckBox>(frm, "chkFindName").Checked = true;
                 MainTests.Field<TextBox>(frm, "txtFindName").Text = "王五";
@@ -252,7 +245,7 @@ namespace RHPS.Tests.Server
             Login("HisComputers", SecurityDES.ConvertSecString("1"));
             MainTests.OnUiThread(() =>
             {
-                frmMain frm = NewMainWindow();
+                frmMain frm = MainTests.NewMainWindow();
                 MainTests.Field<RadioButton>(frm, "rdoServer").Checked = true;
                 MainTests.Field<CheckBox>(frm, "chkFindName").Checked = true;
                 MainTests.Field<TextBox>(frm, "txtFindName").Text = "王五";

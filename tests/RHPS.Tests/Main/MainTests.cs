@@ -58,17 +58,25 @@ namespace RHPS.Tests.Main
             File.WriteAllText(dir + "BaseInfo.dll", "<configuration><DataPath>" + db + "</DataPath>"
                 + "<StringConnect>Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password={1}</StringConnect></configuration>");
             UsersRHPSBLL.Instance.SaveMdcUser(1, "药师", pharmacyPassword);
+            OnPharmacyKey(new[] { "Path", "Version", "DBVersion", "VersionType" }, key =>
+            {
+                key.SetValue("Path", dir);
+                key.SetValue("Version", "3.0");
+                key.SetValue("DBVersion", "3.0");
+                key.SetValue("VersionType", "Person");
+                Assert.True(SplashFrm.Login("admin", ""));
+            });
+        }
+
+        // Runs the action on the pharmacy program's registry key, then puts the machine's values of the named entries back.
+        internal static void OnPharmacyKey(string[] names, Action<RegistryKey> action)
+        {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
             {
-                string[] names = { "Path", "Version", "DBVersion", "VersionType" };
                 object[] saved = Array.ConvertAll(names, n => key.GetValue(n));
                 try
                 {
-                    key.SetValue("Path", dir);
-                    key.SetValue("Version", "3.0");
-                    key.SetValue("DBVersion", "3.0");
-                    key.SetValue("VersionType", "Person");
-                    Assert.True(SplashFrm.Login("admin", ""));
+                    action(key);
                 }
                 finally
                 {

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using Microsoft.Win32;
 using NormeTra.Ctrl.SM;
 using NormeTra.RHPS;
 using NormeTra.RHPS.BLL;
@@ -44,23 +43,17 @@ namespace RHPS.Tests.Pharmacy
             }
             string[] login = output.Split('\n').Last(l => l.Contains("\"login|")).Trim().Split(' ').Select(a => a.Trim('"')).ToArray();
             XElement values = XElement.Load(Path.Combine(tmp, ".mono", "registry", "CurrentUser", "software", "calmevik", "brimetec", "setup", "values.xml"));
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
+            try
             {
-                string[] names = values.Elements("value").Select(v => (string)v.Attribute("name")).ToArray();
-                object[] saved = Array.ConvertAll(names, n => key.GetValue(n));
-                try
+                MainTests.OnPharmacyKey(values.Elements("value").Select(v => (string)v.Attribute("name")).ToArray(), key =>
                 {
                     foreach (XElement v in values.Elements("value")) key.SetValue((string)v.Attribute("name"), v.Value);
                     test(folder, login);
-                }
-                finally
-                {
-                    for (int i = 0; i < names.Length; i++)
-                    {
-                        if (saved[i] == null) key.DeleteValue(names[i], false); else key.SetValue(names[i], saved[i]);
-                    }
-                    Directory.Delete(tmp, true);
-                }
+                });
+            }
+            finally
+            {
+                Directory.Delete(tmp, true);
             }
         }
 

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using NormeTra.Ctrl.SM;
 using NormeTra.RHPS;
 using NormeTra.RHPS.BLL;
@@ -26,13 +25,6 @@ namespace RHPS.Tests.Server
     [Collection("Ctrl")]
     public class ServerEditionTests
     {
-        private static string Root()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "RHPS.sln"))) dir = Path.GetDirectoryName(dir);
-            return dir;
-        }
-
         // Installs the edition, binds the local admin to the pharmacist (stored password given) and logs in;
         // the machine's registry key is put back afterwards.
         private static void Login(string edition, string pharmacyPassword)
@@ -44,34 +36,22 @@ namespace RHPS.Tests.Server
         {
             JetDatabases.Local();
             string dir = Path.Combine(Path.GetTempPath(), "server-" + Guid.NewGuid().ToString("N"));
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
+            MainTests.OnPharmacyKey(new[] { "Path", "Version", "DBVersion", "VersionType" }, key =>
             {
-                string[] names = { "Path", "Version", "DBVersion", "VersionType" };
-                object[] saved = Array.ConvertAll(names, n => key.GetValue(n));
-                try
+                using (Process setup = Process.Start(new ProcessStartInfo("bash", Path.Combine(JetDatabases.Root(), "stubs", "BRIMETEC", "setup.sh") + " " + dir + " --edition " + edition) { UseShellExecute = false, RedirectStandardOutput = true }))
                 {
-                    using (Process setup = Process.Start(new ProcessStartInfo("bash", Path.Combine(Root(), "stubs", "BRIMETEC", "setup.sh") + " " + dir + " --edition " + edition) { UseShellExecute = false, RedirectStandardOutput = true }))
-                    {
-                        setup.StandardOutput.ReadToEnd();
-                        setup.WaitForExit();
-                        Assert.Equal(0, setup.ExitCode);
-                    }
-                    UsersRHPSBLL.Instance.SaveMdcUser(1, pharmacyUser, pharmacyPassword);
-                    new CP_DB("Data Source=(local);Initial Catalog=" + Path.Combine(dir, "SQLData", "BRIMETEC_Data.mdf"));   // the program logs in once: a new server per test
-                    key.SetValue("Path", dir + "/");
-                    key.SetValue("Version", "3.0");
-                    key.SetValue("DBVersion", "3.0");
-                    key.SetValue("VersionType", "Computers");
-                    Assert.True(SplashFrm.Login("admin", ""));
+                    setup.StandardOutput.ReadToEnd();
+                    setup.WaitForExit();
+                    Assert.Equal(0, setup.ExitCode);
                 }
-                finally
-                {
-                    for (int i = 0; i < names.Length; i++)
-                    {
-                        if (saved[i] == null) key.DeleteValue(names[i], false); else key.SetValue(names[i], saved[i]);
-                    }
-                }
-            }
+                UsersRHPSBLL.Instance.SaveMdcUser(1, pharmacyUser, pharmacyPassword);
+                new CP_DB("Data Source=(local);Initial Catalog=" + Path.Combine(dir, "SQLData", "BRIMETEC_Data.mdf"));   // the program logs in once: a new server per test
+                key.SetValue("Path", dir + "/");
+                key.SetValue("Version", "3.0");
+                key.SetValue("DBVersion", "3.0");
+                key.SetValue("VersionType", "Computers");
+                Assert.True(SplashFrm.Login("admin", ""));
+            });
         }
 
         // Answers each message box the window opens with the given result.

@@ -43,8 +43,8 @@ static class Setup
         string dbDir = Path.Combine(folder, "GBHMS_DB");
         string db = Path.Combine(dbDir, "GBHMS_Data.mdb");
         Directory.CreateDirectory(dbDir);
-        MakeDatabase(Path.Combine(source, "GBHMS_Data.sql"), db, reset);
-        MakeDatabase(Path.Combine(source, "YB_Data.sql"), Path.Combine(dbDir, "YB_Data.mdb"), reset);
+        MakeDatabase(db, reset, c => Exec(c, File.ReadAllText(Path.Combine(source, "GBHMS_Data.sql"), Encoding.UTF8)));
+        MakeDatabase(Path.Combine(dbDir, "YB_Data.mdb"), reset, c => Exec(c, File.ReadAllText(Path.Combine(source, "YB_Data.sql"), Encoding.UTF8)));
         string backUp = Path.Combine(folder, "BackUp") + "/";
         Directory.CreateDirectory(backUp);
         string adminPassword;
@@ -102,8 +102,8 @@ static class Setup
         return 0;
     }
 
-    // Makes an SQLite file under the Access name from an SQL script, unless it exists and reset is not asked for.
-    static void MakeDatabase(string script, string db, bool reset)
+    // Makes an SQLite file (under the Access or SQL Server name) filled by fill, unless it exists and reset is not asked for.
+    internal static void MakeDatabase(string db, bool reset, Action<SqliteConnection> fill)
     {
         if (!reset && File.Exists(db))
         {
@@ -115,15 +115,20 @@ static class Setup
         using (var c = new SqliteConnection("Data Source=" + tmp))
         {
             c.Open();
-            using (SqliteCommand cmd = c.CreateCommand())
-            {
-                cmd.CommandText = File.ReadAllText(script, Encoding.UTF8);
-                cmd.ExecuteNonQuery();
-            }
+            fill(c);
         }
         if (File.Exists(db)) File.Delete(db);
         File.Move(tmp, db);
         Console.WriteLine("database   " + db);
+    }
+
+    internal static void Exec(SqliteConnection c, string sql)
+    {
+        using (SqliteCommand cmd = c.CreateCommand())
+        {
+            cmd.CommandText = sql;
+            cmd.ExecuteNonQuery();
+        }
     }
 
     static void Execute(SqliteConnection c, string sql, string value)

@@ -6,7 +6,7 @@
 //                                        HisComputers its DBType is HisComputers (医院门诊版), else Computers
 //   <folder>/BaseInfo.dll               Server (local), Database (the file above), User, Password
 //   HKCU\Software\CalmeVik\BRIMETEC\Setup  Path, Version, DBVersion, VersionType=Computers
-// Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
+// Built with Setup.cs (its MakeDatabase, Exec). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,42 +33,30 @@ static class SetupServer
         string dataDir = Path.Combine(folder, "SQLData");
         string db = Path.Combine(dataDir, "BRIMETEC_Data.mdf");
         Directory.CreateDirectory(dataDir);
-        if (reset || !File.Exists(db))
+        Setup.MakeDatabase(db, reset, c =>
         {
-            string tmp = db + ".tmp";
-            if (File.Exists(tmp)) File.Delete(tmp);
-            using (var c = new SqliteConnection("Data Source=" + tmp))
-            {
-                c.Open();
-                Exec(c, File.ReadAllText(Path.Combine(source, "GBHMS_Data.sql"), Encoding.UTF8));
-                Exec(c, File.ReadAllText(Path.Combine(source, "Server_Data.sql"), Encoding.UTF8));
-                // SQL Server's bit is 1/0: the shared sample data's Yes/No -1 becomes 1.
-                var bits = new List<string>();
-                foreach (string table in Names(c, "SELECT name FROM sqlite_master WHERE type='table' AND name NOT LIKE 'sqlite!_%' ESCAPE '!'"))
-                    using (SqliteCommand cmd = c.CreateCommand())
-                    {
-                        cmd.CommandText = "PRAGMA table_info(\"" + table + "\")";
-                        using (SqliteDataReader r = cmd.ExecuteReader())
-                            while (r.Read())
-                                if (string.Equals(Convert.ToString(r["type"]), "BIT", StringComparison.OrdinalIgnoreCase))
-                                    bits.Add("UPDATE \"" + table + "\" SET \"" + r["name"] + "\" = 1 WHERE \"" + r["name"] + "\" <> 0;");
-                    }
-                Exec(c, string.Join("\n", bits.ToArray()));
+            Setup.Exec(c, File.ReadAllText(Path.Combine(source, "GBHMS_Data.sql"), Encoding.UTF8));
+            Setup.Exec(c, File.ReadAllText(Path.Combine(source, "Server_Data.sql"), Encoding.UTF8));
+            // SQL Server's bit is 1/0: the shared sample data's Yes/No -1 becomes 1.
+            var bits = new List<string>();
+            foreach (string table in Names(c, "SELECT name FROM sqlite_master WHERE type='table' AND name NOT LIKE 'sqlite!_%' ESCAPE '!'"))
                 using (SqliteCommand cmd = c.CreateCommand())
                 {
-                    cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
-                    cmd.Parameters.AddWithValue("$edition", edition);
-                    cmd.ExecuteNonQuery();
+                    cmd.CommandText = "PRAGMA table_info(\"" + table + "\")";
+                    using (SqliteDataReader r = cmd.ExecuteReader())
+                        while (r.Read())
+                            if (string.Equals(Convert.ToString(r["type"]), "BIT", StringComparison.OrdinalIgnoreCase))
+                                bits.Add("UPDATE \"" + table + "\" SET \"" + r["name"] + "\" = 1 WHERE \"" + r["name"] + "\" <> 0;");
                 }
+            Setup.Exec(c, string.Join("\n", bits.ToArray()));
+            using (SqliteCommand cmd = c.CreateCommand())
+            {
+                cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
+                cmd.Parameters.AddWithValue("$edition", edition);
+                cmd.ExecuteNonQuery();
             }
-            if (File.Exists(db)) File.Delete(db);
-            File.Move(tmp, db);
-            Console.WriteLine("database   " + db + " (DBType " + edition + ")");
-        }
-        else
-        {
-            Console.WriteLine("database   " + db + " (kept)");
-        }
+            Console.WriteLine("edition    " + edition);
+        });
 
         File.WriteAllText(Path.Combine(folder, "BaseInfo.dll"),
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
@@ -89,15 +77,6 @@ static class SetupServer
         }
         Console.WriteLine(@"registry   HKCU\Software\CalmeVik\BRIMETEC\Setup: Path=" + folder + "/, Version=3.0, DBVersion=3.0, VersionType=Computers");
         return 0;
-    }
-
-    static void Exec(SqliteConnection c, string sql)
-    {
-        using (SqliteCommand cmd = c.CreateCommand())
-        {
-            cmd.CommandText = sql;
-            cmd.ExecuteNonQuery();
-        }
     }
 
     static List<string> Names(SqliteConnection c, string sql)

@@ -16,7 +16,7 @@ for arg in "$@"; do
     case "$arg" in
         Computers|HisComputers)
             work="$(mktemp -d)"; trap 'rm -rf "$work"' EXIT
-            mcs -nologo -r:/usr/lib/mono/4.5/Mono.Data.Sqlite.dll -r:System.Data.dll -out:"$work/SetupServer.exe" "$here/SetupServer.cs"
+            mcs -nologo -nowarn:618 -main:SetupServer -r:/usr/lib/mono/4.5/Mono.Data.Sqlite.dll -r:System.Data.dll -out:"$work/SetupServer.exe" "$here/SetupServer.cs" "$here/Setup.cs"
             mono "$work/SetupServer.exe" "$here" "$@"
             exit ;;
     esac

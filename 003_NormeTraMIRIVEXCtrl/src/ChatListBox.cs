@@ -73,6 +73,10 @@ namespace NormeTra.MIRIVEX.Ctrl
             get { return twinkleTimer.Enabled; }
             set
             {
+                if (twinkleTimer.Enabled == value)
+                {
+                    return;
+                }
                 twinkleTimer.Enabled = value;
                 twinkleHide = false;
                 Invalidate();

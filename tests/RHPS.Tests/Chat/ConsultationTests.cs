@@ -177,33 +177,60 @@ namespace RHPS.Tests.Chat
             });
         }
 
+        private static bool DrawsRed(ChatListBox list)
+        {
+            using (Bitmap bmp = new Bitmap(200, 200))
+            {
+                list.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
+                for (int x = 0; x < 200; x++)
+                    for (int y = 0; y < 200; y++)
+                    {
+                        Color c = bmp.GetPixel(x, y);
+                        if (c.R > 200 && c.G < 100 && c.B < 100)
+                            return true;
+                    }
+            }
+            return false;
+        }
+
         [Fact]
-        public void AnUnreadPatientIsMarkedInRedUnderTheNameTheServiceSent()
+        public void AnUnreadPatientBlinksRedUnderTheNameTheServiceSent()
         {
             MainTests.OnUiThread(() =>
             {
                 frmMain frm = LoggedIn();
                 ChatListBox list = MainTests.Field<ChatListBox>(frm, "chatListBox1");
-                TalkClient patient = Patient(200014, "郑十一", new BlockingCollection<string>());
-                Until(frm, () => Item(list, 0, 200014) != null);
-                Assert.True(patient.SendMessage(200014, 270101, "在吗"));
-                Until(frm, () => Item(list, 1, 200014) != null);
-                Assert.Equal("郑十一", Item(list, 1, 200014).DisplayName);
-                Assert.True(Item(list, 1, 200014).IsTwinkle);
-
                 list.Size = new Size(200, 200);
-                using (Bitmap bmp = new Bitmap(200, 200))
+                // 200015, not in PatientInfo, wrote before: at the next login the history lists him by ID until the service names him
+                new MessageDetailBLL().Insert(new MessageDetail { GU_ID = "h15", MedicalType = "", MedicalRecordID = "", DoctorID = "100001",
+                    SuffererID = "200015", MessageInfo = "上次", SendDate = DateTime.Now.AddDays(-1) });
+                MainTests.Call(frm, "btnLoginOut_Click", null, null);
+                MainTests.Call(frm, "btnConnect_Click", null, null);
+                Assert.Equal("200015", Item(list, 1, 200015).DisplayName);
+                TalkClient earlier = Patient(200015, "冯十二", new BlockingCollection<string>());
+                TalkClient patient = Patient(200014, "郑十一", new BlockingCollection<string>());
+                Until(frm, () => Item(list, 0, 200014) != null && Item(list, 0, 200015) != null);
+                Assert.Equal("冯十二", Item(list, 1, 200015).DisplayName);
+
+                Assert.True(patient.SendMessage(200014, 270101, "在吗"));
+                // the window's own timer takes the message in; the mark then turns red, hidden, red again
+                for (int i = 0; i < 50 && (Item(list, 1, 200014) == null || !Item(list, 1, 200014).IsTwinkle); i++)
                 {
-                    list.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
-                    bool red = false;
-                    for (int x = 0; x < 200 && !red; x++)
-                        for (int y = 0; y < 200 && !red; y++)
-                        {
-                            Color c = bmp.GetPixel(x, y);
-                            red = c.R > 200 && c.G < 100 && c.B < 100;
-                        }
-                    Assert.True(red, "no unread mark drawn");
+                    Thread.Sleep(100);
+                    Application.DoEvents();
                 }
+                Assert.Equal("郑十一", Item(list, 1, 200014).DisplayName);
+                bool hidden = false, again = false;
+                for (int i = 0; i < 30 && !again; i++)
+                {
+                    Thread.Sleep(100);
+                    Application.DoEvents();
+                    bool red = DrawsRed(list);
+                    again = hidden && red;
+                    hidden |= !red;
+                }
+                Assert.True(again, "the unread mark does not blink red");
+                earlier.LoginOut();
                 patient.LoginOut();
                 MainTests.Call(frm, "btnLoginOut_Click", null, null);
             });

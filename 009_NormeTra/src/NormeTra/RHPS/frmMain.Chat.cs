@@ -336,7 +336,12 @@ namespace NormeTra.RHPS
             }
             foreach (ChatListSubItem item in onLines)
             {
-                AddSuffererItem(onLineGroup, item.ID, item.DisplayName);
+                //历史对话中的这位患者也用服务发来的名字
+                string name = AddSuffererItem(onLineGroup, item.ID, item.DisplayName).DisplayName;
+                foreach (ChatListSubItem history in historyGroup.SubItems.Where(s => s.ID == item.ID))
+                {
+                    history.DisplayName = name;
+                }
             }
             foreach (long id in offLines)
             {

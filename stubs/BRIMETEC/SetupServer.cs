@@ -2,8 +2,8 @@
 // its server database (SQL Server; here an SQLite file read through stubs/SqlClient) and what the
 // clinic program reads to find it (011 BRIMETEC_DB.cs, SettingsXml.cs; 009 SplashFrm.ConnectBRIMETEC):
 //   <folder>/SQLData/BRIMETEC_Data.mdf  the server database, from GBHMS_Data.sql and Server_Data.sql
-//                                        (kept when it exists, unless --reset); with --edition
-//                                        HisComputers its DBType is HisComputers (医院门诊版), else Computers
+//                                        (kept when it exists, unless --reset); each run sets its DBType to
+//                                        the edition: HisComputers (医院门诊版) or Computers
 //   <folder>/BaseInfo.dll               Server (local), Database (the file above), User, Password
 //   HKCU\Software\CalmeVik\BRIMETEC\Setup  Path, Version, DBVersion, VersionType=Computers
 // Built with Setup.cs (its MakeDatabase, Exec). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
@@ -49,14 +49,17 @@ static class SetupServer
                                 bits.Add("UPDATE \"" + table + "\" SET \"" + r["name"] + "\" = 1 WHERE \"" + r["name"] + "\" <> 0;");
                 }
             Setup.Exec(c, string.Join("\n", bits.ToArray()));
-            using (SqliteCommand cmd = c.CreateCommand())
-            {
-                cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
-                cmd.Parameters.AddWithValue("$edition", edition);
-                cmd.ExecuteNonQuery();
-            }
-            Console.WriteLine("edition    " + edition);
         });
+        // Each run installs the edition it is given, on a kept database too.
+        using (var c = new SqliteConnection("Data Source=" + db))
+        using (SqliteCommand cmd = c.CreateCommand())
+        {
+            c.Open();
+            cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
+            cmd.Parameters.AddWithValue("$edition", edition);
+            cmd.ExecuteNonQuery();
+        }
+        Console.WriteLine("edition    " + edition);
 
         File.WriteAllText(Path.Combine(folder, "BaseInfo.dll"),
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +

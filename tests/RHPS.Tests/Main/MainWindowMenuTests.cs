@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using NormeTra.RHPS;
+using NormeTra.RHPS.BLL;
+using NormeTra.RHPS.Common;
+using NormeTra.RHPS.DBUtility;
+using NormeTra.RHPS.Model;
 using NormeTra.RHPS.Ctrl;
 using RHPS.Tests.Data;
 using Xunit;
@@ -102,6 +107,56 @@ namespace RHPS.Tests.Main
             {
                 Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", null);
                 Directory.Delete(dir, true);
+            }
+        }
+    
+
+        [Fact]
+        public void AnOldDatabaseImportedTwiceAddsEachRowOnce()
+        {
+            // The old database: a copy of a program database with a base parameter, a patient, a record and a
+            // prescription whose two lines carry no drug ID (drugs typed by hand), all as the DALs write them.
+            JetDatabases.Local();
+            string old = AccessSQLHelper.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length);
+            new BaseInfoBLL().Insert(new BaseInfo { MdsType = "C", NodeType = "ZY", Code = "000005", Name = "医生", ChsCode = "YS" });
+            new PatientInfoBLL().Insert(new PatientInfo { ID = "P0001", Name = "张三", AgeUnit = "岁", Age = 30, LoginDate = DateTime.Today, Nation = "汉族", PersonID = "", HealthyID = "", Address = "", Telephone = "" });
+            new PatientInfoMedicalBLL().Insert(new PatientInfoMedical { ID = "P0001", AllergiesHistory = "青霉素", FeesType = "普通", UnitName = "" });
+            new MedicalRecordsBLL().Insert(new MedicalRecords { PID = "P0001", MID = "M0001", RecordType = 1, ChiefComplaint = "咳嗽三天" });
+            BRIMETEC_DB.IsUserPay = false;
+            new PrescriptionInfoBLL().Insert(new PrescriptionInfo { ID = "R0001", PatientID = "P0001", MID = "M0001", MedicalRecordID = "M0001", RecordType = 1, SubjectType = "", FeesType = "0", PrescriptionType = "普通", InjectionType = "", ClinicalDiagnosis = "", Remark = "", PrescriptionDate = DateTime.Today, PrescribingDoctor = "", ReviewDoctor = "", Formal = "", AllocateDruggist = "", ReviewDruggist = "", DruggistSender = "", Recipes = 1, EffectiveCode = "", Cost = 0f });
+            foreach (string drug in new[] { "川贝枇杷膏", "止咳糖浆" })
+                new PrescriptionMedicineBLL().Insert(new Medicine { ID = "R0001", RelationID = "", DrugName = drug, Standards = "", Count = "1", Unit = "瓶", Usage = "口服", SkinTest = "", UnitCode = "", MedicalInsuranceID = "" });
+
+            // A fresh program database where the program keeps it, imported into twice.
+            AccessDataBase adb = new AccessDataBase();
+            string kept = adb.DataPath + ".kept";
+            if (File.Exists(adb.DataPath)) File.Move(adb.DataPath, kept);
+            Directory.CreateDirectory(Path.GetDirectoryName(adb.DataPath));
+            JetDatabases.Local();
+            File.Copy(AccessSQLHelper.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length), adb.DataPath);
+            try
+            {
+                AccessSQLHelper.Connect(string.Format(adb.CONN_STR, adb.DataPath, ""));
+                Assert.Equal(7, adb.ImportOld_DB(old));   // the parameter, patient, its medical data, record, prescription and its two lines
+                // Rows the program changes afterwards are still the ones held, by their keys.
+                new BaseInfoBLL().Update(new BaseInfo { MdsType = "C", NodeType = "ZY", Code = "000005", Name = "医师", ChsCode = "YS" });
+                new PatientInfoMedicalBLL().Update(new PatientInfoMedical { ID = "P0001", AllergiesHistory = "无", FeesType = "普通", UnitName = "" });
+                Assert.Equal(0, adb.ImportOld_DB(old));
+                Assert.Equal(49, AccessSQLHelper.ExecuteDataTable("select * from BaseInfo").Rows.Count);
+                Assert.Single(new PatientInfoMedicalBLL().GetPatientInfoByID("P0001").Rows);
+                Assert.Single(new MedicalRecordsBLL().GetMedicalRecords("P0001").Rows);
+                Assert.Equal(2, new PrescriptionMedicineBLL().GetPrescriptionMedicineByID("R0001").Rows.Count);
+                Assert.True(SplashFrm.Login("admin", ""));
+                OnUiThread(() =>
+                {
+                    TreeNode occupations = Field<TreeNode>(NewMainWindow(), "nodeWork");
+                    Assert.Equal(new[] { "工人", "农民", "医师", "教师", "学生" }.OrderBy(n => n), occupations.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(n => n));
+                });
+            }
+            finally
+            {
+                File.Delete(adb.DataPath);
+                if (File.Exists(kept)) File.Move(kept, adb.DataPath);
             }
         }
     }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using System.Data;
 using NormeTra.RHPS.DBUtility;
@@ -317,16 +320,26 @@ namespace NormeTra.RHPS.Common
         }
 
         /// <summary>
-        /// 旧版本数据导入：把所选数据库中与当前数据库同名的表、同名的列追加到当前数据库，已有的记录跳过
+        /// 旧版本数据导入：选择旧版本数据库导入，完毕后提示导入的记录数
         /// </summary>
         public void ImportOld_DB(Form form)
         {
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "旧版本数据库(*.mdb)|*.mdb";
             if (ofd.ShowDialog(form) != DialogResult.OK) return;
+            int count = ImportOld_DB(ofd.FileName);
+            MessageBox.Show(string.Format("旧版本数据导入完毕，共导入 {0} 条记录！", count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        /// <summary>
+        /// 把旧版本数据库中与当前数据库同名的表、同名的列追加到当前数据库，返回导入的记录数；
+        /// 已有的记录跳过：主键相同的（插入时冲突），或这些列的值都相同的
+        /// </summary>
+        public int ImportOld_DB(string fileName)
+        {
             int count = 0;
             object[] restrict = new Object[] { null, null, null, "TABLE" };
-            using (OleDbConnection oldConn = new OleDbConnection(string.Format(CONN_STR, ofd.FileName, "<db-password>")))
+            using (OleDbConnection oldConn = new OleDbConnection(string.Format(CONN_STR, fileName, "<db-password>")))
             using (OleDbConnection conn = new OleDbConnection(string.Format(CONN_STR, DataPath, "<db-password>")))
             {
                 oldConn.Open();
@@ -337,30 +350,48 @@ namespace NormeTra.RHPS.Common
                     string name = table["TABLE_NAME"].ToString();
                     if (oldTables.Select("TABLE_NAME='" + name + "'").Length == 0) continue;
                     DataTable cur = new DataTable();
-                    new OleDbDataAdapter("select * from [" + name + "] where 1=0", conn).Fill(cur);
+                    new OleDbDataAdapter("select * from [" + name + "]", conn).Fill(cur);
                     DataTable old = new DataTable();
                     new OleDbDataAdapter("select * from [" + name + "]", oldConn).Fill(old);
+                    List<string> shared = new List<string>();
                     string cols = "", values = "";
                     foreach (DataColumn c in old.Columns)
                     {
                         if (!cur.Columns.Contains(c.ColumnName)) continue;
+                        shared.Add(c.ColumnName);
                         cols += (cols == "" ? "[" : ",[") + c.ColumnName + "]";
                         values += (values == "" ? "?" : ",?");
                     }
                     if (cols == "") continue;
+                    HashSet<string> have = new HashSet<string>();
+                    foreach (DataRow row in cur.Rows) have.Add(RowText(row, shared));
                     foreach (DataRow row in old.Rows)
                     {
+                        if (have.Contains(RowText(row, shared))) continue;
                         OleDbCommand cmd = new OleDbCommand("insert into [" + name + "](" + cols + ") values(" + values + ")", conn);
-                        foreach (DataColumn c in old.Columns)
+                        foreach (string c in shared)
                         {
-                            if (cur.Columns.Contains(c.ColumnName)) cmd.Parameters.AddWithValue("@" + c.ColumnName, row[c]);
+                            cmd.Parameters.AddWithValue("@" + c, row[c]);
                         }
                         try { count += cmd.ExecuteNonQuery(); }
                         catch (OleDbException) { }
                     }
                 }
             }
-            MessageBox.Show(string.Format("旧版本数据导入完毕，共导入 {0} 条记录！", count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return count;
+        }
+
+        /// <summary>
+        /// 一条记录在所给各列上的值
+        /// </summary>
+        private static string RowText(DataRow row, List<string> columns)
+        {
+            StringBuilder text = new StringBuilder();
+            foreach (string c in columns)
+            {
+                text.Append(Convert.ToString(row[c], CultureInfo.InvariantCulture)).Append('\u0001');
+            }
+            return text.ToString();
         }
 
         /// <summary>

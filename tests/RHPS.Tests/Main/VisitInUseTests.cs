@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -97,6 +99,52 @@ namespace RHPS.Tests.Main
                 foreach (DataGridViewRow row in today.Rows) row.Selected = row.Cells["Name"].Value.ToString() == "王五";
                 Call(frm, "dgvToday_DoubleClick", null, null);
                 Assert.Equal("头痛三天", Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1").IChiefComplaint);
+            });
+        }
+
+        [Fact]
+        public void APictureCutFromTheScreenForASavedRecordIsStoredInTheProgramsPictureFolder()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                NewPatientWithRecord(frm, "王五", "头痛三天");
+                MedicalRecordsEdit record = Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1");
+                Select(frm, "tbpMedicalRecords");
+                // The user, in 病历图片: 截图, drags out a part of 40 x 30, then 保存.
+                Timer user = new Timer { Interval = 100 }, drag = new Timer { Interval = 100 };
+                user.Tick += delegate
+                {
+                    foreach (AddMRPictureFrm dialog in Application.OpenForms.OfType<AddMRPictureFrm>().ToList())
+                    {
+                        Member<Button>(dialog, "btnCutPic").PerformClick();
+                        if (Member<PictureBox>(dialog, "picView").Image != null) Member<Button>(dialog, "btnSave").PerformClick();
+                        else dialog.Close();
+                    }
+                };
+                drag.Tick += delegate
+                {
+                    foreach (PictureTool.FrmCapture capture in Application.OpenForms.OfType<PictureTool.FrmCapture>().ToList())
+                        foreach (string step in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+                            typeof(PictureTool.FrmCapture).GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic)
+                                .Invoke(capture, new object[] { new MouseEventArgs(MouseButtons.Left, 1, step == "OnMouseDown" ? 10 : 50, step == "OnMouseDown" ? 10 : 40, 0) });
+                };
+                user.Start();
+                drag.Start();
+                Handler(record, "btnPicture_Click");
+                user.Stop();
+                drag.Stop();
+                Call(frm, "SaveAll", false);
+                string dir = Path.Combine(Application.StartupPath, "MRPicture");
+                string file = Directory.GetFiles(dir, UserLogin.CurrentPatient.PaientID + "_*").Single();
+                Size stored;
+                using (Image image = Image.FromFile(file)) stored = image.Size;
+                File.Delete(file);
+                Assert.Equal(new Size(40, 30), stored);
+                // The column holds the first 100 characters of the path; the test host's folder is longer than the program's.
+                Assert.StartsWith(dir + Path.DirectorySeparatorChar, new MedicalRecordsBLL().GetMedicalRecordsShared(UserLogin.CurrentPatient.PaientID, "").Rows[0]["MRPicturePath"].ToString());
             });
         }
 

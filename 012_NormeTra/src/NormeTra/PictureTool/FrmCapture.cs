@@ -5,13 +5,17 @@ using System.Windows.Forms;
 namespace PictureTool
 {
     /// <summary>
-    /// 截图：全屏显示当前屏幕，鼠标拖出区域后将该区域图片放入剪贴板；Esc或右键取消
+    /// 截图：全屏显示当前屏幕，鼠标拖出区域后将该区域图片放入剪贴板并留在CutImage；Esc或右键取消
     /// </summary>
     public class FrmCapture : Form
     {
         private Bitmap screen;
         private Point start;
         private Rectangle area = Rectangle.Empty;
+        /// <summary>
+        /// 截取的图片（Mono的剪贴板不传递图片）
+        /// </summary>
+        public Image CutImage { get; private set; }
 
         public FrmCapture()
         {
@@ -62,10 +66,8 @@ namespace PictureTool
         protected override void OnMouseUp(MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left || area.Width < 1 || area.Height < 1) return;
-            using (Bitmap part = screen.Clone(area, screen.PixelFormat))
-            {
-                Clipboard.SetImage(part);
-            }
+            CutImage = screen.Clone(area, screen.PixelFormat);
+            Clipboard.SetImage(CutImage);
             DialogResult = DialogResult.OK;
         }
 

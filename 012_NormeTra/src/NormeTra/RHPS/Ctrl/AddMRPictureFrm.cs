@@ -143,7 +143,7 @@ namespace NormeTra.RHPS.Ctrl
         {
             PictureTool.FrmCapture fc = new PictureTool.FrmCapture();
             fc.ShowDialog();
-            picView.Image = Clipboard.GetImage();
+            picView.Image = Clipboard.GetImage() ?? fc.CutImage;
         }
 
         private void btnSave_Click(object sender, System.EventArgs e)

@@ -20,7 +20,7 @@ namespace NormeTra.RHPS.Ctrl
         /// </summary>
         public event EnterHander ItemEnter;
 
-        private const string PICTURE_DIR = @"\MRPicture\";
+        private const string PICTURE_DIR = "MRPicture";
 
         /// <summary>
         /// 控件状态
@@ -367,14 +367,15 @@ namespace NormeTra.RHPS.Ctrl
                 Image image = File.Exists(mrPicturePath) ? Image.FromFile(mrPicturePath) : null;
                 AddMRPictureFrm frm = new AddMRPictureFrm(image);
                 if (frm.ShowDialog() != DialogResult.OK) return;
+                if (State == ModeState.Default) State = ModeState.Edit;
                 if (frm.SelectImage == null)
                 {
                     mrPicturePath = "";
                     return;
                 }
-                string dir = Application.StartupPath + PICTURE_DIR;
+                string dir = Path.Combine(Application.StartupPath, PICTURE_DIR);
                 Directory.CreateDirectory(dir);
-                string path = dir + string.Format("{0}_{1}_{2}_{3}.jpg", UserLogin.CurrentPatient.PaientID, mid, TypeCode, DateTime.Now.ToString("yyMMddHHmmss"));
+                string path = Path.Combine(dir, string.Format("{0}_{1}_{2}_{3}.jpg", UserLogin.CurrentPatient.PaientID, mid, TypeCode, DateTime.Now.ToString("yyMMddHHmmss")));
                 frm.SelectImage.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
                 mrPicturePath = path;
             }

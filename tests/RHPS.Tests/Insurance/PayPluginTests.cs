@@ -65,6 +65,13 @@ namespace RHPS.Tests.Insurance
                 ((dynamic)YB_Tool.PayDllList["医保卡"]).ReadCard();
                 Assert.Equal(id, UserLogin.CurrentPatient.PaientID);
                 Assert.Single(new PatientInfoBLL().GetPatientInfoByHealthyID("YB0001").Rows);
+
+                // A deleted patient leaves his medical data; the patient of a new card gets his ID and takes it over.
+                new PatientInfoBLL().Delete(id);
+                File.WriteAllLines(Path.Combine(BRIMETEC_DB.SetupPath, "YBCard.txt"), new[] { "CardID=YB0002", "Name=李四", "Sex=男", "Age=40" });
+                ((dynamic)YB_Tool.PayDllList["医保卡"]).ReadCard();
+                Assert.Equal(id, UserLogin.CurrentPatient.PaientID);
+                Assert.Single(new PatientInfoMedicalBLL().GetPatientInfoByID(id).Rows);
             });
         }
 

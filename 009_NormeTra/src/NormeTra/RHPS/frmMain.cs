@@ -513,7 +513,9 @@ namespace NormeTra.RHPS
             patientInfoMedical.FeesType = "医保";
             patientInfoMedical.AllergiesHistory = "无";
             patientInfoMedical.UnitName = cardInfo.Address;
-            patientInfoMedicalBLL.Insert(patientInfoMedical);
+            //删除的患者留下的资料（同一编号）则更新
+            if (patientInfoMedicalBLL.IsExistPatientInfo(patientInfo.ID)) patientInfoMedicalBLL.Update(patientInfoMedical);
+            else patientInfoMedicalBLL.Insert(patientInfoMedical);
             return patientInfo.ID;
         }
         #endregion

@@ -109,7 +109,6 @@ namespace RHPS.Tests.Main
                 Directory.Delete(dir, true);
             }
         }
-    
 
         [Fact]
         public void AnOldDatabaseImportedTwiceAddsEachRowOnce()
@@ -117,7 +116,8 @@ namespace RHPS.Tests.Main
             // The old database: a copy of a program database with a base parameter, a patient, a record and a
             // prescription whose two lines carry no drug ID (drugs typed by hand), all as the DALs write them.
             JetDatabases.Local();
-            string old = AccessSQLHelper.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length);
+            Func<string> localFile = () => AccessSQLHelper.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length);
+            string old = localFile();
             new BaseInfoBLL().Insert(new BaseInfo { MdsType = "C", NodeType = "ZY", Code = "000005", Name = "医生", ChsCode = "YS" });
             new PatientInfoBLL().Insert(new PatientInfo { ID = "P0001", Name = "张三", AgeUnit = "岁", Age = 30, LoginDate = DateTime.Today, Nation = "汉族", PersonID = "", HealthyID = "", Address = "", Telephone = "" });
             new PatientInfoMedicalBLL().Insert(new PatientInfoMedical { ID = "P0001", AllergiesHistory = "青霉素", FeesType = "普通", UnitName = "" });
@@ -133,7 +133,7 @@ namespace RHPS.Tests.Main
             if (File.Exists(adb.DataPath)) File.Move(adb.DataPath, kept);
             Directory.CreateDirectory(Path.GetDirectoryName(adb.DataPath));
             JetDatabases.Local();
-            File.Copy(AccessSQLHelper.ConnectionStringLocalTransaction.Split(';')[1].Substring("Data Source=".Length), adb.DataPath);
+            File.Copy(localFile(), adb.DataPath);
             try
             {
                 AccessSQLHelper.Connect(string.Format(adb.CONN_STR, adb.DataPath, ""));

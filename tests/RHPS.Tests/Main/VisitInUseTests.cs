@@ -103,7 +103,7 @@ namespace RHPS.Tests.Main
         }
 
         [Fact]
-        public void APictureCutFromTheScreenForASavedRecordIsStoredInTheProgramsPictureFolder()
+        public void APictureCutFromTheScreenForASavedRecordIsShownAgainWhenTheVisitIsReopenedAndReachesTheArchive()
         {
             JetDatabases.Local();
             Assert.True(SplashFrm.Login("admin", ""));
@@ -137,14 +137,28 @@ namespace RHPS.Tests.Main
                 user.Stop();
                 drag.Stop();
                 Call(frm, "SaveAll", false);
-                string dir = Path.Combine(Application.StartupPath, "MRPicture");
-                string file = Directory.GetFiles(dir, UserLogin.CurrentPatient.PaientID + "_*").Single();
-                Size stored;
-                using (Image image = Image.FromFile(file)) stored = image.Size;
-                File.Delete(file);
-                Assert.Equal(new Size(40, 30), stored);
-                // The column holds the first 100 characters of the path; the test host's folder is longer than the program's.
-                Assert.StartsWith(dir + Path.DirectorySeparatorChar, new MedicalRecordsBLL().GetMedicalRecordsShared(UserLogin.CurrentPatient.PaientID, "").Rows[0]["MRPicturePath"].ToString());
+                string pid = UserLogin.CurrentPatient.PaientID, mid = UserLogin.CurrentPatient.MedicalRecordID;
+                // Reopened from today's list (the test host's folder is longer than 100 characters, as the column is),
+                // 病历图片 shows the picture, and 生成病案 gets it.
+                Call(frm, "dgvToday_DoubleClick", null, null);
+                Size shown = Size.Empty, made = Size.Empty;
+                Timer look = new Timer { Interval = 100 };
+                look.Tick += delegate
+                {
+                    foreach (AddMRPictureFrm dialog in Application.OpenForms.OfType<AddMRPictureFrm>().ToList())
+                    {
+                        if (Member<PictureBox>(dialog, "picView").Image != null) shown = Member<PictureBox>(dialog, "picView").Image.Size;
+                        dialog.Close();
+                    }
+                };
+                look.Start();
+                Handler(record, "btnPicture_Click");
+                look.Stop();
+                byte[] picture = ClinicHistoryFCD.GetClinicHistoryList(pid, mid).Single().ClinicInitialVisit.MRPicture;
+                if (picture != null) using (Image image = Image.FromStream(new MemoryStream(picture))) made = image.Size;
+                File.Delete(Directory.GetFiles(Path.Combine(Application.StartupPath, "MRPicture"), pid + "_*").Single());
+                Assert.Equal(new Size(40, 30), shown);
+                Assert.Equal(new Size(40, 30), made);
             });
         }
 

@@ -208,10 +208,11 @@ namespace NormeTra.RHPS.Common
         }
 
         /// <summary>
-        /// 读取图片文件，文件不存在时返回 null
+        /// 读取图片文件（相对路径从程序目录起），文件不存在时返回 null
         /// </summary>
         public static byte[] GetBitmapByte(string path)
         {
+            if (!string.IsNullOrEmpty(path)) path = Path.Combine(System.Windows.Forms.Application.StartupPath, path);
             return !string.IsNullOrEmpty(path) && File.Exists(path) ? File.ReadAllBytes(path) : null;
         }
 

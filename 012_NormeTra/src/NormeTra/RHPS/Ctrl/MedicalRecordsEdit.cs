@@ -364,7 +364,8 @@ namespace NormeTra.RHPS.Ctrl
         {
             try
             {
-                Image image = File.Exists(mrPicturePath) ? Image.FromFile(mrPicturePath) : null;
+                string file = Path.Combine(Application.StartupPath, mrPicturePath);
+                Image image = File.Exists(file) ? Image.FromFile(file) : null;
                 AddMRPictureFrm frm = new AddMRPictureFrm(image);
                 if (frm.ShowDialog() != DialogResult.OK) return;
                 if (State == ModeState.Default) State = ModeState.Edit;
@@ -377,7 +378,7 @@ namespace NormeTra.RHPS.Ctrl
                 Directory.CreateDirectory(dir);
                 string path = Path.Combine(dir, string.Format("{0}_{1}_{2}_{3}.jpg", UserLogin.CurrentPatient.PaientID, mid, TypeCode, DateTime.Now.ToString("yyMMddHHmmss")));
                 frm.SelectImage.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
-                mrPicturePath = path;
+                mrPicturePath = Path.Combine(PICTURE_DIR, Path.GetFileName(path));
             }
             catch (Exception ex)
             {

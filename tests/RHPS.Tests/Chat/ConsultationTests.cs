@@ -235,6 +235,61 @@ namespace RHPS.Tests.Chat
                 MainTests.Call(frm, "btnLoginOut_Click", null, null);
             });
         }
+
+        // Each patient's entries in both groups: marked or not.
+        private static void Marked(ChatListBox list, long id, bool unread)
+        {
+            Assert.Equal(new[] { unread, unread }, new[] { Item(list, 0, id).IsTwinkle, Item(list, 1, id).IsTwinkle });
+        }
+
+        [Fact]
+        public void BackOnTheChatTabTheOpenPatientIsNoLongerMarked()
+        {
+            MainTests.OnUiThread(() =>
+            {
+                frmMain frm = LoggedIn();
+                ChatListBox list = MainTests.Field<ChatListBox>(frm, "chatListBox1");
+                TabControl tabs = MainTests.Field<TabControl>(frm, "tbcPrescription");
+                Assert.NotEqual(IntPtr.Zero, tabs.Handle);
+                TalkClient patient = Patient(200016, "陈十三", new BlockingCollection<string>());
+                TalkClient other = Patient(200017, "褚十四", new BlockingCollection<string>());
+                Open(frm, 0, 200016);
+                tabs.SelectedTab = MainTests.Field<TabPage>(frm, "tbpPatientInfo");
+                Assert.True(patient.SendMessage(200016, 270101, "药吃完了"));
+                Assert.True(other.SendMessage(200017, 270101, "在吗"));
+                Until(frm, () => Item(list, 1, 200016) != null && Item(list, 1, 200017) != null);
+                Marked(list, 200016, true);
+
+                tabs.SelectedTab = MainTests.Field<TabPage>(frm, "tbpMessage");
+                Marked(list, 200016, false);
+                Marked(list, 200017, true);
+                patient.LoginOut();
+                other.LoginOut();
+                MainTests.Call(frm, "btnLoginOut_Click", null, null);
+            });
+        }
+
+        [Fact]
+        public void APatientWhoComesBackOnlineUnreadIsMarkedInBothGroups()
+        {
+            MainTests.OnUiThread(() =>
+            {
+                frmMain frm = LoggedIn();
+                ChatListBox list = MainTests.Field<ChatListBox>(frm, "chatListBox1");
+                TalkClient patient = Patient(200018, "卫十五", new BlockingCollection<string>());
+                Until(frm, () => Item(list, 0, 200018) != null);
+                Assert.True(patient.SendMessage(200018, 270101, "头还疼"));
+                Until(frm, () => Item(list, 1, 200018) != null);
+                patient.LoginOut();
+                Until(frm, () => Item(list, 0, 200018) == null);
+
+                patient = Patient(200018, "卫十五", new BlockingCollection<string>());
+                Until(frm, () => Item(list, 0, 200018) != null);
+                Marked(list, 200018, true);
+                patient.LoginOut();
+                MainTests.Call(frm, "btnLoginOut_Click", null, null);
+            });
+        }
     }
 
     [Collection("Ctrl")]

@@ -336,8 +336,9 @@ namespace NormeTra.RHPS
             }
             foreach (ChatListSubItem item in onLines)
             {
-                //历史对话中的这位患者也用服务发来的名字
+                //历史对话中的这位患者也用服务发来的名字；有未读消息的，在线患者中同样标记
                 string name = AddSuffererItem(onLineGroup, item.ID, item.DisplayName).DisplayName;
+                FindSuffererItem(onLineGroup, item.ID.ToString(), msgNotRead.Any(m => m.SuffererID == item.ID.ToString()));
                 foreach (ChatListSubItem history in historyGroup.SubItems.Where(s => s.ID == item.ID))
                 {
                     history.DisplayName = name;
@@ -385,8 +386,6 @@ namespace NormeTra.RHPS
             {
                 chatListBox1.SelectSubItem = subItem;
                 string pid = subItem.ID.ToString();
-                FindSuffererItem(onLineGroup, pid, false);
-                FindSuffererItem(historyGroup, pid, false);
                 DataTable dt = patientInfoBLL.GetPatientInfoByID(pid);
                 if (dt.Rows.Count > 0)
                 {
@@ -432,6 +431,8 @@ namespace NormeTra.RHPS
                 NetLog.WriteSystemLog(LogLevel.Error, "LoadHistoryMessage:" + ex.Message);
             }
             msgNotRead.RemoveAll(m => m.SuffererID == chatMessageBox1.SuffererID);
+            FindSuffererItem(onLineGroup, chatMessageBox1.SuffererID, false);
+            FindSuffererItem(historyGroup, chatMessageBox1.SuffererID, false);
             chatListBox1.HasTwinkle = msgNotRead.Count > 0;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -303,6 +304,15 @@ namespace RHPS.Tests.Dialogs
             PayCash pay = Show(new PayCash("12.50", false));
             Set(pay, "txtCash", "20");
             Assert.Equal("7.50", pay.Controls.Find("lblChange", true)[0].Text);
+            // Both amounts are drawn: some pixel of each label differs from its background.
+            foreach (Control label in new[] { pay.Controls.Find("lblSum", true)[0], pay.Controls.Find("lblChange", true)[0] })
+            {
+                using (Bitmap drawn = new Bitmap(label.Width, label.Height))
+                {
+                    label.DrawToBitmap(drawn, new Rectangle(0, 0, label.Width, label.Height));
+                    Assert.Contains(Enumerable.Range(0, label.Width * label.Height), i => drawn.GetPixel(i % label.Width, i / label.Width).ToArgb() != label.BackColor.ToArgb());
+                }
+            }
             Set(pay, "txtCash", "10");
             Assert.NotEqual(DialogResult.OK, Ok(pay));
             Set(pay, "txtCash", "abc");

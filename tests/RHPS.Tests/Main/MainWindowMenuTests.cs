@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,12 +19,12 @@ using static RHPS.Tests.Main.MainTests;
 
 namespace RHPS.Tests.Main
 {
-    /// <summary>The main window's status timer, saving notice and help, as they run under Mono.</summary>
+    /// <summary>The main window's status timer, saving notice, help, 退出 and Delete on its patient list, as they run under Mono.</summary>
     [Collection("Ctrl")]
     public class MainWindowMenuTests
     {
-        // Runs the action on the window's thread while a timer closes each message box it opens; returns their texts.
-        private static List<string> MessageBoxes(Action action)
+        // Runs the action on the window's thread while a timer answers each message box it opens; returns their titles.
+        private static List<string> MessageBoxes(Action action, DialogResult answer = DialogResult.Cancel)
         {
             List<string> seen = new List<string>();
             System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -32,7 +33,7 @@ namespace RHPS.Tests.Main
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                 {
                     seen.Add(box.Text);
-                    box.Close();
+                    box.DialogResult = answer;
                 }
             };
             closer.Start();
@@ -62,6 +63,63 @@ namespace RHPS.Tests.Main
                 frmMain frm = NewMainWindow();
                 Field<Button>(frm, "btnConnect").Enabled = false;   // as while a modal dialog is open under Mono
                 Assert.Empty(MessageBoxes(() => Call(frm, "tmrStatic_Tick", null, EventArgs.Empty)));
+            });
+        }
+
+        [Fact]
+        public void ExitAsksAndClosesTheProgramOnlyOnOk()
+        {
+            JetDatabases.Local();
+            List<string> cancelled = null, confirmed = null;
+            bool keptOnCancel = false;
+            OnUiThread(() =>
+            {
+                // Logged in through the login window, which stays open hidden behind the main window.
+                SplashFrm login = new SplashFrm();
+                login.Shown += delegate
+                {
+                    ((Button)login.AcceptButton).PerformClick();   // admin, empty password
+                    frmMain frm = Application.OpenForms.OfType<frmMain>().Single();
+                    ToolStripMenuItem exit = Field<ToolStripMenuItem>(frm, "tsmExit");
+                    cancelled = MessageBoxes(exit.PerformClick);
+                    keptOnCancel = frm.Visible;
+                    confirmed = MessageBoxes(exit.PerformClick, DialogResult.OK);
+                };
+                Application.Run(login);   // returns once both windows are closed
+                AccessDataBase.IsExit = false;
+            });
+            Assert.Equal(new[] { "提示" }, cancelled);
+            Assert.True(keptOnCancel);
+            Assert.Equal("提示", confirmed.First());
+        }
+
+        [Fact]
+        public void DeleteOnTodaysPatientsDeletesOnlyAConfirmedPatientWithoutPrescriptions()
+        {
+            JetDatabases.Local();
+            foreach (string name in new[] { "张三", "李四" })
+                new PatientInfoBLL().Insert(new PatientInfo { ID = name == "张三" ? "P0001" : "P0002", Name = name, AgeUnit = "岁", Age = 30, LoginDate = DateTime.Now.Date, Nation = "汉族", PersonID = "", HealthyID = "", Address = "", Telephone = "" });
+            new PrescriptionInfoBLL().Insert(new PrescriptionInfo { ID = "R0001", PatientID = "P0001", MID = "", MedicalRecordID = "", RecordType = 1, SubjectType = "", FeesType = "0", PrescriptionType = "普通", InjectionType = "", ClinicalDiagnosis = "", Remark = "", PrescriptionDate = DateTime.Today, PrescribingDoctor = "", ReviewDoctor = "", Formal = "", AllocateDruggist = "", ReviewDruggist = "", DruggistSender = "", Recipes = 1, EffectiveCode = "", Cost = 0f });
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = NewMainWindow();
+                frm.Show();
+                DataGridView today = Field<DataGridView>(frm, "dgvToday");
+                Func<string, DialogResult, List<string>> delete = (name, answer) =>
+                {
+                    today.ClearSelection();
+                    today.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Name"].Value.ToString() == name).Selected = true;
+                    MethodInfo keyDown = typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                    return MessageBoxes(() => keyDown.Invoke(today, new object[] { new KeyEventArgs(Keys.Delete) }), answer);
+                };
+                Func<string[]> names = () => today.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value.ToString()).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "提示" }, delete("张三", DialogResult.Yes));   // 已存在处方记录，不能删除！
+                Assert.Equal(new[] { "提示" }, delete("李四", DialogResult.No));
+                Assert.Equal(new[] { "张三", "李四" }.OrderBy(n => n), names());
+                Assert.Equal(new[] { "提示" }, delete("李四", DialogResult.Yes));
+                Assert.Equal(new[] { "张三" }, names());
+                Assert.Equal(new[] { "P0001" }, AccessSQLHelper.ExecuteDataTable("select ID from PatientInfo").Rows.Cast<DataRow>().Select(r => r["ID"]));
             });
         }
 

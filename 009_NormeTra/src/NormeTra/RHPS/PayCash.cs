@@ -68,11 +68,11 @@ namespace NormeTra.Ctrl.SM
         {
             Font font = new Font("宋体", 16F);
             this.label1 = new Label { Location = new Point(20, 22), AutoSize = true, Text = "应收", Font = font };
-            this.lblSum = new Label { Location = new Point(100, 22), Size = new Size(150, 25), Name = "lblSum", Font = font };
+            this.lblSum = new Label { Location = new Point(100, 22), Size = new Size(150, 30), Name = "lblSum", Font = font };
             this.label2 = new Label { Location = new Point(20, 62), AutoSize = true, Text = "实收", Font = font };
             this.txtCash = new TextBox { Location = new Point(100, 58), Size = new Size(150, 31), Name = "txtCash", Font = font };
             this.label3 = new Label { Location = new Point(20, 102), AutoSize = true, Text = "找零", Font = font };
-            this.lblChange = new Label { Location = new Point(100, 102), Size = new Size(150, 25), Name = "lblChange", Font = font, ForeColor = Color.Red };
+            this.lblChange = new Label { Location = new Point(100, 102), Size = new Size(150, 30), Name = "lblChange", Font = font, ForeColor = Color.Red };
             this.btnOK = new Button { Location = new Point(94, 145), Size = new Size(75, 30), Text = "确定", Name = "btnOK" };
             this.btnCancel = new Button { Location = new Point(175, 145), Size = new Size(75, 30), Text = "取消", Name = "btnCancel", DialogResult = DialogResult.Cancel };
             this.err = new ErrorProvider { ContainerControl = this };

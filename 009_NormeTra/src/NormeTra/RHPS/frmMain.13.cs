@@ -189,6 +189,22 @@ namespace NormeTra.RHPS
             }
         }
 
+        // Mono's DataGridView removes the selected rows on Delete without raising UserDeletingRow: run the list's
+        // handler here as .NET does, and unselect each row it keeps, so that Mono removes only the others.
+        private void dgv_KeyDown(object sender, KeyEventArgs e)
+        {
+            DataGridView dgv = (DataGridView)sender;
+            if (e.KeyCode != Keys.Delete || !dgv.AllowUserToDeleteRows || Type.GetType("Mono.Runtime") == null)
+                return;
+            DataGridViewRowCancelEventHandler deleting = dgv == dgvToday ? dgvToday_UserDeletingRow : dgv == dgvInfos ? (DataGridViewRowCancelEventHandler)dgvInfos_UserDeletingRow : dgvHistoryMdc_UserDeletingRow;
+            foreach (DataGridViewRow row in dgv.SelectedRows.Cast<DataGridViewRow>().ToList())
+            {
+                DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(row);
+                deleting(dgv, args);
+                row.Selected = !args.Cancel;
+            }
+        }
+
         private void frmMain_FormClosed(object sender, FormClosedEventArgs e)
         {
             try

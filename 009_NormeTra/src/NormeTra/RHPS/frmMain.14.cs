@@ -2449,6 +2449,7 @@ namespace NormeTra.RHPS
             dgvInfos.TabIndex = 26;
             dgvInfos.RowsRemoved += new System.Windows.Forms.DataGridViewRowsRemovedEventHandler(dgvInfos_RowsRemoved);
             dgvInfos.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(dgvInfos_UserDeletingRow);
+            dgvInfos.KeyDown += new System.Windows.Forms.KeyEventHandler(dgv_KeyDown);
             dgvInfos.DoubleClick += new System.EventHandler(dgvInfos_DoubleClick);
             // 
             // pnlPM
@@ -2806,6 +2807,7 @@ namespace NormeTra.RHPS
             dgvToday.Size = new System.Drawing.Size(225, 274);
             dgvToday.TabIndex = 0;
             dgvToday.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(dgvToday_UserDeletingRow);
+            dgvToday.KeyDown += new System.Windows.Forms.KeyEventHandler(dgv_KeyDown);
             dgvToday.DoubleClick += new System.EventHandler(dgvToday_DoubleClick);
             dgvToday.MouseDown += new System.Windows.Forms.MouseEventHandler(dgvToday_MouseDown);
             // 
@@ -2915,6 +2917,7 @@ namespace NormeTra.RHPS
             dgvHistoryMdc.Size = new System.Drawing.Size(231, 118);
             dgvHistoryMdc.TabIndex = 0;
             dgvHistoryMdc.UserDeletingRow += new System.Windows.Forms.DataGridViewRowCancelEventHandler(dgvHistoryMdc_UserDeletingRow);
+            dgvHistoryMdc.KeyDown += new System.Windows.Forms.KeyEventHandler(dgv_KeyDown);
             dgvHistoryMdc.DoubleClick += new System.EventHandler(dgvHistoryMdc_DoubleClick);
             dgvHistoryMdc.MouseDown += new System.Windows.Forms.MouseEventHandler(dgvHistoryMdc_MouseDown);
             // 

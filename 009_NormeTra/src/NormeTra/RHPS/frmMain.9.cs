@@ -156,7 +156,7 @@ namespace NormeTra.RHPS
 
         private void tsmExit_Click(object sender, EventArgs e)
         {
-            Application.Exit();
+            Close();
         }
 
         private void tsmOptimize_Click(object sender, EventArgs e)

@@ -260,5 +260,65 @@ namespace RHPS.Tests.Main
                 Assert.Equal("OleDbException", refused.InnerException.GetType().Name);
             }
         }
+
+        // A visit's prescriptions, Western and Chinese, each with a 临床诊断, opened again from 今日患者 and copied into a new visit.
+        [Fact]
+        public void SavedPrescriptionsWithADiagnosisOpenAndAreCopiedIntoANewVisit()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            PrescriptionTests.UseWays();
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                MdcPrescriptionView west = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                MdcChsPrescriptionView chs = Field<MdcChsPrescriptionView>(frm, "mdcChsPrescriptionView1");
+                MdcChsPrescriptionRow herb = PrescriptionTests.Find<MdcChsPrescriptionRow>(chs, "mdcChsPrescriptionRow1");
+                Select(frm, "tbpMdcPrescription");
+                Call(frm, "tsbNew_Click", null, null);
+                west.txtName.Text = "吴九";
+                west.mdcPrescriptionRow1.NameMdc = "阿莫西林胶囊";
+                west.mdcPrescriptionRow1.Count = "2";
+                west.mdcPrescriptionRow1.TempPrice = 3.5f;
+                west.ReComputer();
+                west.txtClinicalDiagnosis.Text = "上呼吸道感染";
+                Call(frm, "SaveAll", false);
+                Select(frm, "tbpMdcChsPrescription");
+                Call(frm, "tbcPrescription_SelectedIndexChanged", null, null);
+                herb.NameMdc = "甘草";
+                herb.Count = "6";
+                herb.RelationID = "1";
+                herb.MdcSum = 1.5f;
+                chs.SumChsPrescription();   // times the default 剂数
+                chs.txtChsClinicalDiagnosis.Text = "感冒";
+                string chsSum = chs.txtChsSum.Text;
+                Call(frm, "SaveAll", false);
+
+                DataGridView today = Field<DataGridView>(frm, "dgvToday");
+                string[] copied = new string[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    foreach (DataGridViewRow row in today.Rows) row.Selected = row.Cells["Name"].Value.ToString() == "吴九";
+                    Call(frm, "dgvToday_DoubleClick", null, null);
+                    if (i == 0)
+                    {
+                        Assert.Equal(new[] { "吴九", "阿莫西林胶囊", "上呼吸道感染", "7.00" }, new[] { west.txtName.Text, west.mdcPrescriptionRow1.NameMdc, west.txtClinicalDiagnosis.Text, west.txtSum.Text });
+                    }
+                    else
+                    {
+                        Select(frm, "tbpMdcChsPrescription");
+                        Call(frm, "tbcPrescription_SelectedIndexChanged", null, null);
+                        Assert.Equal(new[] { "吴九", "甘草", "感冒", chsSum }, new[] { chs.txtChsName.Text, herb.NameMdc, chs.txtChsClinicalDiagnosis.Text, chs.txtChsSum.Text });
+                    }
+                    Call(frm, "tsmCopyMdc_Click", null, null);
+                    Call(frm, "tsbNew_Click", null, null);
+                    (i == 0 ? west.txtName : chs.txtChsName).Text = i == 0 ? "郑十" : "冯十一";
+                    Call(frm, "tsmPasteMdc_Click", null, null);
+                    Call(frm, "SaveAll", false);
+                    copied[i] = (i == 0 ? new PrescriptionMedicineBLL().GetPrescriptionMedicineByID(west.lblID.Text) : new PrescriptionChineseMedicineBLL().GetPrescriptionMedicineByID(chs.lblChsID.Text)).Rows[0]["Name"].ToString();
+                }
+                Assert.Equal(new[] { "阿莫西林胶囊", "甘草" }, copied);
+            });
+        }
     }
 }

@@ -102,6 +102,78 @@ namespace RHPS.Tests.Main
             });
         }
 
+        // 挂单 on the current tab, then 取单 from the hold list.
+        private static void HoldAndPickUp(frmMain frm)
+        {
+            Call(frm, "tsbDelay_Click", null, null);
+            DataGridView held = Field<DataGridView>(frm, "dgvDelay");
+            Call(frm, "dgvDelay_CellClick", held, new DataGridViewCellEventArgs(held.Columns["Get"].Index, 0));
+        }
+
+        [Fact]
+        public void ANewVisitsRecordStartsEmptyAndIsSavedUnderANewMID()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                NewPatientWithRecord(frm, "孙三", "头痛三天");
+                string first = UserLogin.CurrentPatient.MedicalRecordID;
+                // 新建, a name, the 病历记录 tab with 是 to saving the patient.
+                Select(frm, "tbpPatientInfo");
+                Call(frm, "tsbNew_Click", null, null);
+                Field<PatientInfoView>(frm, "patientInfoView1").PatientName = "郑七";
+                Call(frm, "IsSave", false);
+                Select(frm, "tbpMedicalRecords");
+                Call(frm, "tbcPrescription_SelectedIndexChanged", null, null);
+                MedicalRecordsEdit record = Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1");
+                Assert.Equal("", record.IChiefComplaint);
+                record.IChiefComplaint = "咳嗽";
+                Call(frm, "SaveAll", false);
+                DataRow saved = new MedicalRecordsBLL().GetMedicalRecordsShared(UserLogin.CurrentPatient.PaientID, "").Rows[0];
+                Assert.NotEqual(first, saved["MID"]);
+                Assert.Equal(1, Convert.ToInt32(saved["RecordType"]));
+            });
+        }
+
+        [Fact]
+        public void AHeldNewPatientIsSavedUnderANewID()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                Select(frm, "tbpPatientInfo");
+                Call(frm, "tsbNew_Click", null, null);
+                Field<PatientInfoView>(frm, "patientInfoView1").PatientName = "吴桐";
+                HoldAndPickUp(frm);
+                Call(frm, "SaveAll", false);
+                string id = UserLogin.CurrentPatient.PaientID;
+                Assert.StartsWith(DateTime.Now.ToString("yyMMdd") + "0", id);
+                Assert.Equal("吴桐", new PatientInfoBLL().GetPatientInfoByID(id).Rows[0]["Name"]);
+            });
+        }
+
+        [Fact]
+        public void ASavedRecordEditedHeldAndPickedUpIsStoredWhole()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(true);
+                NewPatientWithRecord(frm, "王五", "头痛三天");
+                Select(frm, "tbpMedicalRecords");
+                Field<MedicalRecordsEdit>(frm, "medicalRecordsEdit1").IChiefComplaint = "头痛五天";
+                HoldAndPickUp(frm);
+                Call(frm, "SaveAll", false);
+                DataRow saved = new MedicalRecordsBLL().GetMedicalRecordsShared(UserLogin.CurrentPatient.PaientID, "").Rows[0];
+                Assert.Equal("头痛五天", saved["ChiefComplaint"]);
+            });
+        }
+
         [Fact]
         public void APictureCutFromTheScreenForASavedRecordIsStoredInTheProgramsPictureFolder()
         {

@@ -22,10 +22,24 @@ namespace NormeTra.RHPS.Ctrl
 
         private const string PICTURE_DIR = "MRPicture";
 
+        private ModeState state = ModeState.NotOpen;
         /// <summary>
-        /// 控件状态
+        /// 控件状态：设为Add或Empty（新的就诊）时病历清空为初诊，医生保留
         /// </summary>
-        public ModeState State = ModeState.NotOpen;
+        public ModeState State
+        {
+            get { return state; }
+            set
+            {
+                if (value == ModeState.Add || value == ModeState.Empty)
+                {
+                    string doctor = IDoctor;
+                    Clear();
+                    IDoctor = doctor;
+                }
+                state = value;
+            }
+        }
         /// <summary>
         /// 病历类型：1初诊，2及以上为第几次就诊
         /// </summary>
@@ -122,10 +136,12 @@ namespace NormeTra.RHPS.Ctrl
             if (current.Length > 0)
             {
                 ShowData(ToMedicalRecords(current[0]));
+                State = ModeState.Default;
             }
             else if (patient.MedicalRecordID == "0" && State != ModeState.Add && State != ModeState.Empty && records.Rows.Count > 0)
             {
                 ShowData(ToMedicalRecords(records.Rows[0]));
+                State = ModeState.Default;
             }
             else if (records.Rows.Count > 0)
             {
@@ -144,7 +160,7 @@ namespace NormeTra.RHPS.Ctrl
         {
             mid = "0";
             SetRecordType(1);
-            State = ModeState.Add;
+            state = ModeState.Add;
         }
 
         /// <summary>
@@ -168,11 +184,11 @@ namespace NormeTra.RHPS.Ctrl
                 recordType = Math.Max(recordType, Convert.ToInt32(row["RecordType"]));
             }
             SetRecordType(recordType + 1);
-            State = ModeState.Add;
+            state = ModeState.Add;
         }
 
         /// <summary>
-        /// 显示病历
+        /// 显示病历（如取单的病历）：已保存的病历按编辑过的整份保存
         /// </summary>
         public void ShowData(MedicalRecords record)
         {
@@ -194,7 +210,7 @@ namespace NormeTra.RHPS.Ctrl
             txtExplain.Text = record.Explain;
             chkShared.Checked = record.Shared == 1;
             mrPicturePath = record.MRPicturePath;
-            State = mid == "0" ? ModeState.Add : ModeState.Default;
+            state = mid == "0" ? ModeState.Add : ModeState.Edit;
         }
 
         /// <summary>

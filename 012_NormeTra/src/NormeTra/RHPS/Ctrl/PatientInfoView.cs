@@ -184,11 +184,11 @@ namespace NormeTra.RHPS.Ctrl
         }
 
         /// <summary>
-        /// 显示患者资料及其就诊病历
+        /// 显示当前患者的资料及其就诊病历（编号取自当前患者：挂单的资料以挂单时间为编号）
         /// </summary>
         public void ShowData(PatientInfo patient, PatientInfoMedical medical)
         {
-            lblPatientID.Text = string.IsNullOrEmpty(patient.ID) ? "0" : patient.ID;
+            lblPatientID.Text = string.IsNullOrEmpty(UserLogin.CurrentPatient.PaientID) ? "0" : UserLogin.CurrentPatient.PaientID;
             txtName.Text = patient.Name;
             cboSex.Text = patient.Sex ? "男" : "女";
             txtAge.Text = Tool.GetAge(patient.Age.ToString(), patient.PersonID, patient.LoginDate, patient.AgeUnit);

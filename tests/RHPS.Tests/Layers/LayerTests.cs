@@ -65,6 +65,7 @@ namespace RHPS.Tests.Layers
             Assert.True(BRIMETEC_DB.IsUserUpdate);
             Assert.True(BRIMETEC_DB.IsShared);
             Assert.False(BRIMETEC_DB.IsPrescribe);
+            UserLogin.LoginDBType = "";   // the later tests log in unlinked, which leaves it as it is
         }
 
         [Fact]

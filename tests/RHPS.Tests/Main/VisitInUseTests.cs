@@ -228,7 +228,7 @@ namespace RHPS.Tests.Main
                 look.Stop();
                 byte[] picture = ClinicHistoryFCD.GetClinicHistoryList(pid, mid).Single().ClinicInitialVisit.MRPicture;
                 if (picture != null) using (Image image = Image.FromStream(new MemoryStream(picture))) made = image.Size;
-                File.Delete(Directory.GetFiles(Path.Combine(Application.StartupPath, "MRPicture"), pid + "_*").Single());
+                Array.ForEach(Directory.GetFiles(Path.Combine(Application.StartupPath, "MRPicture"), pid + "_*"), File.Delete);
                 Assert.Equal(new Size(40, 30), shown);
                 Assert.Equal(new Size(40, 30), made);
             });

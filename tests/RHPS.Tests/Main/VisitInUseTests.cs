@@ -347,7 +347,8 @@ namespace RHPS.Tests.Main
             }
         }
 
-        // A visit's prescriptions, Western and Chinese, each with a 临床诊断, opened again from 今日患者 and copied into a new visit.
+        // A visit's prescriptions, Western and Chinese, each with a 临床诊断 that is not in the list (typed free, or stored by the
+        // linked program as name|type|code), opened again from 今日患者 of a new window (their first opening in its views) and copied into a new visit.
         [Fact]
         public void SavedPrescriptionsWithADiagnosisOpenAndAreCopiedIntoANewVisit()
         {
@@ -367,7 +368,7 @@ namespace RHPS.Tests.Main
                 west.mdcPrescriptionRow1.Count = "2";
                 west.mdcPrescriptionRow1.TempPrice = 3.5f;
                 west.ReComputer();
-                west.txtClinicalDiagnosis.Text = "上呼吸道感染";
+                west.txtClinicalDiagnosis.Text = "颈椎病待查";
                 Call(frm, "SaveAll", false);
                 Select(frm, "tbpMdcChsPrescription");
                 Call(frm, "tbcPrescription_SelectedIndexChanged", null, null);
@@ -376,9 +377,14 @@ namespace RHPS.Tests.Main
                 herb.RelationID = "1";
                 herb.MdcSum = 1.5f;
                 chs.SumChsPrescription();   // times the default 剂数
-                chs.txtChsClinicalDiagnosis.Text = "感冒";
+                chs.txtChsClinicalDiagnosis.Text = "感冒|2|BNK010";
                 string chsSum = chs.txtChsSum.Text;
                 Call(frm, "SaveAll", false);
+
+                frm = MainWindow(false);
+                west = Field<MdcPrescriptionView>(frm, "mdcPrescriptionView");
+                chs = Field<MdcChsPrescriptionView>(frm, "mdcChsPrescriptionView1");
+                herb = PrescriptionTests.Find<MdcChsPrescriptionRow>(chs, "mdcChsPrescriptionRow1");
 
                 DataGridView today = Field<DataGridView>(frm, "dgvToday");
                 string[] copied = new string[2];
@@ -388,13 +394,13 @@ namespace RHPS.Tests.Main
                     Call(frm, "dgvToday_DoubleClick", null, null);
                     if (i == 0)
                     {
-                        Assert.Equal(new[] { "吴九", "阿莫西林胶囊", "上呼吸道感染", "7.00" }, new[] { west.txtName.Text, west.mdcPrescriptionRow1.NameMdc, west.txtClinicalDiagnosis.Text, west.txtSum.Text });
+                        Assert.Equal(new[] { "吴九", "阿莫西林胶囊", "颈椎病待查", "7.00" }, new[] { west.txtName.Text, west.mdcPrescriptionRow1.NameMdc, west.txtClinicalDiagnosis.Text, west.txtSum.Text });
                     }
                     else
                     {
                         Select(frm, "tbpMdcChsPrescription");
                         Call(frm, "tbcPrescription_SelectedIndexChanged", null, null);
-                        Assert.Equal(new[] { "吴九", "甘草", "感冒", chsSum }, new[] { chs.txtChsName.Text, herb.NameMdc, chs.txtChsClinicalDiagnosis.Text, chs.txtChsSum.Text });
+                        Assert.Equal(new[] { "吴九", "甘草", "感冒|2|BNK010", chsSum }, new[] { chs.txtChsName.Text, herb.NameMdc, chs.txtChsClinicalDiagnosis.Text, chs.txtChsSum.Text });
                     }
                     Call(frm, "tsmCopyMdc_Click", null, null);
                     Call(frm, "tsbNew_Click", null, null);

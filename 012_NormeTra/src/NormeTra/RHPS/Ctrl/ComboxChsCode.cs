@@ -142,7 +142,7 @@ namespace NormeTra.RHPS.Ctrl
                 if (base.SelectedItem != null)
                 {
                     Bind selectedItem = base.SelectedItem as Bind;
-                    if (selectedItem != null && selectedItem.Name == text)
+                    if ((selectedItem != null ? selectedItem.Name : base.SelectedItem.ToString()) == text)
                     {
                         return;
                     }

@@ -131,7 +131,7 @@ static class Setup
         }
     }
 
-    static void Execute(SqliteConnection c, string sql, string value)
+    internal static void Execute(SqliteConnection c, string sql, string value)
     {
         using (SqliteCommand cmd = new SqliteCommand(sql, c))
         {

@@ -3,10 +3,11 @@
 // clinic program reads to find it (011 BRIMETEC_DB.cs, SettingsXml.cs; 009 SplashFrm.ConnectBRIMETEC):
 //   <folder>/SQLData/BRIMETEC_Data.mdf  the server database, from GBHMS_Data.sql and Server_Data.sql
 //                                        (kept when it exists, unless --reset); each run sets its DBType to
-//                                        the edition: HisComputers (医院门诊版) or Computers
+//                                        the edition: HisComputers (医院门诊版) or Computers, and an empty
+//                                        BackUpPath to <folder>/BackUp/ (the exit backup goes beside its root)
 //   <folder>/BaseInfo.dll               Server (local), Database (the file above), User, Password
 //   HKCU\Software\CalmeVik\BRIMETEC\Setup  Path, Version, DBVersion, VersionType=Computers
-// Built with Setup.cs (its MakeDatabase, Exec). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
+// Built with Setup.cs (its MakeDatabase, Exec, Execute). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -51,6 +52,8 @@ static class SetupServer
             Setup.Exec(c, string.Join("\n", bits.ToArray()));
         });
         // Each run installs the edition it is given, on a kept database too.
+        string backUp = Path.Combine(folder, "BackUp") + "/";
+        Directory.CreateDirectory(backUp);
         using (var c = new SqliteConnection("Data Source=" + db))
         using (SqliteCommand cmd = c.CreateCommand())
         {
@@ -58,8 +61,9 @@ static class SetupServer
             cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
             cmd.Parameters.AddWithValue("$edition", edition);
             cmd.ExecuteNonQuery();
+            Setup.Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='BackUpPath' AND IFNULL([Value],'')=''", backUp);
         }
-        Console.WriteLine("edition    " + edition);
+        Console.WriteLine("edition    " + edition + "; backup folder " + backUp);
 
         File.WriteAllText(Path.Combine(folder, "BaseInfo.dll"),
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +

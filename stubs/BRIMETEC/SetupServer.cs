@@ -55,12 +55,9 @@ static class SetupServer
         string backUp = Path.Combine(folder, "BackUp") + "/";
         Directory.CreateDirectory(backUp);
         using (var c = new SqliteConnection("Data Source=" + db))
-        using (SqliteCommand cmd = c.CreateCommand())
         {
             c.Open();
-            cmd.CommandText = "UPDATE SysDisposition SET [Value] = $edition WHERE KeyCode = 'DBType'";
-            cmd.Parameters.AddWithValue("$edition", edition);
-            cmd.ExecuteNonQuery();
+            Setup.Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='DBType'", edition);
             Setup.Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='BackUpPath' AND IFNULL([Value],'')=''", backUp);
         }
         Console.WriteLine("edition    " + edition + "; backup folder " + backUp);

@@ -20,6 +20,37 @@ using Xunit;
 
 namespace RHPS.Tests.Main
 {
+    /// <summary>
+    /// The tests log in unlinked unless they install a pharmacy of their own (<see cref="MainTests.OnPharmacyKey"/>), so the
+    /// machine's pharmacy install (its registry values, as the README's start writes them) is hidden while they run and put back after.
+    /// </summary>
+    [CollectionDefinition("Ctrl")]
+    public sealed class MachinePharmacyHidden : IDisposable, ICollectionFixture<MachinePharmacyHidden>
+    {
+        private static readonly string[] names = { "Path", "Version", "DBVersion", "VersionType" };
+        private readonly object[] saved;
+
+        public MachinePharmacyHidden()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
+            {
+                saved = Array.ConvertAll(names, n => key.GetValue(n));
+                foreach (string name in names) key.DeleteValue(name, false);
+            }
+        }
+
+        public void Dispose()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
+            {
+                for (int i = 0; i < names.Length; i++)
+                {
+                    if (saved[i] != null) key.SetValue(names[i], saved[i]);
+                }
+            }
+        }
+    }
+
     /// <summary>The start (SplashFrm) and the main window on fresh test databases.</summary>
     [Collection("Ctrl")]
     public class MainTests
@@ -34,7 +65,21 @@ namespace RHPS.Tests.Main
             thread.CurrentCulture = new CultureInfo("zh-CN");
             thread.IsBackground = true;
             thread.Start();
-            if (!thread.Join(60000)) throw new TimeoutException("the window waits for a dialog");
+            if (!thread.Join(60000))
+            {
+                // The message boxes it waits on are named and closed, so the next tests' windows don't wait behind them.
+                string boxes = "";
+                for (int i = 0; i < 100 && thread.IsAlive; i++)
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        boxes += " " + box.Text + ": " + box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.BeginInvoke(new MethodInvoker(box.Close));
+                    }
+                    thread.Join(100);
+                }
+                throw new TimeoutException("the window waits for a dialog" + boxes);
+            }
             if (error != null) throw new Exception(error.Message, error);
         }
 

@@ -45,20 +45,16 @@ static class Setup
         Directory.CreateDirectory(dbDir);
         MakeDatabase(db, reset, c => Exec(c, File.ReadAllText(Path.Combine(source, "GBHMS_Data.sql"), Encoding.UTF8)));
         MakeDatabase(Path.Combine(dbDir, "YB_Data.mdb"), reset, c => Exec(c, File.ReadAllText(Path.Combine(source, "YB_Data.sql"), Encoding.UTF8)));
-        string backUp = Path.Combine(folder, "BackUp") + "/";
-        Directory.CreateDirectory(backUp);
         string adminPassword;
         using (var c = new SqliteConnection("Data Source=" + db))
         {
             c.Open();
-            Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='DBType'", edition);
-            Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='BackUpPath' AND IFNULL([Value],'')=''", backUp);
+            SetEdition(c, folder, edition);
             using (SqliteCommand cmd = new SqliteCommand("SELECT [Password] FROM UserInfo WHERE ID=0", c))
             {
                 adminPassword = Convert.ToString(cmd.ExecuteScalar());
             }
         }
-        Console.WriteLine("edition    " + edition + "; backup folder " + backUp);
 
         const string ticketStyle = "Ticket.frx";
         const string connect = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password={1}";
@@ -131,7 +127,17 @@ static class Setup
         }
     }
 
-    internal static void Execute(SqliteConnection c, string sql, string value)
+    // The edition the install is given (DBType), and an empty BackUpPath set to <folder>/BackUp/, which it creates.
+    internal static void SetEdition(SqliteConnection c, string folder, string edition)
+    {
+        string backUp = Path.Combine(folder, "BackUp") + "/";
+        Directory.CreateDirectory(backUp);
+        Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='DBType'", edition);
+        Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='BackUpPath' AND IFNULL([Value],'')=''", backUp);
+        Console.WriteLine("edition    " + edition + "; backup folder " + backUp);
+    }
+
+    static void Execute(SqliteConnection c, string sql, string value)
     {
         using (SqliteCommand cmd = new SqliteCommand(sql, c))
         {

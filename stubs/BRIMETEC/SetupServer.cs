@@ -7,7 +7,7 @@
 //                                        BackUpPath to <folder>/BackUp/ (the exit backup goes beside its root)
 //   <folder>/BaseInfo.dll               Server (local), Database (the file above), User, Password
 //   HKCU\Software\CalmeVik\BRIMETEC\Setup  Path, Version, DBVersion, VersionType=Computers
-// Built with Setup.cs (its MakeDatabase, Exec, Execute). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
+// Built with Setup.cs (its MakeDatabase, Exec, SetEdition). Run by setup.sh: mono SetupServer.exe <stubs/BRIMETEC folder> [install folder] --edition Computers|HisComputers [--reset]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -52,15 +52,11 @@ static class SetupServer
             Setup.Exec(c, string.Join("\n", bits.ToArray()));
         });
         // Each run installs the edition it is given, on a kept database too.
-        string backUp = Path.Combine(folder, "BackUp") + "/";
-        Directory.CreateDirectory(backUp);
         using (var c = new SqliteConnection("Data Source=" + db))
         {
             c.Open();
-            Setup.Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='DBType'", edition);
-            Setup.Execute(c, "UPDATE SysDisposition SET [Value]=@v WHERE KeyCode='BackUpPath' AND IFNULL([Value],'')=''", backUp);
+            Setup.SetEdition(c, folder, edition);
         }
-        Console.WriteLine("edition    " + edition + "; backup folder " + backUp);
 
         File.WriteAllText(Path.Combine(folder, "BaseInfo.dll"),
             "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +

@@ -43,10 +43,7 @@ namespace RHPS.Tests.Main
         {
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\CalmeVik\BRIMETEC\Setup"))
             {
-                for (int i = 0; i < names.Length; i++)
-                {
-                    if (saved[i] != null) key.SetValue(names[i], saved[i]);
-                }
+                MainTests.PutBack(key, names, saved);
             }
         }
     }
@@ -125,11 +122,17 @@ namespace RHPS.Tests.Main
                 }
                 finally
                 {
-                    for (int i = 0; i < names.Length; i++)
-                    {
-                        if (saved[i] == null) key.DeleteValue(names[i], false); else key.SetValue(names[i], saved[i]);
-                    }
+                    PutBack(key, names, saved);
                 }
+            }
+        }
+
+        // Puts the saved values of the named entries back; an entry that had none is deleted.
+        internal static void PutBack(RegistryKey key, string[] names, object[] saved)
+        {
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (saved[i] == null) key.DeleteValue(names[i], false); else key.SetValue(names[i], saved[i]);
             }
         }
 

@@ -20,6 +20,16 @@ ALTER TABLE PrescriptionChineseMedicine ADD InPrice FLOAT DEFAULT 0;
 ALTER TABLE PrescriptionChineseMedicine ADD UnitCode VARCHAR(8) COLLATE NOCASE;
 ALTER TABLE PrescriptionChineseMedicine ADD MedicalInsuranceID VARCHAR(50) COLLATE NOCASE;
 ALTER TABLE PrescriptionChineseMedicine ADD Price FLOAT DEFAULT 0;
+-- The chat account of a program user, as the chat login stores it (013 CP_UserInfoDAL.SaveMIRIVEXUser, SaveMIRIVEXAuthenticationCode).
+ALTER TABLE UserInfo ADD MIRIVEXUserName VARCHAR(50) COLLATE NOCASE;
+ALTER TABLE UserInfo ADD MIRIVEXUserPwd VARCHAR(100);
+ALTER TABLE UserInfo ADD DoctorID BIGINT DEFAULT 0;
+ALTER TABLE UserInfo ADD MIRIVEXUseType INTEGER DEFAULT 1;
+ALTER TABLE UserInfo ADD MIRIVEXEffectiveDate VARCHAR(50);
+ALTER TABLE UserInfo ADD MIRIVEXUserSex BIT DEFAULT 0;
+ALTER TABLE UserInfo ADD MIRIVEXRealName VARCHAR(50) COLLATE NOCASE;
+ALTER TABLE UserInfo ADD MIRIVEXAuthenticationCode VARCHAR(255);
+ALTER TABLE UserInfo ADD TKey VARCHAR(255);
 
 CREATE TABLE MedicalRecords (PID VARCHAR(20) COLLATE NOCASE, MID VARCHAR(20) COLLATE NOCASE, RecordType INTEGER DEFAULT 0, VisitDate DATETIME, Subject VARCHAR(20) COLLATE NOCASE, ChiefComplaint TEXT, PresentIllnessHistory TEXT, PastHistory TEXT, PersonalHistory TEXT, FamillyHistory TEXT, MenorrheaChildbearingHistory TEXT, PhysicalExamination TEXT, LaboratoryFindings TEXT, TherapeuticObservations TEXT, ClinicalDiagnosis TEXT, Doctor VARCHAR(20) COLLATE NOCASE, [Explain] TEXT, Shared BIT DEFAULT 0);
 CREATE TABLE PatientInfoMedical (ID VARCHAR(20) COLLATE NOCASE, LoginDate DATETIME, BloodGroup VARCHAR(10) COLLATE NOCASE, NativePlace VARCHAR(40) COLLATE NOCASE, Occupation VARCHAR(20) COLLATE NOCASE, MaritalStatus VARCHAR(10) COLLATE NOCASE, AllergiesHistory TEXT, FeesType VARCHAR(10) COLLATE NOCASE);

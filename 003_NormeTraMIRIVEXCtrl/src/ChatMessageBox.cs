@@ -91,7 +91,7 @@ namespace NormeTra.MIRIVEX.Ctrl
             this.label3.Location = new System.Drawing.Point(424, 7);
             this.label3.Name = "label3";
             this.label3.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.label3.Size = new System.Drawing.Size(65, 12);
+            this.label3.Size = new System.Drawing.Size(65, 13);
             this.label3.TabIndex = 2;
             this.label3.Text = "就诊日期：";
             this.label3.TextAlign = System.Drawing.ContentAlignment.TopRight;

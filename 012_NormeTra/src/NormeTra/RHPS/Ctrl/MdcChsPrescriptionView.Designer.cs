@@ -1556,7 +1556,7 @@ namespace NormeTra.RHPS.Ctrl
             // 
             this.lblChsCode.Location = new System.Drawing.Point(98, 260);
             this.lblChsCode.Name = "lblChsCode";
-            this.lblChsCode.Size = new System.Drawing.Size(65, 12);
+            this.lblChsCode.Size = new System.Drawing.Size(65, 13);
             this.lblChsCode.TabIndex = 197;
             this.lblChsCode.Text = "方剂拼音码";
             this.lblChsCode.TextAlign = System.Drawing.ContentAlignment.TopRight;

@@ -3977,7 +3977,7 @@ namespace NormeTra.RHPS.Ctrl
             // 
             this.lblID.Location = new System.Drawing.Point(445, 54);
             this.lblID.Name = "lblID";
-            this.lblID.Size = new System.Drawing.Size(89, 12);
+            this.lblID.Size = new System.Drawing.Size(89, 13);
             this.lblID.TabIndex = 8;
             this.lblID.Text = "XR12070101001";
             // 

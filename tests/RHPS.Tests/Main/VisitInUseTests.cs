@@ -290,6 +290,29 @@ namespace RHPS.Tests.Main
         }
 
         [Fact]
+        public void AnItemSavedWithAnEmptyDayIsReadBackAsOneDay()
+        {
+            JetDatabases.Local();
+            Assert.True(SplashFrm.Login("admin", ""));
+            OnUiThread(() =>
+            {
+                frmMain frm = MainWindow(false);
+                Select(frm, "tbpItemPrescription");
+                Call(frm, "tsbNew_Click", null, null);
+                ItemPrescriptionView view = Field<ItemPrescriptionView>(frm, "itemPrescriptionView1");
+                view.txtName.Text = "周琳";
+                InjectionGroupList list = Member<InjectionGroupList>(view, "injectionGroupList1");
+                Handler(list, "InjectionGroupList_Load");
+                GroupItem item = (GroupItem)list.GroupList[0].ItemList[0];
+                item.NameItem = "推拿";
+                item.Count = "2";
+                item.Day = "";
+                Call(frm, "SaveAll", false);
+                Assert.Equal("1", new InjectionDetailBLL().GetInjectionDetail(view.lblID.Text).Single().SkinTest);
+            });
+        }
+
+        [Fact]
         public void ADrugScannedTwiceIsShownSavedAndChargedAtItsCount()
         {
             JetDatabases.Local();

@@ -532,8 +532,8 @@ namespace NormeTra.RHPS.Ctrl
                         injection.Usage = injectionGroup.UseWayGroup;
                         injection.Unit = groupItem.Unit;
                         // The item's Day value is stored back in the SkinTest field, the same
-                        // field ShowData reads it from.
-                        injection.SkinTest = groupItem.Day;
+                        // field ShowData reads it from; an empty Day is stored as 1, as the subtotal counts it.
+                        injection.SkinTest = string.IsNullOrEmpty(groupItem.Day) ? "1" : groupItem.Day;
                         injection.UnitCode = groupItem.UnitCode;
                         injection.OutPrice = groupItem.OutPrice;
                         injection.InPrice = groupItem.InPrice;

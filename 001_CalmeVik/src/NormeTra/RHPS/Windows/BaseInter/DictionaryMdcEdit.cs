@@ -278,6 +278,7 @@ namespace NormeTra.RHPS.Windows.BaseInter
                 this.cboUseWay.Text = useWayDlg.UseWayResult;
 
             }
+            useWayDlg.Dispose();
         }
 
         #region Windows 窗体设计器生成的代码

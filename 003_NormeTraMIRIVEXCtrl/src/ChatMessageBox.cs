@@ -303,6 +303,7 @@ namespace NormeTra.MIRIVEX.Ctrl
         public void SetDoctorPhoto(bool sex)
         {
             PhotoDoctorPath = PHOTO_DIR + "doctor.gif";
+            DoctorSex = sex;
             if (sex)
             {
                 PhotoDoctorPath = PHOTO_DIR + "doctorw.gif";
@@ -656,7 +657,7 @@ namespace NormeTra.MIRIVEX.Ctrl
                     local = "none";
                 }
                 html = wbMessage.Document?.InvokeScript("ShowFileInfo",
-                    new string[] { tmpObjs[1], tmpObjs[2], local }).ToString();
+                    new string[] { tmpObjs[1], tmpObjs[3], local }).ToString();
             }
 
             string[] args = new string[]
@@ -719,9 +720,19 @@ namespace NormeTra.MIRIVEX.Ctrl
                 return true;
             }
             PictureBox pic = new PictureBox();
-            pic.Load(fileName);
-            width = pic.Image.Width;
-            pic.Dispose();
+            try
+            {
+                pic.Load(fileName);
+                width = pic.Image.Width;
+            }
+            finally
+            {
+                if (pic.Image != null)
+                {
+                    pic.Image.Dispose();
+                }
+                pic.Dispose();
+            }
 
             if (width < 250)
             {
@@ -830,6 +841,7 @@ namespace NormeTra.MIRIVEX.Ctrl
             lblName.Text = "";
             lblClinicalDiagnosis.Text = "";
             lblVisiteDate.Text = "";
+            lblEffectDate.Text = "";
             lblSex.Text = "";
             lblAge.Text = "";
         }

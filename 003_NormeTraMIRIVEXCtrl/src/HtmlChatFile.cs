@@ -135,10 +135,10 @@ namespace NormeTra.MIRIVEX.Ctrl
                                                 if (msgID.indexOf(""F"") != 0) {                                               
                                                 sendTitleObj.html('');
                                                
-                                                var lines = $(sendTitleObj).next('span').html();
+                                                var lines = $(sendTitleObj).next('span').find('p');
                                                 var msg = '';
                                                 $(lines).each(function () {           
-                                                    msg += $(this).html() + '\r\n';
+                                                    msg += (this !== lines[0] ? '\r\n' : '') + $(this).text();
                                                 });     
                                                 }else
                                                 {

@@ -367,7 +367,7 @@ namespace NormeTra.MIRIVEX.Protocol.Data
                     Array.Copy(recBytes, 6, payload, 0, payload_len);
                 }
 
-                for (var i = 0; i < payload_len; i++)
+                for (var i = 0; i < payload.Length; i++)
                 {
                     payload[i] = (byte)(payload[i] ^ masks[i % 4]);
                 }
@@ -409,7 +409,7 @@ namespace NormeTra.MIRIVEX.Protocol.Data
 
                 Array.Copy(temp, 0, data, 2, temp.Length);
             }
-            else if (temp.Length < 0xFFFF)
+            else if (temp.Length <= 0xFFFF)
             {
                 data = new byte[temp.Length + 4];
                 data[0] = 0x81;
@@ -420,6 +420,19 @@ namespace NormeTra.MIRIVEX.Protocol.Data
 
                 Array.Copy(temp, 0, data, 4, temp.Length);
             }
+            else
+            {
+                data = new byte[temp.Length + 10];
+                data[0] = 0x81;
+
+                data[1] = 127;
+                for (int k = 0; k < 8; k++)
+                {
+                    data[2 + k] = (byte)(((long)temp.Length >> (56 - 8 * k)) & 0xFF);
+                }
+
+                Array.Copy(temp, 0, data, 10, temp.Length);
+            }
             return data;
         }
 
@@ -429,7 +442,7 @@ namespace NormeTra.MIRIVEX.Protocol.Data
             byte[] temp = Encoding.UTF8.GetBytes(webString);
             byte[] data;
             bool no = true;
-            var dataLength = temp.Length;
+            var dataLength = sendMax > 0 ? sendMax : temp.Length;
             int i = 0;
             int total = 0;
             while (no)
@@ -444,10 +457,9 @@ namespace NormeTra.MIRIVEX.Protocol.Data
                     if (all.Length < 126)
                     {
                         data = new byte[all.Length + 2];
-                        data[0] = (byte)(i == 0 ? 0x81 : !no ? 0x80 : 0);
+                        data[0] = (byte)(i == 0 ? (no ? 1 : 0x81) : !no ? 0x80 : 0);
                         data[1] = (byte)all.Length;
                         Array.Copy(all, 0, data, 2, all.Length);
-                        no = false;
                     }
                     else if (all.Length < 0xFFFF)
                     {

@@ -67,7 +67,7 @@ namespace NormeTra.MIRIVEX.Protocol.Data
         public PD_DoctorInfo SetDoctorInfoData(byte[] receiveBytes)
         {
             this.Header.SetHeaderData(receiveBytes);
-            this.DoctorID = PDCommonFunc.SetDoctorID(receiveBytes.Skip(24).Take(15).ToArray());
+            this.DoctorID = PDCommonFunc.SetDoctorID(receiveBytes.Skip(24).Take(16).ToArray());
             this.OnLine = receiveBytes[42];
             this.DoctorName = PDCommonFunc.SetDoctorNameString(receiveBytes.Skip(43).ToArray(), this.Header.ClientSocketType);
             return this;

@@ -118,7 +118,7 @@ namespace UpdateBRIMETEC
                     {
                         continue;
                     }
-                    if (!IsBaseInfoExist(mdsType, nodeType, name))
+                    if (!IsBaseInfoExist(mdsType, nodeType, name.Trim()))
                     {
                         _code++;
                         string _chscode=Tool.ToChsCode(name);

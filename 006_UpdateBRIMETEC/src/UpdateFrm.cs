@@ -293,8 +293,10 @@ namespace UpdateBRIMETEC
         {
             // Draws an etched separator 10 pixels above the buttons: a 2-pixel white line overlaid
             // by a 1-pixel shadow line two pixels shorter.
-            e.Graphics.DrawLine(new Pen(Color.White, 2), new Point(10, btnUpdate.Top - 10), new Point(this.Width - 18, btnUpdate.Top - 10));
-            e.Graphics.DrawLine(new Pen(SystemColors.ButtonShadow), new Point(10, btnUpdate.Top - 10), new Point(this.Width - 20, btnUpdate.Top - 10));
+            using (Pen whitePen = new Pen(Color.White, 2))
+                e.Graphics.DrawLine(whitePen, new Point(10, btnUpdate.Top - 10), new Point(this.Width - 18, btnUpdate.Top - 10));
+            using (Pen shadowPen = new Pen(SystemColors.ButtonShadow))
+                e.Graphics.DrawLine(shadowPen, new Point(10, btnUpdate.Top - 10), new Point(this.Width - 20, btnUpdate.Top - 10));
         }
 
         private void UpdateFrm_FormClosing(object sender, FormClosingEventArgs e)

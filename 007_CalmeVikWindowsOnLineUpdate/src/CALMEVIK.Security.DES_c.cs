@@ -44,7 +44,7 @@ namespace CalmeVik.Windows.OnLineUpdate
 			byte[] key = new byte[8];
 			byte[] rnd = new byte[8];
 			using (System.Security.Cryptography.RNGCryptoServiceProvider r = new System.Security.Cryptography.RNGCryptoServiceProvider()) r.GetBytes(rnd);
-			for (int i = 0; i < 8; i++) key[i] = (byte)(128 + rnd[i] % 127);
+			for (int i = 0; i < 8; i++) key[i] = rnd[i];
 			return key;
 		}
 

@@ -133,7 +133,10 @@ namespace CalmeVik.Windows.OnLineUpdate
             Tool.GetRegeditValue();
             
             Init();
-            GetHeadUpdateInfo();
+            if (!GetHeadUpdateInfo())
+            {
+                return;
+            }
 
             GetUpdateInfo();
             if (downFile.Length > 0)
@@ -241,32 +244,34 @@ namespace CalmeVik.Windows.OnLineUpdate
                         for (int i = 0; i < downFile.Length; i++)
                         {
                             pgbUpdate.Value = i;
-                            Process pro = new Process();
-                            pro.StartInfo.FileName = Application.StartupPath + "\\" + UPDATE_DIR + downFile[i].UpdateName;
-                            pro.Start();
-                            while (Tool.CurVerson < float.Parse(downFile[i].Ver))
+                            using (Process pro = new Process())
                             {
-                                for (int j = 0; j < 30; j++)
+                                pro.StartInfo.FileName = Application.StartupPath + "\\" + UPDATE_DIR + downFile[i].UpdateName;
+                                pro.Start();
+                                while (Tool.CurVerson < float.Parse(downFile[i].Ver))
                                 {
-                                    if (Thread.CurrentThread.IsBackground)
+                                    for (int j = 0; j < 30; j++)
                                     {
-                                        return;
-                                    }
-                                    Application.DoEvents();
-                                    Thread.Sleep(100);
-                                    if (pro.HasExited)
-                                    {
-                                        Tool.GetRegeditValue();
-                                        if (Tool.CurVerson >= float.Parse(downFile[i].Ver))
+                                        if (Thread.CurrentThread.IsBackground)
                                         {
-                                            break;
+                                            return;
                                         }
-                                        else
+                                        Application.DoEvents();
+                                        Thread.Sleep(100);
+                                        if (pro.HasExited)
                                         {
-                                            throw new Exception("安装过程中发生错误，升级程序终止！");
+                                            Tool.GetRegeditValue();
+                                            if (Tool.CurVerson >= float.Parse(downFile[i].Ver))
+                                            {
+                                                break;
+                                            }
+                                            else
+                                            {
+                                                throw new Exception("安装过程中发生错误，升级程序终止！");
+                                            }
                                         }
+                                        Application.DoEvents();
                                     }
-                                    Application.DoEvents();
                                 }
                             }
                         }
@@ -376,8 +381,12 @@ namespace CalmeVik.Windows.OnLineUpdate
         //绘制线条
         private void OnUpdateFrm_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color.White, 2.0F), new Point(10, btnUpdate.Top - 10), new Point(this.Width - 18, btnUpdate.Top - 10));
-            e.Graphics.DrawLine(new Pen(SystemColors.ButtonShadow), new Point(10, btnUpdate.Top - 10), new Point(this.Width - 20, btnUpdate.Top - 10));
+            using (Pen whitePen = new Pen(Color.White, 2.0F))
+            using (Pen shadowPen = new Pen(SystemColors.ButtonShadow))
+            {
+                e.Graphics.DrawLine(whitePen, new Point(10, btnUpdate.Top - 10), new Point(this.Width - 18, btnUpdate.Top - 10));
+                e.Graphics.DrawLine(shadowPen, new Point(10, btnUpdate.Top - 10), new Point(this.Width - 20, btnUpdate.Top - 10));
+            }
         }
 
         private void lnkCalmeVik_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -74,7 +74,11 @@ namespace CalmeVik.RHPS
             }
             fm.Location = new System.Drawing.Point((int)(fm.Location.X * SW), (int)(fm.Location.Y * SH));    //窗体的位置
             fm.Size = new System.Drawing.Size((int)(fm.Size.Width * SW), (int)(fm.Size.Height * SH));       //窗体的大小
-            float fz = GetFontSize(fm.Font, SH, fm.CreateGraphics());       //    获得字体的大小
+            float fz;
+            using (System.Drawing.Graphics g = fm.CreateGraphics())
+            {
+                fz = GetFontSize(fm.Font, SH, g);       //    获得字体的大小
+            }
             fm.Font = new System.Drawing.Font(fm.Font.Name, fz, fm.Font.Style, fm.Font.Unit, fm.Font.GdiCharSet, fm.Font.GdiVerticalFont);
             if (fm.Controls.Count != 0)
             {

@@ -123,16 +123,17 @@ namespace CalmeVik.RHPS
         /// <param name="rootKey"></param>
         public static void GetRegeditValue(RegistryKey rootKey)
         {
+            RegistryKey key1 = null, key2 = null, key3 = null, key = null;
             try
             {
 
-                RegistryKey key1 = rootKey.OpenSubKey("Software", false);
-                RegistryKey key2 = key1.OpenSubKey("CalmeVik", false);
+                key1 = rootKey.OpenSubKey("Software", false);
+                key2 = key1.OpenSubKey("CalmeVik", false);
                 if (key2 == null)
                 {
                     key2 = key1.OpenSubKey("CalmeVik", false);
                 }
-                RegistryKey key3 = key2.OpenSubKey("RHPS", false);
+                key3 = key2.OpenSubKey("RHPS", false);
                 if (key3 == null)
                 {
                     if (rootKey != Registry.CurrentUser)
@@ -143,7 +144,7 @@ namespace CalmeVik.RHPS
                     key3 = key2.OpenSubKey("RHPS", false);
                 }
 
-                RegistryKey key = key3.OpenSubKey("Setup", false);
+                key = key3.OpenSubKey("Setup", false);
                 if (key == null)
                 {
                     key3.CreateSubKey("Setup");
@@ -165,6 +166,13 @@ namespace CalmeVik.RHPS
             {
                 rootKey.Close();
                 throw new Exception("未安装千年健软件或原安装不正确！");
+            }
+            finally
+            {
+                if (key != null) key.Close();
+                if (key3 != null) key3.Close();
+                if (key2 != null) key2.Close();
+                if (key1 != null) key1.Close();
             }
         }
     }

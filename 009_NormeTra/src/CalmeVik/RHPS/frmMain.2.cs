@@ -618,7 +618,14 @@ namespace CalmeVik.RHPS
             {
                 patientID = p.ID = this.lblPatientID.Text;
                 pre.PatientID = p.ID;
-                patientInfoBLL.Update(p);
+                if (patientInfoBLL.IsExistID(p.ID))
+                {
+                    patientInfoBLL.Update(p);
+                }
+                else
+                {
+                    patientInfoBLL.Insert(p);
+                }
             }
 
             if (prescriptionInfoBLL.GetPrescriptionInfoByID(pre.ID).Rows.Count > 0)
@@ -633,7 +640,7 @@ namespace CalmeVik.RHPS
 
             foreach (Medicine medicine in prescrip.MedicineDetail)
             {
-                medicine.RelationID = medicine.ID;
+                if (string.IsNullOrEmpty(medicine.RelationID)) medicine.RelationID = medicine.ID;
                 medicine.ID = pre.ID;
                 preMedicineDetailBLL.Insert(medicine);
             }

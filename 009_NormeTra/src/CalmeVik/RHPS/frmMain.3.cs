@@ -76,7 +76,12 @@ namespace CalmeVik.RHPS {
                 DataRow row = member.Rows[0];
                 txtAddress.Text = row["Address"].ToString();
                 if (!row["Birthday"].ToString().Equals("")) {
-                    txtAge.Text = Convert.ToString(DateTime.Now.Date.Year - DateTime.Parse(row["Birthday"].ToString()).Year);
+                    DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
+                    int age = DateTime.Now.Date.Year - birthday.Year;
+                    if (birthday > DateTime.Now.Date.AddYears(-age)) {
+                        age--;
+                    }
+                    txtAge.Text = Convert.ToString(age);
                 }
                 cboAgeUnit.Text = "岁";
                 txtName.Text = row["Name"].ToString();
@@ -242,7 +247,9 @@ namespace CalmeVik.RHPS {
                                 control.RelationID = row1["BarCode"].ToString();
                                 control.Unit = row1["Unit"].ToString();
                                 control.UnitCode = row1["UnitCode"].ToString();
-                                control.InPrice = float.Parse(row1["InPrice"].ToString());
+                                if (!string.IsNullOrEmpty(row1["InPrice"].ToString())) {
+                                    control.InPrice = float.Parse(row1["InPrice"].ToString());
+                                }
                                 control.OutPrice = float.Parse(row1["OutPrice"].ToString());
                                 control.InStorageDate = Convert.ToDateTime(row1["InStorageDate"]);
                                 control.PriceCode = row1["PriceCode"].ToString();

@@ -192,7 +192,7 @@ namespace CalmeVik.RHPS
                             {                               
                                 if (chkIsPay.Checked)
                                 {
-                                    PayCash pc = new PayCash(txtSum.Text, false);
+                                    using (PayCash pc = new PayCash(txtSum.Text, false))
 
                                     if (pc.ShowDialog() == DialogResult.OK)
                                     {
@@ -251,7 +251,7 @@ namespace CalmeVik.RHPS
                             {
                                 if (chkIsPay.Checked)
                                 {
-                                    PayCash pc = new PayCash(txtChsSum.Text,false);
+                                    using (PayCash pc = new PayCash(txtChsSum.Text,false))
 
                                     if (pc.ShowDialog() == DialogResult.OK)
                                     {
@@ -377,7 +377,8 @@ namespace CalmeVik.RHPS
                     return;
                 }
 
-                FastReport.Report report = new FastReport.Report();
+                using (FastReport.Report report = new FastReport.Report())
+                {
                 FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2003;
                 if (tbcPrescription.SelectedTab.Name == "tbpMdcPrescription")
                 {
@@ -385,7 +386,8 @@ namespace CalmeVik.RHPS
                     pres[0] = ToUIPrescription();
                     if (pres[0].Name.Length == 0 || pres[0].MedicineDetail.Count == 0) return;
                     //报表预览应获取源处方的打印设置
-                    report.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                    if (CurMoublePrescription.PrinterName != "默认打印机")
+                        report.PrintSettings.Printer = CurMoublePrescription.PrinterName;
                     report.RegisterData(pres, "Prescription");
                     report.DoublePass = true;
                     report.Load(GetReportPath());
@@ -402,12 +404,14 @@ namespace CalmeVik.RHPS
                         if (!string.IsNullOrEmpty(temp.Usage))
                             temp.Usage = string.Format("({0})", temp.Usage);
                     }
-                    report.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                    if (CurMoublePrescription.PrinterName != "默认打印机")
+                        report.PrintSettings.Printer = CurMoublePrescription.PrinterName;
                     report.RegisterData(pres, "ChinesePrescription");
                     report.Load(GetReportPath());
                     report.DoublePass = true;
                     report.Show();
                     report.Dispose();
+                }
                 }
             }
             catch (Exception ex)
@@ -435,7 +439,8 @@ namespace CalmeVik.RHPS
                     return;
                 }
 
-                FastReport.Report report = new FastReport.Report();
+                using (FastReport.Report report = new FastReport.Report())
+                {
                 FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2003;
                 if (tbcPrescription.SelectedTab.Name == "tbpMdcPrescription")
                 {
@@ -471,6 +476,7 @@ namespace CalmeVik.RHPS
                         report.PrintSettings.Printer = CurMoublePrescription.PrinterName;
                     report.Print();
                     report.Dispose();
+                }
                 }
             }
             catch (Exception ex)

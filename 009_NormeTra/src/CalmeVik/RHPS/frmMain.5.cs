@@ -61,6 +61,7 @@ namespace CalmeVik.RHPS
         {
             frmAbout dlg = new frmAbout();
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
 
@@ -68,6 +69,7 @@ namespace CalmeVik.RHPS
         {
             OnUpdateFrm dlg = new OnUpdateFrm(false);
             dlg.ShowDialog();
+            dlg.Dispose();
    
         }
 
@@ -117,11 +119,19 @@ namespace CalmeVik.RHPS
                         lstT.Add(tbpMdcPrescription);
                         tsmiDownMdc.Visible = true;
                     }
+                    else
+                    {
+                        tsmiDownMdc.Visible = false;
+                    }
                     if (Properties.Settings.Default.IsMdcChs)
                     {
 
                         lstT.Add(tbpMdcChsPrescription);
                         tsmiDownMdcChs.Visible = true;
+                    }
+                    else
+                    {
+                        tsmiDownMdcChs.Visible = false;
                     }
                     tbcPrescription.TabPages.Clear();
                     tbcPrescription.TabPages.AddRange(lstT.ToArray());
@@ -157,6 +167,7 @@ namespace CalmeVik.RHPS
                   
 
                 }
+                frmDlg.Dispose();
                 if (UserLogin.LoginDBType.IndexOf("HisComputers") >= 0)
                 {
                     lblMdcChsChsCodeMsg.Visible = lblMdcChsCodeMsg.Visible = true ;
@@ -474,6 +485,7 @@ namespace CalmeVik.RHPS
                 dlg.Completed += new MdcFormulaeRelation.CompleteHandler(PercentComplete);
                 dlg.ShowDialog();
                 dlg.Completed -= new MdcFormulaeRelation.CompleteHandler(PercentComplete);
+                dlg.Dispose();
 
             }
             catch (Exception ex)
@@ -539,6 +551,7 @@ namespace CalmeVik.RHPS
         {
             EditPasswordFrm dlg = new EditPasswordFrm(UserLogin.UserID);
             dlg.ShowDialog();
+            dlg.Dispose();
         }
 
         private void tsbDisConnect_Click(object sender, EventArgs e)

@@ -96,6 +96,10 @@ namespace CalmeVik.RHPS
                     {
                         if (selectNode.Parent.Parent.NextNode != null)
                         {
+                            if (selectNode.Parent.Parent.NextNode.Text.IndexOf(name) > -1)
+                            {
+                                return selectNode.Parent.Parent.NextNode;
+                            }
                             myNode = FindNode(selectNode.Parent.Parent.NextNode, name);
                         }
                         else
@@ -425,7 +429,10 @@ namespace CalmeVik.RHPS
                     medicalRecordsEdit1.ISubject = Properties.Settings.Default.SubjectTypeMR;
                 }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
 
         /// <summary>
@@ -511,7 +518,7 @@ namespace CalmeVik.RHPS
         {
             try
             {
-                frmCreateMedicalRecordDir frmDir = new frmCreateMedicalRecordDir(tvwMedicalRecords.SelectedNode);
+                using (frmCreateMedicalRecordDir frmDir = new frmCreateMedicalRecordDir(tvwMedicalRecords.SelectedNode))
                 if (frmDir.ShowDialog() == DialogResult.OK)
                 {
                     tvwMedicalRecords.SelectedNode.Nodes.Add(frmDir.TreeNodeNew);
@@ -1092,6 +1099,7 @@ namespace CalmeVik.RHPS
             frmMakeMR f = new frmMakeMR();
             f.Completed+=new frmMakeMR.CompleteHandler(PercentComplete);
             f.ShowDialog();
+            f.Dispose();
 
         }
 

@@ -60,7 +60,11 @@ namespace NormeTra.RHPS
             if (SH < 1 || SW < 1) return;
             fm.Location = new System.Drawing.Point((int)(fm.Location.X * SW), (int)(fm.Location.Y * SH));
             fm.Size = new System.Drawing.Size((int)(fm.Size.Width * SW), (int)(fm.Size.Height * SH));
-            float size = GetFontSize(fm.Font, SH, fm.CreateGraphics());
+            float size;
+            using (Graphics g = fm.CreateGraphics())
+            {
+                size = GetFontSize(fm.Font, SH, g);
+            }
             fm.Font = new Font(fm.Font.Name, size, fm.Font.Style, fm.Font.Unit, fm.Font.GdiCharSet, fm.Font.GdiVerticalFont);
             if (fm.Controls.Count != 0)
             {

@@ -213,6 +213,7 @@ namespace NormeTra.RHPS
         /// <param name="rootKey">要检查的注册表</param>
         public static void GetRegeditValue(RegistryKey rootKey)
         {
+            RegistryKey softKey = null, companyKey = null, productKey = null, setupKey = null;
             try
             {
                 if (Config.ConnectVer == "移动版")
@@ -220,8 +221,8 @@ namespace NormeTra.RHPS
                     return;
                 }
 
-                RegistryKey softKey = rootKey.OpenSubKey("Software", true);
-                RegistryKey companyKey = softKey.OpenSubKey("CalmeVik", true);
+                softKey = rootKey.OpenSubKey("Software", true);
+                companyKey = softKey.OpenSubKey("CalmeVik", true);
                 if (companyKey == null)
                 {
                     softKey.CreateSubKey("CalmeVik").Close();
@@ -230,7 +231,7 @@ namespace NormeTra.RHPS
                     CreateRegedit_RHPS();
                 }
 
-                RegistryKey productKey = companyKey.OpenSubKey("RHPS", true);
+                productKey = companyKey.OpenSubKey("RHPS", true);
                 if (productKey == null)
                 {
                     if (rootKey != Registry.CurrentUser)
@@ -245,7 +246,7 @@ namespace NormeTra.RHPS
                     CreateRegedit_RHPS();
                 }
 
-                RegistryKey setupKey = productKey.OpenSubKey("Setup", true);
+                setupKey = productKey.OpenSubKey("Setup", true);
                 if (setupKey == null)
                 {
                     productKey.CreateSubKey("Setup").Close();
@@ -268,8 +269,21 @@ namespace NormeTra.RHPS
             {
                 rootKey.Close();
             }
+            finally
+            {
+                CloseKeys(setupKey, productKey, companyKey, softKey);
+            }
 
 
+        }
+
+        private static void CloseKeys(params RegistryKey[] keys)
+        {
+            foreach (RegistryKey key in keys)
+            {
+                if (key != null)
+                    key.Close();
+            }
         }
         #endregion
 

@@ -92,12 +92,18 @@ namespace NormeTra.RHPS
             else
             {
                  //以管理员身份重新运行
+                try
+                {
                 Process.Start(new ProcessStartInfo
                 {
                     FileName = Application.ExecutablePath,
                     Arguments = "runas " + String.Join(" ", args),
                     Verb = "runas",
                 });
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
                 Application.Exit();
             }
                

@@ -75,8 +75,14 @@ namespace NormeTra.RHPS.Windows.Login
 
         private void EditPasswordFrm_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color.White, 2f), new Point(10, this.btnOK.Top - 10), new Point(this.Width - 15, this.btnOK.Top - 10));
-            e.Graphics.DrawLine(new Pen(SystemColors.ButtonShadow), new Point(10, this.btnOK.Top - 10), new Point(this.Width - 0x11, this.btnOK.Top - 10));
+            using (Pen whitePen = new Pen(Color.White, 2f))
+            {
+                e.Graphics.DrawLine(whitePen, new Point(10, this.btnOK.Top - 10), new Point(this.Width - 15, this.btnOK.Top - 10));
+            }
+            using (Pen shadowPen = new Pen(SystemColors.ButtonShadow))
+            {
+                e.Graphics.DrawLine(shadowPen, new Point(10, this.btnOK.Top - 10), new Point(this.Width - 0x11, this.btnOK.Top - 10));
+            }
         }
 
         protected override void Dispose(bool disposing)

@@ -218,6 +218,7 @@ namespace NormeTra.RHPS
             this.btnClose.TabIndex = 12;
             this.btnClose.Text = "取消";
             this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.CausesValidation = false;
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // cboType
@@ -396,6 +397,7 @@ namespace NormeTra.RHPS
 
         private void btnClose_Click(object sender, EventArgs e)
         {
+            txtName.Text = lblName.Text;
             this.Close();
         }
 
@@ -853,6 +855,8 @@ namespace NormeTra.RHPS
                     return;
                 }
                 FastReport.Report _rpt = new FastReport.Report();
+                try
+                {
 
                 _rpt.DoublePass = true;
                 // The data and the Organ parameter are set after Load, since loading a file
@@ -869,8 +873,12 @@ namespace NormeTra.RHPS
                 // Blocks until the designer closes, and edits are saved from inside it. The report
                 // is disposed only after the designer has closed.
                 _rpt.Design();
-                _rpt.Dispose();
                 #endregion
+                }
+                finally
+                {
+                    _rpt.Dispose();
+                }
             }
             catch (Exception ex)
             {

@@ -414,6 +414,8 @@ namespace NormeTra.RHPS
         {
           if (selectNode.Parent.Parent.NextNode != null)
           {
+            if (selectNode.Parent.Parent.NextNode.Text.IndexOf(name) > -1)
+              return selectNode.Parent.Parent.NextNode;
             treeNode = this.FindNode(selectNode.Parent.Parent.NextNode, name);
           }
           else
@@ -480,6 +482,8 @@ namespace NormeTra.RHPS
         {
           if (selectNode.Parent.Parent.NextNode != null)
           {
+            if (id.Equals(selectNode.Parent.Parent.NextNode.Tag))
+              return selectNode.Parent.Parent.NextNode;
             treeNode = this.FindNode(selectNode.Parent.Parent.NextNode, name, id);
           }
           else
@@ -654,8 +658,9 @@ namespace NormeTra.RHPS
           return;
         this.medicalRecordsEdit1.ISubject = UserLogin.DoctorSubjectStudio;
       }
-      catch
+      catch (Exception ex)
       {
+        int num = (int) MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Hand);
       }
     }
 
@@ -677,6 +682,9 @@ namespace NormeTra.RHPS
     {
       if (e.Button != MouseButtons.Right)
         return;
+      TreeNode clickedNode = this.tvwMedicalRecords.GetNodeAt(e.X, e.Y);
+      if (clickedNode != null)
+        this.tvwMedicalRecords.SelectedNode = clickedNode;
       this.tsmDirMR.Enabled = false;
       this.tsmEditDirMR.Enabled = false;
       this.tsmDeleteDirMR.Enabled = false;

@@ -665,11 +665,11 @@ namespace NormeTra.RHPS
                 {
                     if (sWhere.Length > 0)
                     {
-                        sWhere += string.Format(" and VisitDate >=cdate('{0}') and VisitDate <cdate('{1}') ", dtpStart.Value, dtpEnd.Value.AddHours(24));
+                        sWhere += string.Format(" and VisitDate >=cdate('{0}') and VisitDate <cdate('{1}') ", dtpStart.Value.Date, dtpEnd.Value.Date.AddDays(1));
                     }
                     else
                     {
-                        sWhere += string.Format("  VisitDate >=cdate('{0}') and VisitDate <cdate('{1}') ", dtpStart.Value, dtpEnd.Value.AddHours(24));
+                        sWhere += string.Format("  VisitDate >=cdate('{0}') and VisitDate <cdate('{1}') ", dtpStart.Value.Date, dtpEnd.Value.Date.AddDays(1));
                     }
                 }
                 if (sWhere.Length == 0)

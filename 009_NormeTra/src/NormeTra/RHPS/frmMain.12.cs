@@ -199,6 +199,8 @@ namespace NormeTra.RHPS
                 
                 var bll = new PrescriptionFeesBLL();
                 var dt = bll.GetPrescriptionFees(UserLogin.CurrentPatient.PaientID);
+                for (int k = dt.Rows.Count - 1; k >= 0; k--)
+                    if (new HP_OutPatientsFeesBLL().GetOutPatientsFeesByCode(dt.Rows[k]["ItemID"].ToString()).Rows.Count == 0) dt.Rows.RemoveAt(k);
                 if (dt.Rows.Count > 0)
                 {
                     dgvInfos.RowCount = dt.Rows.Count;
@@ -224,6 +226,7 @@ namespace NormeTra.RHPS
                         dgvInfos.Rows[i].Cells["Discount"].Value = "100";
                         dgvInfos.Rows[i].Cells["PeopleDiscount"].Value = "100";
                         dgvInfos.Rows[i].Cells["IsMemberDiscount"].Value = rowItem["IsMemberDiscount"];
+                        dgvInfos.Rows[i].Cells["TempPrice"].Value = rowItem["Price"];
                         ComputePMRow(dgvInfos.Rows[i]);
                     }
                     UnPayedPrescriptionShow();
@@ -354,11 +357,11 @@ namespace NormeTra.RHPS
                 dgvCode = rw.Cells["Code"].Value.ToString();
                 if (code == dgvCode)
                 {
-                    if (!rw.Cells[0].Selected)
+                    if (!rw.Cells["Name"].Selected)
                     {
                         try
                         {
-                            rw.Cells[0].Selected = true;
+                            rw.Cells["Name"].Selected = true;
                         }
                         catch
                         {
@@ -421,7 +424,7 @@ namespace NormeTra.RHPS
         {
             foreach (DataGridViewRow rw in dgvInfos.Rows)
             {
-                if (rw.Cells[1].Value.ToString().IndexOf("R")>0) continue;
+                if (rw.Cells[1].Value.ToString().IndexOf("R")>=0) continue;
                 int i = dgvInfos.Rows.IndexOf(rw) + 1;
                 rw.Cells["ID"].Value = i;
                 if (cboPayWay.Text == "医保卡")

@@ -177,11 +177,11 @@ namespace NormeTra.RHPS
         {
             if (dgvInfos.SelectedRows.Count > 0)
             {
-                // The selected fee row is passed to DeleteHC_FeesRow first. For codes containing
+                // The row being deleted is passed to DeleteHC_FeesRow first. For codes containing
                 // R, which covers every XR, MR and ZR prescription code, the grid's own deletion
                 // is then cancelled; other rows are left for the grid to remove.
-                DeleteHC_FeesRow(dgvInfos.SelectedRows[0]);
-                string prescriptionID = dgvInfos.SelectedRows[0].Cells["Code"].Value.ToString();
+                DeleteHC_FeesRow(e.Row);
+                string prescriptionID = e.Row.Cells["Code"].Value.ToString();
                 if (prescriptionID.IndexOf("R") > -1)
                 {
                     e.Cancel = true;

@@ -248,7 +248,7 @@ namespace NormeTra.RHPS
                 {
                     try
                     {
-                        using (FileStream fs = new FileStream(fileInfo.FullName, FileMode.Open))
+                        using (FileStream fs = new FileStream(fileInfo.FullName, FileMode.Open, FileAccess.Read))
                         {
                             using (MemoryStream ms = new MemoryStream())
                             {
@@ -339,7 +339,7 @@ namespace NormeTra.RHPS
                 {
                     if (!mdcPrescriptionView.IsBRIMETECPrescribeState(UserLogin.CurrentPatient.PaientID, dataRow["ID"].ToString()))
                     {
-                        return;
+                        continue;
                     }
                 }
                 var items = dgvInfos.Rows.Cast<DataGridViewRow>().Where(p => p.Cells["Code"].Value.Equals(dataRow["ID"])).ToList();

@@ -58,11 +58,13 @@ namespace NormeTra.RHPS
                 switch (this.cboPayWay.Text)
                 {
                     case "现金":
-                        PayCash payCash = new PayCash(sum.ToString("0.00"), false);
-                        if (payCash.ShowDialog() != DialogResult.OK)
+                        using (PayCash payCash = new PayCash(sum.ToString("0.00"), false))
                         {
-                            this.btnPaying.Enabled = true;
-                            return;
+                            if (payCash.ShowDialog() != DialogResult.OK)
+                            {
+                                this.btnPaying.Enabled = true;
+                                return;
+                            }
                         }
                         break;
 
@@ -467,7 +469,8 @@ namespace NormeTra.RHPS
         {
             try
             {
-                Report rpt = new Report();
+                using (Report rpt = new Report())
+                {
                 FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2010Silver;
                 List<FeesTicket> tickets = new List<FeesTicket>();
                 tickets.Add(feesTicket);
@@ -494,7 +497,7 @@ namespace NormeTra.RHPS
                 {
                     rpt.Print();
                 }
-                rpt.Dispose();
+                }
             }
             catch(Exception ex)
             {

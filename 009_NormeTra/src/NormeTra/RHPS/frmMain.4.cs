@@ -645,9 +645,9 @@ namespace NormeTra.RHPS
                    backRoot.Nodes.Add(tn);
                 }
 
-                if (tvwChsFormulae.SelectedNode == null)
+                if (tvwFormulae.SelectedNode == null)
                 {
-                    tvwChsFormulae.SelectedNode = tn;
+                    tvwFormulae.SelectedNode = tn;
                 }
             }
         }
@@ -712,9 +712,9 @@ namespace NormeTra.RHPS
                     backRoot.Nodes.Add(tn);
                 }
 
-                if (tvwChsFormulae.SelectedNode == null)
+                if (tvwFormulae.SelectedNode == null)
                 {
-                    tvwChsFormulae.SelectedNode = tn;
+                    tvwFormulae.SelectedNode = tn;
                 }
             }
             tvwFormulae.ExpandAll();
@@ -810,7 +810,14 @@ namespace NormeTra.RHPS
             int count = dgvDelay.RowCount + 1;
 
 #region 挂号ID保存
-            delayPatient.Patient.ID = DateTime.Now.ToString("HHmmss");
+            string baseID = DateTime.Now.ToString("HHmmss");
+            string delayID = baseID;
+            int suffix = 1;
+            while (dirPatinetInfo.ContainsKey(delayID))
+            {
+                delayID = baseID + "_" + suffix++;
+            }
+            delayPatient.Patient.ID = delayID;
 #endregion
 
             dirPatinetInfo.Add(delayPatient.Patient.ID, delayPatient);

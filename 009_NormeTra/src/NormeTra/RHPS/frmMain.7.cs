@@ -405,11 +405,11 @@ namespace NormeTra.RHPS
                         {
                             if (txtWhere.Length > 0)
                             {
-                                txtWhere += string.Format(" and LoginDate =cdate('{0}') ", dtpStart.Value);
+                                txtWhere += string.Format(" and LoginDate =cdate('{0}') ", dtpStart.Value.Date);
                             }
                             else
                             {
-                                txtWhere += string.Format("  LoginDate =cdate('{0}') ", dtpEnd.Value);
+                                txtWhere += string.Format("  LoginDate =cdate('{0}') ", dtpEnd.Value.Date);
                             }
                         }
                         else
@@ -430,11 +430,11 @@ namespace NormeTra.RHPS
                         {
                             if (txtWhere.Length > 0)
                             {
-                                txtWhere += string.Format(" and LoginDate ='{0}' ", dtpStart.Value);
+                                txtWhere += string.Format(" and LoginDate ='{0}' ", dtpStart.Value.Date);
                             }
                             else
                             {
-                                txtWhere += string.Format("  LoginDate ='{0}' ", dtpEnd.Value);
+                                txtWhere += string.Format("  LoginDate ='{0}' ", dtpEnd.Value.Date);
                             }
                         }
                         else

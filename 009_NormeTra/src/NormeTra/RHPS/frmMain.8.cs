@@ -439,6 +439,7 @@ namespace NormeTra.RHPS
 
                     }
                 #endregion
+                p.Dispose();
 
                 RefreshNode();
                 RefreshNodeChs();
@@ -456,6 +457,8 @@ namespace NormeTra.RHPS
 
         private void tsbPreview_Click(object sender, EventArgs e)
             {
+            bool savedPinting = SysConfig.SavedPinting;
+            Report rep = null;
             try
                 {
                 txtFindName.Focus();
@@ -499,7 +502,7 @@ namespace NormeTra.RHPS
                     MessageBox.Show("设置的报表摸版文件不存在，请重新设置。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                     }
-                Report rep = new Report();
+                rep = new Report();
                 FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2010Silver;
 
                 if (tbcPrescription.SelectedTab.Name == "tbpMdcPrescription")
@@ -572,10 +575,17 @@ namespace NormeTra.RHPS
                 {
                 MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+            finally
+                {
+                SysConfig.SavedPinting = savedPinting;
+                if (rep != null) rep.Dispose();
+                }
             }
 
         private void tsbPrint_Click(object sender, EventArgs e)
             {
+            bool savedPinting = SysConfig.SavedPinting;
+            Report rep = null;
             try
                 {
                 switch (tbcPrescription.SelectedTab.Name)//默认保存完毕，主要预览最终菜单的当前界面
@@ -617,7 +627,7 @@ namespace NormeTra.RHPS
                     MessageBox.Show("设置的报表摸版文件不存在，请重新设置。", "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                     }
-                Report rep = new Report();
+                rep = new Report();
                 FastReport.Utils.Config.UIStyle = FastReport.Utils.UIStyle.Office2010Silver;//默认常规式打印界面
 
                 if (tbcPrescription.SelectedTab.Name == "tbpMdcPrescription")
@@ -703,6 +713,11 @@ namespace NormeTra.RHPS
                 {
                 MessageBox.Show(ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
+            finally
+                {
+                SysConfig.SavedPinting = savedPinting;
+                if (rep != null) rep.Dispose();
+                }
             }
 
         private void tsmiMdcIn_Click(object sender, EventArgs e)
@@ -725,6 +740,7 @@ namespace NormeTra.RHPS
                     p.ShowDialog();
                     RefreshNodeChs();
                     }
+                p.Dispose();
 
                 }
             catch (Exception ex)

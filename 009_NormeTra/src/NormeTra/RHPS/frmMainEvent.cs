@@ -128,6 +128,7 @@ namespace NormeTra.RHPS
                         itemPrescriptionView1.cboPrescriptionType.Text = frm.MdcMoublePrescription.Name;
                     }
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -161,26 +162,27 @@ namespace NormeTra.RHPS
                     if (Math.Abs(frm.MdcMoublePrescription.IsMdc) == 1)//中药
                     {
                         tvwMdcMoublePrescription.SelectedNode.Text = frm.MdcMoublePrescription.Name;
-                        mdcPrescriptionView.cboPrescriptionType.Items[mdcPrescriptionView.cboPrescriptionType.SelectedIndex] = frm.MdcMoublePrescription;
+                        mdcPrescriptionView.cboPrescriptionType.Items[tvwMdcMoublePrescription.SelectedNode.Index] = frm.MdcMoublePrescription;
                         RefreshMoublePrescription(frm.MdcMoublePrescription);
                     }
                     if (Math.Abs(frm.MdcMoublePrescription.IsMdc) == 0)//中医
                     {
                         tvwMdcChsMoublePrescription.SelectedNode.Text = frm.MdcMoublePrescription.Name;
-                        mdcChsPrescriptionView1.cboChsPrescriptionType.Items[mdcChsPrescriptionView1.cboChsPrescriptionType.SelectedIndex] = frm.MdcMoublePrescription;
+                        mdcChsPrescriptionView1.cboChsPrescriptionType.Items[tvwMdcChsMoublePrescription.SelectedNode.Index] = frm.MdcMoublePrescription;
                         RefreshMoublePrescriptionChs(frm.MdcMoublePrescription);
                     }
                     if (frm.MdcMoublePrescription.IsMdc == 2)//成药
                     {
+                        tvwItemMoublePrescription.SelectedNode.Text = frm.MdcMoublePrescription.Name;
+                        itemPrescriptionView1.cboPrescriptionType.Items[tvwItemMoublePrescription.SelectedNode.Index] = frm.MdcMoublePrescription;
                         if (itemPrescriptionView1.cboPrescriptionType.SelectedIndex < 0)
                         {
                             itemPrescriptionView1.cboPrescriptionType.SelectedIndex = 0;
                         }
-                        tvwItemMoublePrescription.SelectedNode.Text = frm.MdcMoublePrescription.Name;
-                        itemPrescriptionView1.cboPrescriptionType.Items[itemPrescriptionView1.cboPrescriptionType.SelectedIndex] = frm.MdcMoublePrescription;
                         RefreshMoublePrescription(frm.MdcMoublePrescription);
                     }
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -275,6 +277,7 @@ namespace NormeTra.RHPS
                         frm = new BaseInfoFrm(true, tvwMdcMoublePrescription.SelectedNode.Text);
                         frm.Completed += new BaseInfoFrm.CompleteHandler(PercentComplete);
                         frm.ShowDialog();
+                        frm.Dispose();
                         RefreshNode();
                         break;
                     case "tbpItemPrescription":
@@ -283,6 +286,7 @@ namespace NormeTra.RHPS
                         frm = new BaseInfoFrm(true, tvwItemMoublePrescription.SelectedNode.Text);
                         frm.Completed += new BaseInfoFrm.CompleteHandler(PercentComplete);
                         frm.ShowDialog();
+                        frm.Dispose();
                         RefreshNode();
                         break;
                     case "tbpMdcChsPrescription":
@@ -291,6 +295,7 @@ namespace NormeTra.RHPS
                         frm = new BaseInfoFrm(false, tvwMdcChsMoublePrescription.SelectedNode.Text);
                         frm.Completed += new BaseInfoFrm.CompleteHandler(PercentComplete);
                         frm.ShowDialog();
+                        frm.Dispose();
                         RefreshNodeChs();
                         break;
                     case "tbpPatientInfo":
@@ -602,6 +607,7 @@ namespace NormeTra.RHPS
                     {
                         tvwFormulae.SelectedNode.Nodes.Add(frm.TreeNodeNew);
                     }
+                    frm.Dispose();
                 }
                 else
                 {
@@ -610,6 +616,7 @@ namespace NormeTra.RHPS
                     {
                         tvwChsFormulae.SelectedNode.Nodes.Add(frm.TreeNodeNew);
                     }
+                    frm.Dispose();
                 }
             }
             catch (Exception ex)
@@ -630,6 +637,7 @@ namespace NormeTra.RHPS
                     {
                         tvwFormulae.SelectedNode.Text = frm.TreeNodeNew.Text;
                     }
+                    frm.Dispose();
                 }
                 else
                 {
@@ -638,6 +646,7 @@ namespace NormeTra.RHPS
                     {
                         tvwChsFormulae.SelectedNode.Text = frm.TreeNodeNew.Text;
                     }
+                    frm.Dispose();
                 }
             }
             catch (Exception ex)

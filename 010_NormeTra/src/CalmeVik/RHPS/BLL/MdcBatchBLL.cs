@@ -32,7 +32,7 @@ namespace CalmeVik.RHPS.BLL
                 DateTime dat = DateTime.Parse(row["InStorageDate"].ToString());
                 int cou = int.Parse(row["Count"].ToString());
                 retail.InStorageDate = dat;
-                if (count < cou || cnt == 1)
+                if (count < cou || cnt == index + 1)
                 {
                     retail.Count = count;
                     if (Config.ConnectVer.Equals("多机版本"))

@@ -34,8 +34,8 @@ namespace CalmeVik.ZALRIMEX.BLL
                     System.DateTime inStorageTime = System.DateTime.Parse(rowBatch["InStorageDate"].ToString());
                     retailChs.InStorageDate = inStorageTime;
                     int inStorageCount = int.Parse(rowBatch["Count"].ToString());
-                    //如果出库数小于该批药品的库存数，或者只有一批药品
-                    if (count < inStorageCount || ii == 1)
+                    //如果出库数小于该批药品的库存数，或者是最后一批药品
+                    if (count < inStorageCount || ii == iii + 1)
                     {
                         retailChs.Count = count;
                         ps_MdcChsBatchDAL.Update(id, inStorageTime, inStorageCount - count);
@@ -81,8 +81,8 @@ namespace CalmeVik.ZALRIMEX.BLL
                 System.DateTime inStorageTime = System.DateTime.Parse(rowBatch["InStorageDate"].ToString());
                 retailChs.InStorageDate = inStorageTime;
                 int inStorageCount = int.Parse(rowBatch["Count"].ToString());
-                //如果出库数小于该批药品的库存数，或者只有一批药品
-                if (count < inStorageCount || ii == 1)
+                //如果出库数小于该批药品的库存数，或者是最后一批药品
+                if (count < inStorageCount || ii == iii + 1)
                 {
                     retailChs.Count = count;
                     cp_MdcChsBatchDAL.Update(id, inStorageTime, inStorageCount - count);

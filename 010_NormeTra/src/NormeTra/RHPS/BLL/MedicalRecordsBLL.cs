@@ -28,6 +28,7 @@ namespace NormeTra.RHPS.BLL
              {
                  ClinicLog  model = new ClinicLog();
                  model.Address = row["Address"].ToString();
+                 if(!row["Age"].ToString().Equals(""))
                  model.Age = float.Parse(row["Age"].ToString());
                  model.AgeUnit = row["AgeUnit"].ToString();
                  model.ChiefComplaint= row["ChiefComplaint"].ToString();
@@ -54,6 +55,7 @@ namespace NormeTra.RHPS.BLL
                  model.TherapeuticObservations = row["TherapeuticObservations"].ToString();
                  if(!row["VisitDate"].ToString().Equals(""))
                  model.VisitDate = DateTime.Parse(row["VisitDate"].ToString());
+                 if(!row["Weight"].ToString().Equals(""))
                  model.Weight =float.Parse( row["Weight"].ToString());
                  list.Add(model);
              }

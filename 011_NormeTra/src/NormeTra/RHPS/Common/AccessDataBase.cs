@@ -255,7 +255,12 @@ namespace NormeTra.RHPS.Common
         /// <returns>存在返回true,否则返回false</returns>
         public bool IsExistTable(string tblName)
         {
-            string ConnStr = string.Format(CONN_STR, "RHPS_DB/RHPS_DB.mdb", "<db-password>");
+            if (AccessSQLHelper.Is64System() == true)
+            {
+                CONN_STR = CONN_STR.Replace("Microsoft.Jet.OLEDB.4.0", "Microsoft.Ace.OleDb.12.0");
+            }
+
+            string ConnStr = string.Format(CONN_STR, DataPath, "<db-password>");
             OleDbConnection conn = new OleDbConnection(ConnStr);
             conn.Open();
             if (conn.State == ConnectionState.Open)

@@ -38,7 +38,7 @@ namespace NormeTra.RHPS.Common
             r.GetBytes(rb);
             for (int i = 0; i < 8; i++)
             {
-                kb[i] = (byte)(128 + rb[i] % 127);
+                kb[i] = rb[i];
             }
             return kb;
         }
@@ -98,6 +98,7 @@ namespace NormeTra.RHPS.Common
             }
             catch
             {
+                throw;
             }
             return retData;
         }

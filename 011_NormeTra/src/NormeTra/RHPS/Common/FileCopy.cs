@@ -93,6 +93,7 @@ namespace NormeTra.RHPS.Common
         /// <returns></returns>
         public static bool CopyFile(string srcFileName, string dirFileName, Form form)
         {
+            FileStream fs = null;
             try
             {
                 mainForm = form;
@@ -101,8 +102,9 @@ namespace NormeTra.RHPS.Common
                 fileName = Path.GetFileNameWithoutExtension(dirFileName);
                 fileTemp = dirFileName.Replace(Path.GetFileName(dirFileName), fileName + ".tmp");
                 curProcess = 0;
+                Completed -= new ProgressCompletedEventHandler(Compeleting);
                 Completed += new ProgressCompletedEventHandler(Compeleting);
-                FileStream fs = new FileStream(sourceFile, FileMode.Open,
+                fs = new FileStream(sourceFile, FileMode.Open,
                     FileAccess.Read, FileShare.ReadWrite);
                 totalSize = (int)fs.Length;
                 stream = fs;
@@ -123,12 +125,17 @@ namespace NormeTra.RHPS.Common
                 else
                 {
                     fs.Close();
+                    File.Copy(sourceFile, directFileName);
                     return true;
                 }
                 return true;
             }
             catch (Exception e)
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 throw new Exception(e.Message);
             }
         }
@@ -178,8 +185,9 @@ namespace NormeTra.RHPS.Common
                 fsWriter.Close();
                 stream.Close();
                 File.Delete(fileTemp);
+                Form form = mainForm;
                 Clear();
-                throw new Exception(ex.Message);
+                form.BeginInvoke(new MethodInvoker(delegate { MessageBox.Show(form, ex.Message, "异常", MessageBoxButtons.OK, MessageBoxIcon.Error); }));
             }
         }
         private static void Compeleting(int value)

@@ -116,7 +116,7 @@ namespace NormeTra.RHPS.Common
                 string line = sr.ReadLine();
                 while (line != null)
                 {
-                    string[] s = line.Split(new char[] { ':' });
+                    string[] s = line.Split(new char[] { ':' }, 2);
                     if (s.Length == 2)
                     {
                         switch (s[0])

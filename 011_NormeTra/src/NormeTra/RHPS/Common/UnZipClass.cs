@@ -54,9 +54,9 @@ namespace NormeTra.RHPS.Common
 							continue;
 						}
 
-						// File.Create needs the parent folder to exist already, for example from
-						// an earlier directory entry; otherwise it throws and the method returns
-						// false.
+						// File.Create needs the parent folder to exist already, and an archive
+						// need not hold a separate directory entry for it, so it is created here.
+						Directory.CreateDirectory(Path.GetDirectoryName(fileName));
 						streamWriter = File.Create(fileName);
 
 						int size = 2048;

@@ -134,6 +134,11 @@ namespace CalmeVik.RHPS.Ctrl
                 txtMemo.Text = row["Remark"].ToString();
 
                 DataTable d = bll.GetChsFormulaeDetailByFormulaeID(int.Parse(row["ID"].ToString()));
+                foreach (Control ctrl in this.Controls)
+                {
+                    MdcChsPrescriptionRow cr = ctrl as MdcChsPrescriptionRow;
+                    if (cr != null) { cr.ClearText(); }
+                }
                 // i runs from 1 so that it matches the control names; ingredient row 1 fills
                 // mdcChsPrescriptionRow1, and any detail row past 30 finds no control and is
                 // skipped.
@@ -174,6 +179,15 @@ namespace CalmeVik.RHPS.Ctrl
             mdl.Function = txtFunction.Text;
             mdl.MainFunction = txtMainFunction.Text;
             mdl.Remark = txtMemo.Text;
+            for (int i = 1; i < 31; i++)
+            {
+                Control[] pc = this.Controls.Find("mdcChsPrescriptionRow" + i.ToString(), true);
+                MdcChsPrescriptionRow pr = pc.Length > 0 ? pc[0] as MdcChsPrescriptionRow : null;
+                if (pr != null && !string.IsNullOrEmpty(pr.ID))
+                {
+                    float.Parse(pr.Count);
+                }
+            }
             // A positive ID updates the existing header and deletes all of its ingredient rows,
             // which the loop below then inserts again from the form.
             if (mdl.ID > 0)
@@ -213,8 +227,8 @@ namespace CalmeVik.RHPS.Ctrl
                         mdlDetail.RelationID = c1.RelationID;
                         mdlDetail.FormulaeID = int.Parse(txtNo.Text);
                         mdlDetail.Name = c1.NameMdc;
-                        // float.Parse throws on an empty or non-numeric Count, and by then the
-                        // header and any earlier rows have already been written.
+                        // Every Count was already parsed above, before the header or any row was
+                        // written.
                         mdlDetail.Count = float.Parse(c1.Count);
                         mdlDetail.Unit = c1.Unit;
                         mdlDetail.UseWay = c1.UseWay;
@@ -240,6 +254,7 @@ namespace CalmeVik.RHPS.Ctrl
         {
             // "0" marks the form as a new formula for Save and btnCancel_Click.
             txtNo.Text = "0";
+            lblName.Text = "";
             txtName.Text = "";
             txtChsCode.Text = "";
             txtFunction.Text = "";
@@ -393,7 +408,7 @@ namespace CalmeVik.RHPS.Ctrl
                     e.Cancel = true;
                 }
             }
-            if (txtName.Text.Length < 1)
+            if (txtName.Text.Length > 0 && txtChsCode.Text.Length < 1)
             {
                 txtChsCode.Text = Tool.ToChsCode(txtName.Text);
             }

@@ -785,6 +785,7 @@ namespace CalmeVik.RHPS.Ctrl
                 if (txtCount.Text.IndexOf('.') == 0)
                 {
                     txtCount.Text = "0" + txtCount.Text;
+                    length = txtCount.Text.Length;
                 }
                 if (txtCount.Text.IndexOf('.') == (length - 1))
                 {

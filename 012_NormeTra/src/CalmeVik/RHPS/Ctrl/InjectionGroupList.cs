@@ -336,8 +336,13 @@ namespace CalmeVik.RHPS.Ctrl
         /// </summary>
         public void Clear()
         {
+            List<InjectionGroup> oldGroups = new List<InjectionGroup>(this.GroupList);
             this.GroupList.Clear();
             this.pnlList.Controls.Clear();
+            foreach (InjectionGroup g in oldGroups)
+            {
+                g.Dispose();
+            }
         }
 
         /// <summary>
@@ -474,11 +479,14 @@ namespace CalmeVik.RHPS.Ctrl
             foreach (Control item in this.pnlList.Controls)
             {
                 item.Location = new Point(GetPos_X(), item.Location.Y);
-                item.Font = new Font(item.Font.FontFamily, 9);
+                if (item.Font.Size != 9F)
+                    item.Font = new Font(item.Font.FontFamily, 9);
             }
 
-            this.pnlList.Font = new Font(this.pnlList.Font.FontFamily, 9);
-            this.Font = new Font(this.Font.FontFamily, 9);
+            if (this.pnlList.Font.Size != 9F)
+                this.pnlList.Font = new Font(this.pnlList.Font.FontFamily, 9);
+            if (this.Font.Size != 9F)
+                this.Font = new Font(this.Font.FontFamily, 9);
         }
 
         /// <summary>
@@ -510,6 +518,7 @@ namespace CalmeVik.RHPS.Ctrl
 
             this.GroupList.Remove(injectionGroup);
             this.pnlList.Controls.Remove(injectionGroup);
+            injectionGroup.Dispose();
 
             if (this.GroupList.Count > 1)
             {

@@ -552,11 +552,11 @@ namespace CalmeVik.RHPS.Ctrl
                 // 2.5 with a factor of 0.8 gives an OutPrice of 2.0. InPrice is never scaled.
                 if (BRIMETEC_DB.IsPrescribe)
                 {
-                    OutPrice = float.Parse(mdc["OutPrice"].ToString()) * BRIMETEC_DB.MdcChsDoctorDiscount;
+                    OutPrice = (mdc["OutPrice"].ToString() == "" ? 0 : float.Parse(mdc["OutPrice"].ToString())) * BRIMETEC_DB.MdcChsDoctorDiscount;
                 }
                 else
                 {
-                    OutPrice = float.Parse(mdc["OutPrice"].ToString());
+                    OutPrice = mdc["OutPrice"].ToString() == "" ? 0 : float.Parse(mdc["OutPrice"].ToString());
                 }
                 InStorageDate = Convert.ToDateTime(mdc["InStorageDate"]);
                 PriceCode = mdc["PriceCode"].ToString();
@@ -940,7 +940,13 @@ namespace CalmeVik.RHPS.Ctrl
                     str = "1";
                 }
                 // Passing the text through a float normalises it, so "05" is written back as "5".
-                float count = float.Parse(str);
+                float count;
+                if (!float.TryParse(str, out count))
+                {
+                    CountErr("数量格式不正确！");
+                    e.Cancel = true;
+                    return;
+                }
                 txtCount.Text = Convert.ToString(count);
                 // Clears earlier errors first, so a passing count removes any previous stock
                 // warning.

@@ -207,7 +207,7 @@ namespace CalmeVik.RHPS.Ctrl
                 //方剂中按上键后返回
                 if (e.KeyCode.Equals(Keys.Up))
                 {
-                    this.txtChsAddress.Focus();
+                    this.txtChsTelephone.Focus();
                 }
             }
             catch (Exception ex)

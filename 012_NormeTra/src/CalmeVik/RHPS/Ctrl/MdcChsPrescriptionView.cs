@@ -384,7 +384,10 @@ namespace CalmeVik.RHPS.Ctrl
 
                 if (!(row["Birthday"].ToString().Equals("")))
                 {
-                    txtChsAge.Text = Convert.ToString(System.DateTime.Now.Date.Year - System.DateTime.Parse(row["Birthday"].ToString()).Year);
+                    System.DateTime birthday = System.DateTime.Parse(row["Birthday"].ToString());
+                    int age = System.DateTime.Now.Date.Year - birthday.Year;
+                    if (System.DateTime.Now.Date < birthday.Date.AddYears(age)) age--;
+                    txtChsAge.Text = Convert.ToString(age);
                     
                 }
                

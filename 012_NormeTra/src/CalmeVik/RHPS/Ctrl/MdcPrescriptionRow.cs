@@ -441,8 +441,8 @@ namespace CalmeVik.RHPS.Ctrl
                 Unit = row["Unit"].ToString();
                 UnitCode = row["UnitCode"].ToString();
                 UseWay = "";
-                InPrice = float.Parse(row["InPrice"].ToString());
-                OutPrice = float.Parse(row["OutPrice"].ToString());
+                InPrice = row["InPrice"].ToString() != "" ? float.Parse(row["InPrice"].ToString()) : 0;
+                OutPrice = row["OutPrice"].ToString() != "" ? float.Parse(row["OutPrice"].ToString()) : 0;
                 InStorageDate = Convert.ToDateTime(row["InStorageDate"]);
                 PriceCode = row["PriceCode"].ToString();
                 // The Count column is stored as available stock, not as the prescribed quantity.
@@ -958,6 +958,7 @@ namespace CalmeVik.RHPS.Ctrl
                 if (txtCount.Text.IndexOf('.') == 0)
                 {
                     txtCount.Text = "0" + txtCount.Text;
+                    len = txtCount.Text.Length;
                 }
                 if (txtCount.Text.IndexOf('.') == len - 1)
                 {

@@ -66,15 +66,14 @@ namespace NormeTra.RHPS.Ctrl
 
         private void NumberTextBox_Leave(object sender, EventArgs e)
         {
-            // Length is taken before any "0" is prepended, so the trailing check uses the original
-            // length; "3." becomes "3".
+            // The trailing check uses the length after any "0" is prepended; "3." becomes "3".
             int l = Text.Length;
             if (l > 0)
             {
                 if (Text.IndexOf('.') == 0)
                     Text = "0" + Text;
-                if (Text.IndexOf('.') == l - 1)
-                    Text = Text.Substring(0, l - 1);
+                if (Text.IndexOf('.') == Text.Length - 1)
+                    Text = Text.Substring(0, Text.Length - 1);
             }
         }
 

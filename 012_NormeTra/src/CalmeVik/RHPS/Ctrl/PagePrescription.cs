@@ -275,7 +275,7 @@ namespace CalmeVik.RHPS.Ctrl
                 strOrderby += string.Format(" and RecordType={0} and MID='{1}'", UserLogin.CurrentPatient.MedicalType,
                     SqlText(UserLogin.CurrentPatient.MedicalRecordID));
             }
-            strOrderby += string.Format(" and ID like '{0}%'  order by ID desc", SqlText(pageType));
+            strOrderby += string.Format(" and ID like '{0}%'  order by ID", SqlText(pageType));
 
             DataTable tbl = prescriptionInfoBLL.GetPrescriptionInfoPage(strCondition, strOrderby);
 

@@ -518,7 +518,7 @@ namespace CalmeVik.ZALRIMEX.Ctrl
             newItem.Location = new Point(injectionItem.Location.X, injectionItem.Height*(index + 1));
             if (AddItem != null)
             {
-                AddItem(this, injectionItem);/*通知父控件添加一条录入*/
+                AddItem(this, newItem);/*通知父控件添加一条录入*/
             }
             newItem.FoucUpContrl = injectionItem;
 
@@ -535,6 +535,8 @@ namespace CalmeVik.ZALRIMEX.Ctrl
             else
             {
                 newItem.FoucEnterContrl = txtUseWay;
+                newItem.FoucDownContrl = txtUseWay;
+                newItem.FoucRightContrl = txtUseWay;
             }
             newItem.FoucUpContrl = injectionItem;
 
@@ -583,6 +585,26 @@ namespace CalmeVik.ZALRIMEX.Ctrl
             if (DeleteItem != null)
             {
                 DeleteItem(this, injectionItem); /*通知父控件删除这条记录*/
+            }
+            InjectionGroupItem prevItem = dIndex > 0 ? ItemList[dIndex - 1] : null;
+            InjectionGroupItem nextItem = (dIndex >= 0 && dIndex < ItemList.Count - 1) ? ItemList[dIndex + 1] : null;
+            if (nextItem != null)
+            {
+                nextItem.FoucUpContrl = prevItem;
+            }
+            if (prevItem != null)
+            {
+                if (nextItem != null)
+                {
+                    prevItem.FoucDownContrl = nextItem;
+                    prevItem.FoucEnterContrl = nextItem;
+                }
+                else
+                {
+                    prevItem.FoucDownContrl = txtUseWay;
+                    prevItem.FoucEnterContrl = txtUseWay;
+                    prevItem.FoucRightContrl = txtUseWay;
+                }
             }
             ItemList.Remove(injectionItem);
             if (ItemList.Count == 1)

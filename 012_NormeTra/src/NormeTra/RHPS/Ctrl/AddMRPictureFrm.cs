@@ -10,6 +10,7 @@ namespace NormeTra.RHPS.Ctrl
         public Image SelectImage = null;
         private System.Drawing.Point InitLocation = new System.Drawing.Point(5, 5);
         int FormWidth = 913;
+        private Cursor zoomCursor = null;
         #endregion
         public AddMRPictureFrm(Image selectImage)
         {
@@ -104,7 +105,7 @@ namespace NormeTra.RHPS.Ctrl
             this.splitContainer1.SplitterDistance = 602;
             this.splitContainer1.Panel1Collapsed = false;
             System.Drawing.Rectangle ret = System.Windows.Forms.Screen.GetWorkingArea(this);
-            this.Location = new System.Drawing.Point((ret.Width-FormWidth)/2,this.Location.Y);
+            this.Location = new System.Drawing.Point(ret.X + (ret.Width-FormWidth)/2,this.Location.Y);
 
         }
         private void btnOpen_Click(object sender, System.EventArgs e)
@@ -141,9 +142,11 @@ namespace NormeTra.RHPS.Ctrl
 
         private void btnCutPic_Click(object sender, System.EventArgs e)
         {
-            PictureTool.FrmCapture fc = new PictureTool.FrmCapture();
-            fc.ShowDialog();
-            picView.Image = Clipboard.GetImage() ?? fc.CutImage;
+            using (PictureTool.FrmCapture fc = new PictureTool.FrmCapture())
+            {
+                fc.ShowDialog();
+                picView.Image = Clipboard.GetImage() ?? fc.CutImage;
+            }
         }
 
         private void btnSave_Click(object sender, System.EventArgs e)
@@ -234,7 +237,10 @@ namespace NormeTra.RHPS.Ctrl
 
 
 
-            this.Cursor = new Cursor(bmpCur.GetHicon());//更新光标
+            Cursor oldCursor = zoomCursor;
+            zoomCursor = new Cursor(bmpCur.GetHicon());
+            this.Cursor = zoomCursor;//更新光标
+            if (oldCursor != null) oldCursor.Dispose();
 
 
 

@@ -122,7 +122,7 @@ namespace NormeTra.RHPS.Ctrl
                 this.txtMemo.Text = row["Remark"].ToString();
                 DataTable tblDetail = detail_bll.GetChsFormulaeDetailByFormulaeID(int.Parse(row["ID"].ToString()));
 
-                for (int i = 1; i < tblDetail.Rows.Count + 1; i++)
+                for (int i = 1; i < 37; i++)
                 {
                     string FoucContrlName = "mdcChsPrescriptionRow" + (i).ToString();
 
@@ -130,6 +130,11 @@ namespace NormeTra.RHPS.Ctrl
                     if (ArrTxt.Length > 0)
                     {
                         MdcChsPrescriptionRow txt = ArrTxt[0] as MdcChsPrescriptionRow;
+                        if (i > tblDetail.Rows.Count)
+                        {
+                            txt.ClearText();
+                            continue;
+                        }
                         DataRow rowDetail = tblDetail.Rows[i - 1];
                         txt.ID = rowDetail["ID"].ToString();
                         txt.NameMdc = rowDetail["Name"].ToString();
@@ -219,6 +224,8 @@ namespace NormeTra.RHPS.Ctrl
         {
             this.txtNo.Text = "0";
             this.txtName.Text = "";
+            this.lblName.Text = "";
+            this.dgvAddMdcView.Rows.Clear();
             this.txtChsCode.Text = "";
             this.txtFunction.Text = "";
             this.txtMainFunction.Text = "";

@@ -1033,6 +1033,7 @@ namespace NormeTra.RHPS.Ctrl {
 			if(keylen > 0) {
 				if(txtCount.Text.IndexOf('.') == 0) {
 					txtCount.Text = "0" + txtCount.Text;
+					keylen = txtCount.Text.Length;
 				}
 				if(txtCount.Text.IndexOf('.') == keylen - 1) {
 					txtCount.Text = txtCount.Text.Substring(0, keylen - 1);
@@ -1205,11 +1206,12 @@ namespace NormeTra.RHPS.Ctrl {
 					// empty or fractional makes Convert.ToInt32 throw, and that lands in the
 					// catch.
 					this.MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble(curCount * this.OutPrice * ds), 3)); //计算小计
+					err.SetError(txtCount, "");
 				}
 			} catch {
 				// Cancelling keeps focus in the count box and suppresses Validated, so
 				// MdcValidated is not raised for bad input.
-				err.SetError(txtDay, "输入的数据错误！");
+				err.SetError(txtCount, "输入的数据错误！");
 				e.Cancel = true;
 			}
 		}
@@ -1424,6 +1426,7 @@ namespace NormeTra.RHPS.Ctrl {
 			if(keylen > 0) {
 				if(txtDay.Text.IndexOf('.') == 0) {
 					txtDay.Text = "0" + txtDay.Text;
+					keylen = txtDay.Text.Length;
 				}
 				if(txtDay.Text.IndexOf('.') == keylen - 1) {
 					txtDay.Text = txtDay.Text.Substring(0, keylen - 1);

@@ -597,7 +597,7 @@ namespace NormeTra.RHPS.Ctrl
             newinjectionItem.Location = new Point(injectionItem.Location.X, injectionItem.Height * (Pos + 1));
 
             if (AddItem != null)
-                AddItem(this, injectionItem);
+                AddItem(this, newinjectionItem);
 
             // The new row sits between the raising row and whatever followed it, so the raising
             // row now moves down and on Enter to the new row.
@@ -682,7 +682,7 @@ namespace NormeTra.RHPS.Ctrl
             newinjectionItem.Location = new Point(injectionItem.Location.X, injectionItem.Height * (Pos + 1));
 
             if (AddItem != null)
-                AddItem(this, injectionItem);
+                AddItem(this, newinjectionItem);
 
             newinjectionItem.FoucUpContrl = injectionItem;
             injectionItem.FoucDownContrl = newinjectionItem;
@@ -759,6 +759,34 @@ namespace NormeTra.RHPS.Ctrl
         }
 
         /// <summary>
+        /// 重新连接焦点
+        /// </summary>
+        private void LinkRows(Control upper, Control lower)
+        {
+            // Points upper down and on Enter to lower, or to the usage box when no row follows,
+            // and points lower up to upper.
+            Control next = lower != null ? lower : this.txtUseWay;
+            InjectionGroupItem upInject = upper as InjectionGroupItem;
+            GroupItem upGroup = upper as GroupItem;
+            if (upInject != null)
+            {
+                upInject.FoucDownContrl = next;
+                upInject.FoucEnterContrl = next;
+            }
+            else if (upGroup != null)
+            {
+                upGroup.FoucDownContrl = next;
+                upGroup.FoucEnterContrl = next;
+            }
+            InjectionGroupItem lowInject = lower as InjectionGroupItem;
+            GroupItem lowGroup = lower as GroupItem;
+            if (lowInject != null)
+                lowInject.FoucUpContrl = upper;
+            else if (lowGroup != null)
+                lowGroup.FoucUpContrl = upper;
+        }
+
+        /// <summary>
         /// 删除项目
         /// </summary>
         /// <param name="injectionItem">InjectionGroupItem</param>
@@ -780,6 +808,7 @@ namespace NormeTra.RHPS.Ctrl
             // Listeners hear of the removal while the row is still in ItemList.
             if (DeleteItem != null)
                 DeleteItem(this, injectionItem);
+            LinkRows(Pos > 0 ? ItemList[Pos - 1] : null, Pos < ItemList.Count - 1 ? ItemList[Pos + 1] : null);
             ItemList.Remove(injectionItem);
             // With one row left its delete button hides, as in ModeEdit.
             if (ItemList.Count == 1)
@@ -817,6 +846,7 @@ namespace NormeTra.RHPS.Ctrl
             }
             if (DeleteItem != null)
                 DeleteItem(this, injectionItem);
+            LinkRows(Pos > 0 ? ItemList[Pos - 1] : null, Pos < ItemList.Count - 1 ? ItemList[Pos + 1] : null);
             ItemList.Remove(injectionItem);
             if (ItemList.Count == 1)
             {

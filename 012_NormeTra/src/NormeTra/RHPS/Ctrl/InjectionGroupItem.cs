@@ -379,11 +379,11 @@ namespace NormeTra.RHPS.Ctrl
             item.MedicalInsuranceID = this.MedicalInsuranceID;
             item.ID = this.ID;
             // The totals are recomputed from the copied Count rather than copied, e.g. Count "2"
-            // and OutPrice 3.5 give MdcSum 7; Count must be an integer string here or int.Parse
+            // and OutPrice 3.5 give MdcSum 7; Count must be a numeric string here or float.Parse
             // throws. InStorageDate, PriceCode, CurCount, TypeCode, YBPrice, TempPrice,
             // UseWayGroup and the focus neighbors are not carried over.
-            item.MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble((int.Parse(item.Count) * this.OutPrice)), 3));
-            item.MdcCostSum = Convert.ToSingle(Math.Round(Convert.ToDouble((int.Parse(item.Count) * this.InPrice)), 3));
+            item.MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble((float.Parse(item.Count) * this.OutPrice)), 3));
+            item.MdcCostSum = Convert.ToSingle(Math.Round(Convert.ToDouble((float.Parse(item.Count) * this.InPrice)), 3));
             return item;
         }
 
@@ -995,14 +995,16 @@ namespace NormeTra.RHPS.Ctrl
 
         private void txtCount_Leave(object sender, EventArgs e)
         {
-            // num is the length before any change, and the second check compares the current
-            // text's dot position with it; e.g. "3." (num 2, dot at index 1) becomes "3".
+            // num is the text length, refreshed after a leading zero is added, and the second
+            // check compares the current text's dot position with it; e.g. "3." (num 2, dot at
+            // index 1) becomes "3".
             int num = txtCount.Text.Length;
             if (num > 0)
             {
                 if (txtCount.Text.IndexOf('.') == 0)
                 {
                     txtCount.Text = "0" + txtCount.Text;
+                    num = txtCount.Text.Length;
                 }
                 if (txtCount.Text.IndexOf('.') == num - 1)
                 {
@@ -1140,6 +1142,7 @@ namespace NormeTra.RHPS.Ctrl
                     if (string.IsNullOrEmpty(result)) result = "1";
 
                     float resultValue = float.Parse(result);
+                    err.SetError(txtCount, "");
                     // Round-trips the text through float, so "02" becomes "2" and "1.50" becomes
                     // "1.5".
                     txtCount.Text = Convert.ToString(resultValue);

@@ -200,10 +200,11 @@ namespace NormeTra.RHPS.Ctrl
             int insertCount = 0;
             // Rows with a blank name are already left out here.
             List<NormeTra.RHPS.Model.ClinicInjection> itemList = ToGroupItemInjectionList();
-            // With nothing to save, the method marks the save state and returns without deleting
-            // the rows already stored for InjectionID.
+            // With nothing to save, the method deletes the rows already stored for InjectionID,
+            // marks the save state and returns.
             if (itemList.Count < 1)
             {
+                injectionDetailBLL.Delete(InjectionID);
                 NormeTra.RHPS.Facade.UserLogin.SaveSate.Injection = true;
                 return 0;
             }
@@ -684,8 +685,13 @@ namespace NormeTra.RHPS.Ctrl
         public void Clear()
         {
             // Empties both the group list and the panel so that the two stay in step.
+            List<InjectionGroup> oldGroups = new List<InjectionGroup>(GroupList);
             GroupList.Clear();
             pnlList.Controls.Clear();
+            foreach (InjectionGroup oldGroup in oldGroups)
+            {
+                oldGroup.Dispose();
+            }
         }
 
 
@@ -884,9 +890,9 @@ namespace NormeTra.RHPS.Ctrl
             for (int index = controlIndex + 1; index < GroupList.Count; index++)
             {
                 InjectionGroup injectionGroupPlus = GroupList[index];
-                // Each later group moves up by the deleted group's height less 10 px. For example,
-                // deleting a group of height 100 moves the next groups up by 90.
-                injectionGroupPlus.Location = new Point(GetPos_X(), injectionGroupPlus.Location.Y - injectionGroup.Height + 10);
+                // Each later group moves up by the deleted group's height less 6 px. For example,
+                // deleting a group of height 100 moves the next groups up by 94.
+                injectionGroupPlus.Location = new Point(GetPos_X(), injectionGroupPlus.Location.Y - injectionGroup.Height + 6);
                 // Renumbering uses the index from before removal. For example, deleting the 2nd of
                 // 3 groups turns the old index 2 into "2", its new 1-based position.
                 injectionGroupPlus.GroupID = Convert.ToString(index);

@@ -2367,6 +2367,7 @@ namespace NormeTra.RHPS.Ctrl
             // The injection groups are cleared too, so no sheet of the old prescription stays
             // attached to the new ID.
             this.injectionGroupList1.ClearText();
+            this.injectionGroupList1.InjectionID = lblID.Text;
         }
         /// <summary>
         /// 重新设计注射单的大小 主要时 高度 宽度已经有了

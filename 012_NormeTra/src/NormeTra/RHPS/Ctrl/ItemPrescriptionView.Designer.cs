@@ -394,7 +394,10 @@ namespace NormeTra.RHPS.Ctrl
 				if (row < 1)
 				{
 					System.Threading.Thread.Sleep(100);
-					g_pmbll.Insert(bc);
+					if (g_pmbll.Insert(bc) < 1)
+					{
+						throw new Exception("处方药品保存失败！");
+					}
 				}
 			}
 		}
@@ -1213,7 +1216,7 @@ namespace NormeTra.RHPS.Ctrl
 			txtAddress.Text = "";
 			txtAge.Text = "";
 			lblPatientID.Text = "0";
-			cboAgeUnit.Text = "年";
+			cboAgeUnit.Text = "岁";
 			txtClinicalDiagnosis.Items.Clear();
 			txtClinicalDiagnosis.Text = "";
 			cboPrescriptionType.SelectedIndex = 0;
@@ -1334,7 +1337,13 @@ namespace NormeTra.RHPS.Ctrl
 				txtAddress.Text = dr["Address"].ToString();
 				if (!dr["Birthday"].ToString().Equals(""))
 				{
-					txtAge.Text = Convert.ToString(DateTime.Now.Date.Year - DateTime.Parse(dr["Birthday"].ToString()).Year);
+					DateTime birthday = DateTime.Parse(dr["Birthday"].ToString());
+					int age = DateTime.Now.Date.Year - birthday.Year;
+					if (DateTime.Now.Date < birthday.Date.AddYears(age))
+					{
+						age--;
+					}
+					txtAge.Text = Convert.ToString(age);
 				}
 				cboAgeUnit.Text = "岁";
 				txtName.Text = dr["Name"].ToString();

@@ -534,7 +534,8 @@ namespace NormeTra.RHPS.Ctrl
                 this.Unit = mdc["Unit"].ToString();
                 this.UnitCode = mdc["UnitCode"].ToString();
                 this.UseWay = "";
-                this.InPrice = float.Parse(mdc["InPrice"].ToString());
+                this.InPrice = mdc["InPrice"].ToString() != "" ? float.Parse(mdc["InPrice"].ToString()) : 0;
+                float listPrice = mdc["OutPrice"].ToString() != "" ? float.Parse(mdc["OutPrice"].ToString()) : 0;
                 // The doctor discount applies only when IsPrescribe is set and the discount is
                 // positive; for example, a list price of 2.5 with a discount of 0.8 stores 2.0.
                 // Zero or a negative discount leaves the list price.
@@ -542,16 +543,16 @@ namespace NormeTra.RHPS.Ctrl
                 {
                     if (NormeTra.RHPS.Common.BRIMETEC_DB.MdcChsDoctorDiscount > 0)
                     {
-                        this.OutPrice = float.Parse(mdc["OutPrice"].ToString()) * NormeTra.RHPS.Common.BRIMETEC_DB.MdcChsDoctorDiscount;
+                        this.OutPrice = listPrice * NormeTra.RHPS.Common.BRIMETEC_DB.MdcChsDoctorDiscount;
                     }
                     else
                     {
-                        this.OutPrice = float.Parse(mdc["OutPrice"].ToString());
+                        this.OutPrice = listPrice;
                     }
                 }
                 else
                 {
-                    this.OutPrice = float.Parse(mdc["OutPrice"].ToString());
+                    this.OutPrice = listPrice;
                 }
                 this.InStorageDate = Convert.ToDateTime(mdc["InStorageDate"]);
                 this.Standards = mdc["Standards"].ToString();

@@ -81,7 +81,7 @@ namespace NormeTra.RHPS.Ctrl
                     txtChsClinicalDiagnosis.Items.Clear();
                     txtChsClinicalDiagnosis.Text = "";
                 }
-                if (datarow["IsPrescribe"] != null)
+                if (datarow["IsPrescribe"] != null && datarow["IsPrescribe"] != DBNull.Value)
                 {
                     isLoad = !(bool.Parse(datarow["IsPrescribe"].ToString()));
                 }

@@ -439,13 +439,15 @@ namespace NormeTra.RHPS.Ctrl
             //插入基本信息       
             foreach (ChineseMedicine cm in prescrip.ChineseMedicineDetail)
             {
-                cm.RelationID = cm.ID;
+                if (string.IsNullOrEmpty(cm.RelationID))
+                    cm.RelationID = cm.ID;
                 cm.ID = prinfo.ID;
                 r = bllChineseMedicine.Insert(cm);
                 if (r < 1)
                 {
                     System.Threading.Thread.Sleep(100);
-                    bllChineseMedicine.Insert(cm);
+                    if (bllChineseMedicine.Insert(cm) < 1)
+                        throw new Exception("中药处方药品保存失败：" + cm.DrugName);
                 }
 
 
@@ -492,7 +494,13 @@ namespace NormeTra.RHPS.Ctrl
                 this.txtChsAddress.Text = row["Address"].ToString();
                 //出生日期与系统日期之差,如果病人信息中「出生日期」字段有值的话，则将年龄自动计算
                 if (!row["Birthday"].ToString().Equals(""))
-                    this.txtChsAge.Text = Convert.ToString(DateTime.Now.Date.Year - DateTime.Parse(row["Birthday"].ToString()).Year);
+                {
+                    DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
+                    int age = DateTime.Now.Date.Year - birthday.Year;
+                    if (DateTime.Now.Date < birthday.AddYears(age))
+                        age--;
+                    this.txtChsAge.Text = Convert.ToString(age);
+                }
 
                 this.cboChsAgeUnit.Text = "岁";
                 this.txtChsName.Text = row["Name"].ToString();

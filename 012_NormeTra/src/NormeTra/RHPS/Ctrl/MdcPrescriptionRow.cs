@@ -1239,14 +1239,15 @@ namespace NormeTra.RHPS.Ctrl
         /// </summary>
         private void txtCount_Leave(object sender, EventArgs e)
         {
-            // Tidies a dot at either end of the count when focus leaves; length is read once
-            // before any change.
+            // Tidies a dot at either end of the count when focus leaves; length is read again
+            // after a leading zero is added.
             int length = txtCount.Text.Length;
             if (length > 0)
             {
                 if (this.txtCount.Text.IndexOf('.') == 0)
                 {
                     this.txtCount.Text = "0" + this.txtCount.Text;
+                    length = this.txtCount.Text.Length;
                 }
                 // A trailing dot is removed, for example "3." gives an index of 1, which equals
                 // length − 1, so the text becomes "3".

@@ -1851,7 +1851,7 @@ namespace NormeTra.RHPS.Ctrl
             }
             // On the injection tab the combo shows the stored injection type, or the default when
             // none is stored. On the drug tab it shows CurrentMoubleMdc, and
-            // CurrentMoubleInjection becomes the default, or CurrentMoubleMdc when a type is
+            // CurrentMoubleInjection becomes the default, or the stored injection type when one is
             // stored.
             if (tbcRP.SelectedTab == this.tbpInjection)
             {
@@ -1872,7 +1872,7 @@ namespace NormeTra.RHPS.Ctrl
                 }
                 else
                 {
-                    CurrentMoubleInjection = CurrentMoubleMdc;
+                    CurrentMoubleInjection = injectionType;
                 }
                 cboPrescriptionType.Text = CurrentMoubleMdc;
             }
@@ -2255,7 +2255,7 @@ namespace NormeTra.RHPS.Ctrl
         /// </summary>
         public void ClearText()
         {
-            // Resets the header for a new patient: pay type 自费, nation 汉族, sex 男, age unit 年, pack
+            // Resets the header for a new patient: pay type 自费, nation 汉族, sex 男, age unit 岁, pack
             // 1, first tab, the SubjectType_PRO subject and the default types. It ends with
             // SetPerson and ClearMedicine, which issues a new prescription ID and empties all
             // rows.
@@ -2263,7 +2263,7 @@ namespace NormeTra.RHPS.Ctrl
             txtAge.Text = "";
             // 0 means no bound patient, so the next Save creates one.
             lblPatientID.Text = "0";
-            this.cboAgeUnit.Text = "年";
+            this.cboAgeUnit.Text = "岁";
             this.txtClinicalDiagnosis.Items.Clear();
             this.txtClinicalDiagnosis.Text = "";
             this.txtMemo.Text = "";

@@ -183,6 +183,7 @@ namespace NormeTra.RHPS.Ctrl
         private Point InitLocation = new Point(5, 5);
         public Image SelectImage;
         private SplitContainer scHead;
+        private Cursor zoomCursor;
 
         public ViewMRPictureFrm(Image selectImage)
         {
@@ -250,6 +251,13 @@ namespace NormeTra.RHPS.Ctrl
             this.picView.Image.Dispose();
           }
 
+          this.Cursor = Cursors.Default;
+          if (this.zoomCursor != null)
+          {
+            this.zoomCursor.Dispose();
+            this.zoomCursor = null;
+          }
+
         }
 
         private void picView_MouseDown(object sender, MouseEventArgs e)
@@ -293,7 +301,13 @@ namespace NormeTra.RHPS.Ctrl
             g.Clear(Color.FromArgb(0, 0, 0, 0));
             //绘制原始光标 
             g.DrawImage(cursor, cursor.Width - hotX, cursor.Height - hotY, cursor.Width, cursor.Height);
-            this.Cursor = new Cursor(newCursor.GetHicon());
+            Cursor oldCursor = this.zoomCursor;
+            this.zoomCursor = new Cursor(newCursor.GetHicon());
+            this.Cursor = this.zoomCursor;
+            if (oldCursor != null)
+            {
+                oldCursor.Dispose();
+            }
 
             g.Dispose();
             newCursor.Dispose();

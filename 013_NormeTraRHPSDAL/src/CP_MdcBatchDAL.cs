@@ -83,7 +83,7 @@ namespace NormeTra.RHPS.DAL
                                                  EffectiveDate=case EffectiveDate when '1753-01-01 00:00:00.000' then '' else cast( year(EffectiveDate) as varchar (4) )+'-'+ cast( month(EffectiveDate) as varchar (2))+ '-'+ cast( day(EffectiveDate) as varchar (2))  end ,
                                                  InStorageDate=case InStorageDate when '1753-01-01 00:00:00.000' then '' else cast( year(InStorageDate) as varchar (4) )+'-'+ cast( month(InStorageDate) as varchar (2))+ '-'+ cast( day(InStorageDate) as varchar (2))  end ,
                                                  BarCode,InPrice,OutPrice,Count,SupplyFactoryCode,BatchNumber,InCount,PriceCode
-                                               FROM MdcBatch  WHERE (BarCode=@BarCode) order by InStorageDate ";
+                                               FROM MdcBatch  WHERE (BarCode=@BarCode) order by MdcBatch.InStorageDate ";
         private const string SQL_SELECT_ITEM = @"SELECT (select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=MdcBatch.SupplyFactoryCode)) as SupplyFactory,
                                                  ProductionDate=case ProductionDate when '1753-01-01 00:00:00.000' then '' else cast( year(ProductionDate) as varchar (4) )+'-'+ cast( month(ProductionDate) as varchar (2))+ '-'+ cast( day(ProductionDate) as varchar (2))  end ,
                                                  EffectiveDate=case EffectiveDate when '1753-01-01 00:00:00.000' then '' else cast( year(EffectiveDate) as varchar (4) )+'-'+ cast( month(EffectiveDate) as varchar (2))+ '-'+ cast( day(EffectiveDate) as varchar (2))  end ,
@@ -143,7 +143,7 @@ namespace NormeTra.RHPS.DAL
                                                    (select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=MdcRoom.DrugFormCode)) as DrugForm                                                   
                                                  
                                                 FROM  MdcRoom RIGHT OUTER JOIN
-                                                   MdcBatch ON  MdcRoom.BarCode =  MdcBatch.BarCode where   PriceEditDate >='{0}' and PriceEditDate <='{1}' 
+                                                   MdcBatch ON  MdcRoom.BarCode =  MdcBatch.BarCode where   PriceEditDate >='{0}' and PriceEditDate <'{1}' 
                                             ORDER BY  MdcRoom.BarCode";
         private const string SQL_PRICE_TAG_INSTR = @"SELECT   MdcRoom.BarCode,  MdcRoom.TypeCode, 
                                                    (select Name from BaseInfo Where (MdsType='X' and NodeType='FL' and Code=MdcRoom.TypeCode)) as Type,
@@ -158,17 +158,17 @@ namespace NormeTra.RHPS.DAL
                                                    (select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=MdcRoom.DrugFormCode)) as DrugForm                                                   
                                                  
                                                 FROM  MdcRoom RIGHT OUTER JOIN
-                                                   MdcBatch ON  MdcRoom.BarCode =  MdcBatch.BarCode where   InStorageDate >='{0}' and InStorageDate <='{1}' 
+                                                   MdcBatch ON  MdcRoom.BarCode =  MdcBatch.BarCode where   InStorageDate >='{0}' and InStorageDate <'{1}' 
                                             ORDER BY  MdcRoom.BarCode";
         #endregion
         #region 查询
         public DataTable GetBatchPriceInfoInStr(DateTime start, DateTime end)
         {
-            return CP_DB.ExecuteDataTable(string.Format(SQL_PRICE_TAG_INSTR, start.Date, end.Date), null);
+            return CP_DB.ExecuteDataTable(string.Format(SQL_PRICE_TAG_INSTR, start.Date, end.Date.AddDays(1)), null);
         }
         public DataTable GetBatchPriceInfo(DateTime start, DateTime end)
         {
-            return CP_DB.ExecuteDataTable(string.Format(SQL_PRICE_TAG_DATE, start.Date, end.Date), null);
+            return CP_DB.ExecuteDataTable(string.Format(SQL_PRICE_TAG_DATE, start.Date, end.Date.AddDays(1)), null);
         }
         public DataTable GetBatchPriceInfoByChs(string chs)
         {

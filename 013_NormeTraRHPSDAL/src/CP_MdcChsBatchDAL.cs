@@ -168,7 +168,7 @@ namespace NormeTra.RHPS.DAL
                                                        MdcChsRoom.ChsCode,  MdcChsRoom.Standards, 
                                                        MdcChsBatch.OutPrice, MdcChsBatch.InStorageDate                                                      
                                                 FROM  MdcChsRoom RIGHT OUTER JOIN
-                                                       MdcChsBatch ON  MdcChsRoom.ID =  MdcChsBatch.ID where PriceEditDate >= @Start and PriceEditDate <= @End  order by Name";
+                                                       MdcChsBatch ON  MdcChsRoom.ID =  MdcChsBatch.ID where PriceEditDate >= @Start and PriceEditDate < @End  order by Name";
 
         private const string SQL_PRICE_INSTORAGE_DATE = @"SELECT  MdcChsRoom.ID,   MdcChsRoom.Name,
                                                           (SELECT Name
@@ -186,7 +186,7 @@ namespace NormeTra.RHPS.DAL
                                                        MdcChsRoom.ChsCode,  MdcChsRoom.Standards, 
                                                        MdcChsBatch.OutPrice, MdcChsBatch.InStorageDate                                                      
                                                 FROM  MdcChsRoom RIGHT OUTER JOIN
-                                                       MdcChsBatch ON  MdcChsRoom.ID =  MdcChsBatch.ID where InStorageDate >= @Start and InStorageDate <= @End  order by Name";
+                                                       MdcChsBatch ON  MdcChsRoom.ID =  MdcChsBatch.ID where InStorageDate >= @Start and InStorageDate < @End  order by Name";
 
         /// <summary>
         /// 定价信息报表
@@ -230,7 +230,7 @@ namespace NormeTra.RHPS.DAL
             SqlParameter startParam = new SqlParameter("@Start", SqlDbType.DateTime);
             startParam.Value = start.Date;
             SqlParameter endParam = new SqlParameter("@End", SqlDbType.DateTime);
-            endParam.Value = end.Date;
+            endParam.Value = end.Date.AddDays(1);
             SqlParameter[] arrParam = { startParam, endParam };
             return arrParam;
         }

@@ -369,7 +369,7 @@ namespace NormeTra.RHPS.DAL
         public DataTable GetEffectived(string typeCode, string where)
         {
 
-            string where2 = "EffectiveDate<='" + DateTime.Now.ToString() + "' and EffectiveDate<>'1753-01-01' and Count>0 " + where;
+            string where2 = "EffectiveDate<='" + DateTime.Now.ToString("s") + "' and EffectiveDate<>'1753-01-01' and Count>0 " + where;
             SqlParameter parameter1 = new SqlParameter("@TypeCode", SqlDbType.VarChar, 8);
             parameter1.Value = typeCode;
             SqlParameter[] param ={
@@ -380,7 +380,7 @@ namespace NormeTra.RHPS.DAL
         }
         public DataTable GetEffectived(string where)
         {
-            string where2 = "EffectiveDate<='" + DateTime.Now.ToString() + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
+            string where2 = "EffectiveDate<='" + DateTime.Now.ToString("s") + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
             string strSql = string.Format(SQL_SELECT_NOOUTPRICE_ALL, where2);
             return CP_DB.ExecuteDataTable(strSql);
         }
@@ -388,7 +388,7 @@ namespace NormeTra.RHPS.DAL
         public DataTable GetEffectiving(string typeCode, int day, string where)
         {
 
-            string where2 = "EffectiveDate>'" + DateTime.Now.Date.ToString() + "' and EffectiveDate<='" + DateTime.Now.AddDays(day).ToString() + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
+            string where2 = "EffectiveDate>'" + DateTime.Now.Date.ToString("s") + "' and EffectiveDate<='" + DateTime.Now.AddDays(day).ToString("s") + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
             SqlParameter parameter1 = new SqlParameter("@TypeCode", SqlDbType.VarChar, 8);
             parameter1.Value = typeCode;
             SqlParameter[] param ={
@@ -399,7 +399,7 @@ namespace NormeTra.RHPS.DAL
         }
         public DataTable GetEffectiving(int day, string where)
         {
-            string where2 = "EffectiveDate>'" + DateTime.Now.Date.ToString() + "' and EffectiveDate<='" + DateTime.Now.AddDays(day).ToString() + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
+            string where2 = "EffectiveDate>'" + DateTime.Now.Date.ToString("s") + "' and EffectiveDate<='" + DateTime.Now.AddDays(day).ToString("s") + "' and EffectiveDate<>'1753-01-01'  and Count>0 " + where;
             string strSql = string.Format(SQL_SELECT_NOOUTPRICE_ALL, where2);
             return CP_DB.ExecuteDataTable(strSql);
         }

@@ -106,6 +106,8 @@ namespace NormeTra.RHPS.DAL
                 preChiefComplaint,preRetinalVessel,chine,
                 macula,other,lqsi,lqsn,rightEyeB,
                 leftEyeB,diagnosis,doctor,eye,shared,pid,mid ,recordType};
+            foreach (SqlParameter p in spArr)
+                if (p.Value == null) p.Value = DBNull.Value;
             return spArr;
         }
 
@@ -165,7 +167,7 @@ namespace NormeTra.RHPS.DAL
         /// </summary>
         public DataTable GetMedicalRecords(string pid, string mid, string userName)
         {
-            string sn = string.Format(SQL_SELECT_MID, " and Shared<>1");
+            string sn = string.Format(SQL_SELECT_MID, " and (Shared is null or Shared<>1)");
             List<SqlParameter> paramList = new List<SqlParameter>();
             paramList.Add(CreateParam("@PID", pid));
             paramList.Add(CreateParam("@MID", mid));

@@ -100,7 +100,7 @@ namespace NormeTra.RHPS.DAL
         public DataTable GetPermission(int code)
         {
             SqlParameter paraCode = new SqlParameter("@Code", SqlDbType.VarChar, 4);
-            paraCode.Value = code;
+            paraCode.Value = code.ToString("D4");
             SqlParameter[] parArr = { paraCode };
             return CP_DB.ExecuteDataTable(SQL_SELECT_ID, parArr);
         }

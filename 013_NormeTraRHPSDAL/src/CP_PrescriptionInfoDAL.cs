@@ -51,7 +51,7 @@ namespace NormeTra.RHPS.DAL
         /// <summary>
         /// 根据日期查询数据
         /// </summary>
-        private const string SQL_SELECT_DATE = @"select *,'' as InjectionType  from PrescriptionInfo where PrescriptionDate=cdate('{0}') ";
+        private const string SQL_SELECT_DATE = @"select *,'' as InjectionType  from PrescriptionInfo where PrescriptionDate=cast('{0}' as datetime) ";
 
         /// <summary>
         /// 查询当天数据
@@ -205,11 +205,11 @@ namespace NormeTra.RHPS.DAL
 
             if (start == end)
             {
-                where += " and PrescriptionDate =cdate(@Start) ";
+                where += " and PrescriptionDate =cast(@Start as datetime) ";
             }
             else
             {
-                where += " and PrescriptionDate >=cdate(@Start) and PrescriptionDate <=cdate(@End) ";
+                where += " and PrescriptionDate >=cast(@Start as datetime) and PrescriptionDate <=cast(@End as datetime) ";
             }
             SqlParameter paraName = new SqlParameter("@Name", SqlDbType.VarChar) { Value = "%" + name + "%" };
             SqlParameter paraStart = new SqlParameter("@Start", SqlDbType.VarChar) { Value = start ?? string.Empty };

@@ -21,7 +21,7 @@ namespace NormeTra.RHPS.DAL
         private const string SQL_READ = "update MessageDetail set Type=0 where Type>9 ";
         private const string SQL_NOTREAD = "select distinct * from MessageDetail  where Type>9 order by SufferID ";
 
-        private const string SQL_HIS_SUFFERID = "select distinct {0} * from ( select  distinct SufferID, (select top 1 CreateDate from MessageDetail where  SufferID=SufferID) as  CreateDate from  MessageDetail  where CreateDate>cdate('{2}') and DoctorID='{3}') temp  where  CreateDate<cdate('{1}') order by CreateDate desc ";
+        private const string SQL_HIS_SUFFERID = "select distinct {0} * from ( select  distinct m.SufferID, (select max(d.CreateDate) from MessageDetail as d where  d.SufferID=m.SufferID and d.DoctorID=m.DoctorID) as  CreateDate from  MessageDetail as m  where m.CreateDate>cdate('{2}') and m.DoctorID='{3}') temp  where  CreateDate<cdate('{1}') order by CreateDate desc ";
         /// <summary>
         /// 获取历史消息病人
         /// </summary>
@@ -113,7 +113,7 @@ namespace NormeTra.RHPS.DAL
             }
             catch
             {
-                return new DataTable();
+                throw;
             }
         }
         /// <summary>

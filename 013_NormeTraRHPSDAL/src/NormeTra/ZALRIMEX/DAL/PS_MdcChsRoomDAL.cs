@@ -115,7 +115,7 @@ namespace NormeTra.RHPS.DAL
                                                        (select Name from BaseInfo Where (MdsType='Z' and NodeType='DW' and Code=MdcChsRoom.UnitCode)) as Unit,
                                                        (select Name from BaseInfo Where (MdsType='Z' and NodeType='CD' and Code=MdcChsRoom.ProductionAreaCode)) as ProductionArea
                                                       ,MdcChsBatch.InPrice,MdcChsBatch.OutPrice ,MdcChsBatch.SupplyFactoryCode,MdcChsBatch.InStorageDate , MdcChsBatch.PriceCode                                                   
-                                                      ,(select Name from BaseInfo Where (MdsType='Z' and NodeType='GY' and Code=(select top 1 SupplyFactoryCode from MdcChsBatch where MdcChsBatch.ID=MdcChsRoom.ID order by InStorageDate))) as SupplyFactory
+                                                      ,(select Name from BaseInfo Where (MdsType='Z' and NodeType='GY' and Code=MdcChsBatch.SupplyFactoryCode)) as SupplyFactory
                                                       ,MdcChsBatch.Count,MdcChsBatch.ID,Name,TypeCode,ChsCode,UnitCode,Standards,ProductionAreaCode,MinStorage,MaxStorage,IsUnSell,Discount,IsFraction,FractionBase,IsDiscount
                                               FROM  MdcChsRoom RIGHT OUTER JOIN  MdcChsBatch ON  MdcChsRoom.ID =  MdcChsBatch.ID
                                                where (MdcChsBatch.ID=@ID) and InStorageDate=@InStorageDate";

@@ -280,7 +280,7 @@ namespace NormeTra.RHPS.DAL
 			OleDbParameter prmPriceCode	= new OleDbParameter("@PriceCode", OleDbType.VarChar, 8);			
 			prmPriceCode.Value = retail.PriceCode;
 
-            OleDbParameter prmRetailTime = new OleDbParameter("@RetailTime", OleDbType.DBDate);			
+            OleDbParameter prmRetailTime = new OleDbParameter("@RetailTime", OleDbType.Date);			
 			prmRetailTime.Value = System.DateTime.Now;
 
 			OleDbParameter[] prmArr	= { prmChsMdcID, prmCount, prmUnitCode, prmInPrice, prmOutPrice, prmConsumptionID, prmDiscount, prmPriceCode, prmRetailDate, prmInDate, prmRetailTime };

@@ -65,7 +65,7 @@ namespace  NormeTra.RHPS.DAL
                                                     MdcBatch.[Count],  MdcRoom.ChsCode, PriceCode,
                                                    (select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=MdcRoom.DrugFormCode)) as DrugForm,DrugFormCode,
                                                    (select Name from BaseInfo Where (MdsType='X' and NodeType='DW' and Code=( select top 1 UnitCode from InStorageHistory where BarCode=MdcRoom.BarCode+'*' and InStorageDate=MdcBatch.InStorageDate))) as ScrapsUnit,
-                                                   (select top 1 Count from InStorageHistory where BarCode=MdcRoom.BarCode+'*' and InStorageDate=MdcBatch.InStorageDate) as ScrapsCount,
+                                                   (select top 1 [Count] from InStorageHistory where BarCode=MdcRoom.BarCode+'*' and InStorageDate=MdcBatch.InStorageDate) as ScrapsCount,
                                                    ( select Top 1 InStorageID from InStorageHistory where BarCode=MdcBatch.BarCode and InStorageDate=MdcBatch.InStorageDate) as InStorageID                                           
                                                 FROM  MdcRoom RIGHT OUTER JOIN
                                                    MdcBatch ON  MdcRoom.BarCode =  MdcBatch.BarCode where  MdcRoom.ChsCode like @ChsCode and  MdcRoom.BarCode not like '%*'
@@ -103,7 +103,7 @@ namespace  NormeTra.RHPS.DAL
         /// <summary>
         /// 根据条码 删除数量不大于0的入库药品
         /// </summary>
-        private const string SQL_DELETE_INSTORAGE = @"delete  from  MdcBatch  WHERE (BarCode=@BarCode) and Count<=0";
+        private const string SQL_DELETE_INSTORAGE = @"delete  from  MdcBatch  WHERE (BarCode=@BarCode) and [Count]<=0";
 
         /// <summary>
         /// 删除全部入库药品

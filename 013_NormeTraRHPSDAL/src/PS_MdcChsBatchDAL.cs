@@ -107,7 +107,7 @@ namespace NormeTra.RHPS.DAL
 
         private const string SQL_DELETE_ID = "delete  from  MdcChsBatch  WHERE (ID=@ID )";
 
-        private const string SQL_DELETE_INSTORAGE = "delete  from  MdcChsBatch  WHERE (ID=@ID ) and Count<=0";
+        private const string SQL_DELETE_INSTORAGE = "delete  from  MdcChsBatch  WHERE (ID=@ID ) and [Count]<=0";
 
         private const string SQL_DELETE_ALL = "delete  from  MdcChsBatch";
 

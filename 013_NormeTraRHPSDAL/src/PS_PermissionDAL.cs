@@ -78,7 +78,8 @@ namespace NormeTra.RHPS.DAL
         //更新数据
         public int Update(NormeTra.RHPS.Model.Permission permission)
         {
-            return DBUtility.PS_DB.ExecuteNonQuery(CommandType.Text, SQL_EDIT, GetParamArr(permission));
+            OleDbParameter[] params_man = GetParamArr(permission);
+            return DBUtility.PS_DB.ExecuteNonQuery(CommandType.Text, SQL_EDIT, new OleDbParameter[] { params_man[1], params_man[2], params_man[0] });
         }
         //删除全部数据
         public int Delete()

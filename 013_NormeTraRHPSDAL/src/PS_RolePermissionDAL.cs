@@ -80,7 +80,8 @@ namespace NormeTra.RHPS.DAL
         //更新数据
         public int Update(NormeTra.RHPS.Model.RolePermission rolePermission)
         {
-            return DBUtility.PS_DB.ExecuteNonQuery(CommandType.Text, SQL_EDIT, GetParamArr(rolePermission));
+            OleDbParameter[] paramArr = GetParamArr(rolePermission);
+            return DBUtility.PS_DB.ExecuteNonQuery(CommandType.Text, SQL_EDIT, new OleDbParameter[] { paramArr[1], paramArr[0] });
         }
         //删除全部数据
         public int Delete()

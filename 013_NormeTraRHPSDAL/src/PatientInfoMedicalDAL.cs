@@ -42,7 +42,7 @@ namespace NormeTra.RHPS.DAL
         /// <summary>
         ///通过时间查询病人SQL
         /// </summary>
-        private const string SQL_SELECT_DATE = "select *,(select Name from BaseInfo where NodeType='FL' and MdsType='C' and Code=PatientInfoMedical.ClassType) as ClassTypeName  from PatientInfoMedical where LoginDate=cdate('{0}') order by [ID] desc";
+        private const string SQL_SELECT_DATE = "select *,(select Name from BaseInfo where NodeType='FL' and MdsType='C' and Code=PatientInfoMedical.ClassType) as ClassTypeName  from PatientInfoMedical where [ID] in (select ID from PatientInfo where LoginDate=cdate('{0}')) order by [ID] desc";
 
         /// <summary>
         ///删除病人

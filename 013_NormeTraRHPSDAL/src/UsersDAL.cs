@@ -65,7 +65,7 @@ namespace NormeTra.RHPS.DAL
         /// <summary>
         /// 根据门诊系统账号查找
         /// </summary>
-        private const string SQL_SELECT_MDC_USER = "select *,(select Name from BaseInfo  where Code=SubjectTypeCode and MdsType='C' and NodeType='KB') as SubjectType  from Users  where MdcUserName =@MdcUserName ";
+        private const string SQL_SELECT_MDC_USER = "select *,(select Name from BaseInfo  where Code=SubjectTypeCode and MdsType='C' and NodeType='KB') as SubjectType  from Users  where MdcUserName =@MdcUserName and IsDelete =0 ";
         /// <summary>
         /// 通过门诊账号查询用户数据
         /// </summary>
@@ -104,11 +104,7 @@ namespace NormeTra.RHPS.DAL
             paramList.Add(new OleDbParameter("@MdcUserName", mdcUserName));
             paramList.Add(new OleDbParameter("@MdcUserPwd", mdcUserPwd));
             paramList.Add(new OleDbParameter("@SubjectTypeCode", ""));
-            DataTable dt = AccessSQLHelper.ExecuteDataTable(SQL_SYS_INSERT, paramList.ToArray());
-            if (dt.Rows.Count == 0)
-                return 0;
-            else
-                return Convert.ToInt32(dt.Rows[0][0]);
+            return AccessSQLHelper.ExecuteNonQuery(CommandType.Text, SQL_SYS_INSERT, paramList.ToArray());
         }
         /// <summary>
         /// 查询所有用户信息

@@ -71,6 +71,8 @@ namespace CalmeVik.RHPS.DBUtility
         /// thread.
         /// </summary>
         private int result = -4;
+        private int callNo = 0;
+        private readonly object sync = new object();
 
         /// <remarks>
         /// 构造函数
@@ -84,7 +86,7 @@ namespace CalmeVik.RHPS.DBUtility
         /// </remarks>
         private void Run()
         {
-            IsCancel = true;
+            IsCancel = false;
             // The worker starts before CurrProgress runs on the caller's thread, so Run returns
             // only after CurrProgress has seen a result, reached its limit or thrown.
             runTask = new System.Threading.Thread(RunTaskDelegate);
@@ -95,18 +97,20 @@ namespace CalmeVik.RHPS.DBUtility
         }
         public int ExecuteNonQuery(System.Data.SqlClient.SqlCommand cmd)
         {
-            result = -4;
+            int call;
+            lock (sync) { call = ++callNo; result = -4; }
             RunTaskDelegate = new ThreadStart(() =>
             {
                 try
                 {
-                    result = cmd.ExecuteNonQuery();
+                    int count = cmd.ExecuteNonQuery();
+                    lock (sync) { if (call == callNo) result = count; }
                 }
                 catch (System.Exception exp)
                 {
                     // -5 is set before the handler runs, so CurrProgress can stop while the
                     // message box is still open on the worker thread.
-                    result = -5;
+                    lock (sync) { if (call == callNo) result = -5; }
                     this.ExceptionThread(exp.Message);
                 }
             });
@@ -119,16 +123,18 @@ namespace CalmeVik.RHPS.DBUtility
         /// </remarks>
         public int Fill(System.Data.DataTable dtb, System.Data.SqlClient.SqlDataAdapter oleDa)
         {
-            result = -4;
+            int call;
+            lock (sync) { call = ++callNo; result = -4; }
             RunTaskDelegate = new ThreadStart(() =>
             {
                 try
                 {
-                    result = oleDa.Fill(dtb);
+                    int count = oleDa.Fill(dtb);
+                    lock (sync) { if (call == callNo) result = count; }
                 }
                 catch (System.Exception exp)
                 {
-                    result = -5;
+                    lock (sync) { if (call == callNo) result = -5; }
                     this.ExceptionThread(exp.Message);
                 }
             });
@@ -145,9 +151,8 @@ namespace CalmeVik.RHPS.DBUtility
         {
             int diff = intMax - intMin;
             // Integer division: with range 0 to 100 and TimeUsed 5, msec = 5 * 10 = 50. A range
-            // wider than 1000 gives 0, so there is no pause, and equal min and max divide by zero
-            // before the check below.
-            int msec = this.TimeUsed * (1000 / diff);
+            // wider than 1000 gives 0, so there is no pause, and equal min and max also give 0.
+            int msec = diff > 0 ? this.TimeUsed * (1000 / diff) : 0;
 
             if (diff < 0)
             {
@@ -162,12 +167,18 @@ namespace CalmeVik.RHPS.DBUtility
                 if (IsCancel)
                 {
                     IsCancel = false;
-                    Completed(this.intMax);
+                    if (Completed != null)
+                    {
+                        Completed(this.intMax);
+                    }
                     return;
                 }
                 if (result < -4)
                 {
-                    Completed(this.intMax);
+                    if (Completed != null)
+                    {
+                        Completed(this.intMax);
+                    }
                     return;
                 }
                 else if (result > -4)
@@ -208,7 +219,10 @@ namespace CalmeVik.RHPS.DBUtility
                 }
                 sumTime++;
             }
-            Completed(this.intMax);
+            if (Completed != null)
+            {
+                Completed(this.intMax);
+            }
         }
 
         /// <remarks>

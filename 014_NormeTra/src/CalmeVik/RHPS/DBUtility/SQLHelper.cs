@@ -328,14 +328,17 @@ namespace CalmeVik.RHPS.DBUtility
         /// <returns>返回SqlDataReader对象</returns>
         public static SqlDataReader ExecuteReader(string connectionString, CommandType cmdType, string cmdText, params SqlParameter[] commandParameters)
         {
+            SqlConnection readerConn = null;
             try
             {
                 ReConnect();
+                readerConn = new SqlConnection(connectionString);
                 SqlCommand cmd = new SqlCommand();
                 cmd.CommandTimeout = cmdTimeOut;
-                PrepareCommand(cmd, conn, null, cmdType, cmdText, commandParameters);
-                // With CloseConnection, closing the reader also closes the shared connection; the
-                // next call reopens it through ReConnect.
+                PrepareCommand(cmd, readerConn, null, cmdType, cmdText, commandParameters);
+                readerConn.Open();
+                // With CloseConnection, closing the reader also closes the connection opened for
+                // this call.
                 SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
 
@@ -343,6 +346,10 @@ namespace CalmeVik.RHPS.DBUtility
             }
             catch (Exception exp)
             {
+                if (readerConn != null)
+                {
+                    readerConn.Close();
+                }
                 throw new Exception("数据库访问错误：\n" + exp.Message);
             }
         }
@@ -360,16 +367,20 @@ namespace CalmeVik.RHPS.DBUtility
             try
             {
                 ReConnect();
-                SqlCommand cmd = new SqlCommand();
-                cmd.CommandTimeout = cmdTimeOut;
-                PrepareCommand(cmd, conn, null, cmdType, cmdText, commandParameters);
-                // Returns null when the query yields no rows and DBNull.Value when the first cell
-                // is NULL; neither ExecuteScalar overload goes through the proxy, whatever
-                // SetOpenDBTime has set.
-                object val = cmd.ExecuteScalar();
-                cmd.Parameters.Clear();
+                using (SqlConnection scalarConn = new SqlConnection(connectionString))
+                {
+                    SqlCommand cmd = new SqlCommand();
+                    cmd.CommandTimeout = cmdTimeOut;
+                    PrepareCommand(cmd, scalarConn, null, cmdType, cmdText, commandParameters);
+                    scalarConn.Open();
+                    // Returns null when the query yields no rows and DBNull.Value when the first cell
+                    // is NULL; neither ExecuteScalar overload goes through the proxy, whatever
+                    // SetOpenDBTime has set.
+                    object val = cmd.ExecuteScalar();
+                    cmd.Parameters.Clear();
 
-                return val;
+                    return val;
+                }
             }
             catch (Exception exp)
             {

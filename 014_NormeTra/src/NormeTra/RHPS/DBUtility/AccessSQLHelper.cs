@@ -486,7 +486,9 @@ namespace NormeTra.RHPS.DBUtility
             cmd.CommandTimeout = intCmdTimeOut;  //超时时间
 
             OleDbDataReader reader = null;  //返回数据集
-            PrepareCommand(cmd, conn, null, cmdType, cmdText, commandParameters);   //设置命令及替代参数
+            OleDbConnection readerConn = new OleDbConnection(connectionString);
+            readerConn.Open();
+            PrepareCommand(cmd, readerConn, null, cmdType, cmdText, commandParameters);   //设置命令及替代参数
             reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);    //执行命令
             cmd.Parameters.Clear();
 
@@ -507,6 +509,7 @@ namespace NormeTra.RHPS.DBUtility
             PrepareCommand(cmd, conn, null, cmdType, cmdText, commandParameters);   //设置命令及替代参数
             int val = -1;
             val = cmd.ExecuteNonQuery();
+            cmd.Parameters.Clear();
 
             if (isRerutnID)
             {

@@ -20,7 +20,7 @@ namespace NormeTra.RHPS.DBUtility
 
         private static Thread runTask = null;
 
-        private static bool IsCancel = false;
+        private bool IsCancel = false;
 
         public delegate void ExceptionThreadHandler(string msg);
         //委托实现异常事件处理
@@ -160,7 +160,10 @@ namespace NormeTra.RHPS.DBUtility
                 #region 如果返回小于-4 则表示已经出错，跳出循环
                 if (result < -4)
                 {
-                    Completed(intMax);
+                    if (Completed != null)
+                    {
+                        Completed(intMax);
+                    }
                     return;
                 }
 
@@ -216,7 +219,10 @@ namespace NormeTra.RHPS.DBUtility
             }
             #endregion
 
-            Completed(intMax);
+            if (Completed != null)
+            {
+                Completed(intMax);
+            }
         }
         
         /// <summary>

@@ -32,7 +32,7 @@ namespace NormeTra.RHPS.DBUtility
         /// <returns></returns>
         public static bool TestConnect()
         {
-            if (conn.State == ConnectionState.Open)
+            if (conn != null && conn.State == ConnectionState.Open)
             {
                 return true;
             }
@@ -50,6 +50,8 @@ namespace NormeTra.RHPS.DBUtility
             try
             {
                 ConnectionStringLocalTransaction = strConn;
+                if (conn != null)
+                    conn.Dispose();
                 conn = new OleDbConnection(ConnectionStringLocalTransaction);
                 if (conn.State == ConnectionState.Closed)
                 {
@@ -257,6 +259,8 @@ namespace NormeTra.RHPS.DBUtility
         public CP_DB(string strConn)
         {
             ConnectionStringLocalTransaction = strConn;
+            if (conn != null)
+                conn.Dispose();
             conn = new SqlConnection(ConnectionStringLocalTransaction);
         }
 
@@ -289,6 +293,8 @@ namespace NormeTra.RHPS.DBUtility
             try
             {
                 ConnectionStringLocalTransaction = strConn;
+                if (conn != null)
+                    conn.Dispose();
                 conn = new SqlConnection(strConn);
                 if (conn.State == ConnectionState.Closed)
                 {
@@ -413,7 +419,7 @@ namespace NormeTra.RHPS.DBUtility
                 Connect();
                 SqlCommand cmd = new SqlCommand(cmdText, conn);
                 cmd.CommandTimeout = cmdTimeOut;
-                cmd.CommandType = CommandType.StoredProcedure;
+                cmd.CommandType = isProcedure ? CommandType.StoredProcedure : CommandType.Text;
                 if (commandParameters != null)
                     cmd.Parameters.AddRange(commandParameters);
                 DataTable ds = new DataTable();

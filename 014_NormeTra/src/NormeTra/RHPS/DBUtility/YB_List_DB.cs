@@ -43,6 +43,10 @@ namespace NormeTra.RHPS.DBUtility
         public YB_List_DB(string strConn)
         {
             ConnectionStringLocalTransaction = strConn.Replace("GBHMS_Data.mdb", "YB_Data.mdb");
+            if (conn != null)
+            {
+                conn.Dispose();
+            }
             conn = new OleDbConnection(ConnectionStringLocalTransaction);
         }
         /// <summary>
@@ -51,7 +55,7 @@ namespace NormeTra.RHPS.DBUtility
         /// <returns></returns>
         public static bool TestConnect()
         {
-            if (conn.State == ConnectionState.Open)
+            if (conn != null && conn.State == ConnectionState.Open)
             {
                 return true;
             }
@@ -75,6 +79,10 @@ namespace NormeTra.RHPS.DBUtility
                     return false;
                 }
                 ConnectionStringLocalTransaction = strConn.Replace("GBHMS_Data.mdb", "YB_Data.mdb");
+                if (conn != null)
+                {
+                    conn.Dispose();
+                }
                 conn = new OleDbConnection(ConnectionStringLocalTransaction);
 
                 if (conn.State == ConnectionState.Closed)

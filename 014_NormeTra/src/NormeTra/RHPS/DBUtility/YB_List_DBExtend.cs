@@ -54,6 +54,7 @@ namespace NormeTra.RHPS.DBUtility
                 }
             }
 
+            if (conn != null) conn.Close();
             conn = new OleDbConnection(ConnectionStringLocalTransaction);
 
             if (File.Exists(conn.DataSource))
@@ -71,7 +72,7 @@ namespace NormeTra.RHPS.DBUtility
         /// <returns></returns>
         public static bool TestConnect()
         {
-            if (conn.State == ConnectionState.Open)
+            if (conn != null && conn.State == ConnectionState.Open)
             {
                 return true;
             }
@@ -102,6 +103,7 @@ namespace NormeTra.RHPS.DBUtility
                         ConnectionStringLocalTransaction = string.Format("Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Jet OLEDB:Database Password=YOUR_DB_PASSWORD", orgPath);
                     }
                 }
+                if (conn != null) conn.Close();
                 conn = new OleDbConnection(ConnectionStringLocalTransaction);
 
                 if (File.Exists(conn.DataSource))
@@ -237,7 +239,7 @@ namespace NormeTra.RHPS.DBUtility
         public static int ExecuteNonQuery(CommandType cmdType, string cmdText
             , OleDbParameter[] commandParameters, bool isRerutnID = false)
         {
-            Connect();
+            if (!Connect()) return -1;
             OleDbCommand cmd = new OleDbCommand();
             cmd.CommandTimeout = intCmdTimeOut;
             PrepareCommand(cmd, conn, null, cmdType, cmdText, commandParameters);

@@ -47,6 +47,7 @@ namespace CalmeVik.RHPS.Facade
                 BRIMETEC_DB.IsUserConnect = false;
                 BRIMETEC_DB.IsUserPay = false;
                 BRIMETEC_DB.IsUserUpdate = false;
+                BRIMETEC_DB.IsPrescribe = false;
                 DataTable dt = userBLL.GetPermission(UserLogin.RoleID);
                 foreach (DataRow dr in dt.Rows)
                 {

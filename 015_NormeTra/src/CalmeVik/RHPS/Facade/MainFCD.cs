@@ -124,6 +124,10 @@ namespace CalmeVik.RHPS.Facade
                 }
             }
             no++;
+            while (IsExitsConsumptionID(preID + no.ToString("000")))
+            {
+                no++;
+            }
             return preID + no.ToString("000");
 
         }

@@ -53,6 +53,7 @@ namespace NormeTra.RHPS.Facade
             else
             {
                 BRIMETEC_DB.IsUserConnect = false;
+                BRIMETEC_DB.IsPrescribe = false;
                 BRIMETEC_DB.IsUserPay = false;
                 BRIMETEC_DB.IsUserUpdate = false;
                 BRIMETEC_DB.IsShared = false;

@@ -54,7 +54,7 @@ namespace NormeTra.RHPS.Facade
 
             DataView view = LCZD_Tbl.DefaultView;
 
-            view.RowFilter = string.Format("(ChsCode like '%{0}%'  or Name like '%{0}%') " + tempStr, chs.ToUpper().Replace("'", "''"));
+            view.RowFilter = string.Format("(ChsCode like '%{0}%'  or Name like '%{0}%') " + tempStr, EscapeLikeValue(chs.ToUpper()));
             view.Sort = "NameLength,Name";
 
             DataTable dt = view.ToTable();
@@ -70,6 +70,21 @@ namespace NormeTra.RHPS.Facade
             }
             return zdList.ToArray();
 
+        }
+
+        private static string EscapeLikeValue(string value)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            foreach (char c in value)
+            {
+                if (c == '[' || c == ']' || c == '*' || c == '%')
+                    sb.Append('[').Append(c).Append(']');
+                else if (c == '\'')
+                    sb.Append("''");
+                else
+                    sb.Append(c);
+            }
+            return sb.ToString();
         }
 
         static DataTable CreateLCZD_Tbl()
@@ -226,7 +241,7 @@ namespace NormeTra.RHPS.Facade
 
        public static DataTable GetDistinctSelf(DataTable SourceDt, string filedName)
        {
-           for (int i = SourceDt.Rows.Count - 2; i > 0; i--)
+           for (int i = SourceDt.Rows.Count - 1; i >= 0; i--)
            {
                DataRow[] dr = SourceDt.Select(string.Format("{0}='{1}'", filedName, SourceDt.Rows[i][filedName].ToString().Replace("'", "''")));
                if (dr.Length > 1)

@@ -274,14 +274,16 @@ namespace NormeTra.RHPS.Facade
                 System.Drawing.Bitmap logo = SetLogo();
                 if (logo != null)
                 {
-                    logo = new System.Drawing.Bitmap(logo, 30, 30); ;
+                    using (System.Drawing.Bitmap source = logo)
+                        logo = new System.Drawing.Bitmap(source, 30, 30); ;
                     //二维码的高度
                     int height = img.Height;
                     //二维码的宽度
                     int width = img.Width;
                     System.Drawing.Point pot = new System.Drawing.Point(width / 2 - 15, height / 2 - 15);
-                    System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img);
-                    g.DrawImage(logo, pot);
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(img))
+                        g.DrawImage(logo, pot);
+                    logo.Dispose();
                 }
             }
 
@@ -296,8 +298,9 @@ namespace NormeTra.RHPS.Facade
             System.Drawing.Image qrCodeImage = UserLogin.GetVisitFingerQRImage(visitFingerQRCodeUrl, UserLogin.IsOrganDoctor);
             if (qrCodeImage != null)
             {
-                System.Drawing.Bitmap qrBitmap = new System.Drawing.Bitmap(qrCodeImage);
-                return Common.Tool.ToBitmapByte(qrBitmap);
+                using (qrCodeImage)
+                using (System.Drawing.Bitmap qrBitmap = new System.Drawing.Bitmap(qrCodeImage))
+                    return Common.Tool.ToBitmapByte(qrBitmap);
             }
             else
                 return new byte[0];
@@ -320,8 +323,9 @@ namespace NormeTra.RHPS.Facade
         {
             if (File.Exists("pic\\logo.jpg"))//医院需加Logo
             {
-                System.Drawing.Bitmap logo = new System.Drawing.Bitmap("pic\\logo.jpg");
-                logo = new System.Drawing.Bitmap(logo, 30, 30);
+                System.Drawing.Bitmap logo;
+                using (System.Drawing.Bitmap source = new System.Drawing.Bitmap("pic\\logo.jpg"))
+                    logo = new System.Drawing.Bitmap(source, 30, 30);
                 return logo;
             }
             else

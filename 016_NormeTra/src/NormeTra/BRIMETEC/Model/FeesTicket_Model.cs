@@ -383,6 +383,16 @@ namespace NormeTra.BRIMETEC.Model
             medicineFees.LargeTotalSum = Tool.GetLargeMoney((double)medicineFees.TotalSum);
             chineseMedicineFees.TotalSum = Math.Round(Convert.ToDecimal(sum1), 2);
             chineseMedicineFees.LargeTotalSum = Tool.GetLargeMoney((double)chineseMedicineFees.TotalSum);
+            foreach (FeesMedicine feesMdc in feesMedicineList)
+            {
+                feesMdc.TotalSum = Math.Round(Convert.ToDecimal(feesMdc.MedicineList.Sum<Medicine>(P => P.SUM)), 2);
+                feesMdc.LargeTotalSum = Tool.GetLargeMoney((double)feesMdc.TotalSum);
+            }
+            foreach (FeesChineseMedicine feesChs in feesChineseMedicineList)
+            {
+                feesChs.TotalSum = Math.Round(Convert.ToDecimal(feesChs.MedicineList.Sum<ChineseMedicine>(P => P.SUM)), 2);
+                feesChs.LargeTotalSum = Tool.GetLargeMoney((double)feesChs.TotalSum);
+            }
 
             // The ticket total comes from the combined double sum4, not from adding the separately
             // rounded holder totals.

@@ -637,7 +637,7 @@ namespace NormeTra.RHPS.Ctrl
                 }
                 if (e.KeyCode == Keys.Up)
                 {
-                    this.txtChsAddress.Focus();
+                    this.txtChsTelephone.Focus();
                 }
             }
             catch (Exception ex)

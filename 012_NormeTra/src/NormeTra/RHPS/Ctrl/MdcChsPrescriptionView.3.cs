@@ -266,7 +266,7 @@ namespace NormeTra.RHPS.Ctrl
             this.lblPatientID.Text = "0";
             this.txtChsAddress.Text = "";
             this.txtChsAge.Text = "";
-            this.cboChsAgeUnit.Text = "年";
+            this.cboChsAgeUnit.Text = "岁";
             this.txtChsClinicalDiagnosis.Items.Clear();
             this.txtChsClinicalDiagnosis.Text = "";
             this.cboChsPayType.Text = "自费";

@@ -2462,9 +2462,11 @@ namespace NormeTra.RHPS.Ctrl
             this.txtAddress.Text = row["Address"].ToString();
             if (!row["Birthday"].ToString().Equals(""))
             {
-                // Age is the difference of calendar years only, so a birth year one less than the
-                // current year gives 1 whatever the month.
-                this.txtAge.Text = Convert.ToString(DateTime.Now.Date.Year - DateTime.Parse(row["Birthday"].ToString()).Year);
+                DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
+                int age = DateTime.Now.Date.Year - birthday.Year;
+                if (DateTime.Now.Date < birthday.AddYears(age))
+                    age--;
+                this.txtAge.Text = Convert.ToString(age);
             }
             this.cboAgeUnit.Text = "岁";
             this.txtName.Text = row["Name"].ToString();

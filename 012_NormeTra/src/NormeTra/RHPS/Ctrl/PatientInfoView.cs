@@ -227,7 +227,11 @@ namespace NormeTra.RHPS.Ctrl
             txtAddress.Text = row["Address"].ToString();
             if (!row["Birthday"].ToString().Equals(""))
             {
-                txtAge.Text = Convert.ToString(DateTime.Now.Date.Year - DateTime.Parse(row["Birthday"].ToString()).Year);
+                DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
+                int age = DateTime.Now.Date.Year - birthday.Year;
+                if (DateTime.Now.Date < birthday.AddYears(age))
+                    age--;
+                txtAge.Text = Convert.ToString(age);
             }
             cboAgeUnit.Text = "岁";
             txtName.Text = row["Name"].ToString();

@@ -921,7 +921,7 @@ namespace NormeTra.RHPS.Ctrl
 					txtClinicalDiagnosis.Text = "";
 				}
 				txtSendDruggist.Text = dr["DruggistSender"].ToString();
-				if (dr["IsPrescribe"] != null)
+				if (dr["IsPrescribe"] != null && dr["IsPrescribe"] != DBNull.Value)
 				{
 					isPrescribe = (bool)(!Boolean.Parse(dr["IsPrescribe"].ToString()));
 				}

@@ -578,12 +578,11 @@ namespace NormeTra.RHPS.Ctrl
                 item.RelationID = item.ID;
                 item.ID = prescriptionInfo.ID;
                 int iRet = gtable2.Insert(item);
-                // An insert returning less than 1 gets one retry after 100 ms, and the retry's
-                // result is not checked.
                 if (iRet < 1)
                 {
                     System.Threading.Thread.Sleep(100);
-                    gtable2.Insert(item);
+                    if (gtable2.Insert(item) < 1)
+                        throw new Exception("处方药品保存失败：" + item.DrugName);
                 }
             }
         }
@@ -1400,7 +1399,7 @@ namespace NormeTra.RHPS.Ctrl
                     txtClinicalDiagnosis.Text = "";
                 }
                 this.txtSendDruggist.Text = msr["DruggistSender"].ToString();
-                if (msr["IsPrescribe"] != null)
+                if (msr["IsPrescribe"] != null && msr["IsPrescribe"] != DBNull.Value)
                 {
                     // The stored flag is inverted, so IsPrescribe true in the table leaves
                     // isPrescribe false and the rows locked in connected mode.

@@ -104,7 +104,7 @@ namespace NormeTra.RHPS.DAL
                                                   (select Name from BaseInfo Where (MdsType='C' and NodeType='JG' and Code=MdcChsBatch.PriceCode)) as PriceName,
                                                  InStorageDate=case InStorageDate when '1753-01-01 00:00:00.000' then '' else cast( year(InStorageDate) as varchar (4) )+'-'+ cast( month(InStorageDate) as varchar (2))+ '-'+ cast( day(InStorageDate) as varchar (2))  end ,
                                                  ID,InPrice,OutPrice,Count,SupplyFactoryCode,InCount,PriceCode
-                                               FROM MdcChsBatch  WHERE (ID=@ID) order by InStorageDate";
+                                               FROM MdcChsBatch  WHERE (ID=@ID) order by MdcChsBatch.InStorageDate";
 
         private const string SQL_SELECT_ITEM = @"SELECT (select Name from BaseInfo Where (MdsType='Z' and NodeType='GY' and Code=MdcChsBatch.SupplyFactoryCode)) as SupplyFactory,
                                                 ID,InPrice,OutPrice,Count,SupplyFactoryCode,InCount,InStorageDate

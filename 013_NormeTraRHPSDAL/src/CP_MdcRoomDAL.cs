@@ -126,7 +126,7 @@ namespace NormeTra.RHPS.DAL
                                                       ,MdcBatch.InPrice ,MdcBatch.OutPrice ,MdcBatch.SupplyFactoryCode 
                                                        ,MdcBatch.InStorageDate  ,MdcBatch.EffectiveDate,PriceCode,MdcBatch.BatchNumber
                                                        ,(select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=MdcRoom.DrugFormCode)) as DrugForm,DrugFormCode
-                                                       ,(select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=(select top 1 SupplyFactoryCode from MdcBatch where MdcBatch.BarCode=MdcRoom.BarCode order by InStorageDate))) as SupplyFactory
+                                                       ,(select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=MdcBatch.SupplyFactoryCode)) as SupplyFactory
                                                       ,MdcBatch.Count ,MdcBatch.BarCode,Name,TypeCode,ChsCode,UnitCode,LicenseTitle,Standards,ProductionFactoryCode,MinStorage,MaxStorage,IsUnSell,Discount,IsFraction,FractionBase,IsDiscount
                                               FROM dbo.MdcBatch LEFT OUTER JOIN  dbo.MdcRoom ON dbo.MdcBatch.BarCode = dbo.MdcRoom.BarCode
                                               WHERE (MdcBatch.BarCode=@BarCode) and InStorageDate=@InStorageDate";

@@ -188,7 +188,7 @@ namespace NormeTra.RHPS.DAL
                                                       ,MdcBatch.InPrice ,MdcBatch.OutPrice ,MdcBatch.SupplyFactoryCode ,MdcBatch.PriceCode
                                                        ,MdcBatch.InStorageDate  ,iif( format(MdcBatch.EffectiveDate,'YYYY-MM-DD')='1753-01-01','' ,cstr(MdcBatch.EffectiveDate)) as EffectiveDate,MdcBatch.BatchNumber
                                                        ,(select Name from BaseInfo Where (MdsType='X' and NodeType='JX' and Code=MdcRoom.DrugFormCode)) as DrugForm,DrugFormCode
-                                                       ,(select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=(select top 1 SupplyFactoryCode from MdcBatch where MdcBatch.BarCode=MdcRoom.BarCode order by InStorageDate))) as SupplyFactory
+                                                       ,(select Name from BaseInfo Where (MdsType='X' and NodeType='GY' and Code=MdcBatch.SupplyFactoryCode)) as SupplyFactory
                                                       ,MdcBatch.[Count] ,MdcBatch.BarCode,Name,TypeCode,ChsCode,UnitCode,LicenseTitle,Standards,ProductionFactoryCode,MinStorage,MaxStorage,IsUnSell,Discount,IsFraction,FractionBase,IsDiscount
                                               FROM  MdcBatch LEFT OUTER JOIN   MdcRoom ON  MdcBatch.BarCode =  MdcRoom.BarCode
                                               WHERE (MdcBatch.BarCode=@BarCode) and InStorageDate=@InStorageDate";

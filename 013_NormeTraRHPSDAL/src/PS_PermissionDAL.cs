@@ -64,7 +64,7 @@ namespace NormeTra.RHPS.DAL
         public DataTable GetPermission(int   code)
         {
             OleDbParameter paramID = new OleDbParameter("@Code", OleDbType.VarChar,4);
-            paramID.Value = code;
+            paramID.Value = code.ToString("D4");
             OleDbParameter[] params_man = new OleDbParameter[1];
 
             params_man[0] = paramID;

@@ -233,6 +233,10 @@ namespace NormeTra.RHPS.Facade
                 }
             }
             prescNo++;
+            while (IsExitsConsumptionID(preID + prescNo.ToString("000")))
+            {
+                prescNo++;
+            }
             return preID + prescNo.ToString("000");
         }
 

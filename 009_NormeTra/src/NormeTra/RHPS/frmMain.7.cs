@@ -416,11 +416,11 @@ namespace NormeTra.RHPS
                         {
                             if (txtWhere.Length > 0)
                             {
-                                txtWhere += string.Format(" and LoginDate >=cdate('{0}') and LoginDate <=cdate('{1}') ", dtpStart.Value, dtpEnd.Value);
+                                txtWhere += string.Format(" and LoginDate >=cdate('{0}') and LoginDate <=cdate('{1}') ", dtpStart.Value.Date, dtpEnd.Value);
                             }
                             else
                             {
-                                txtWhere += string.Format("  LoginDate >=cdate('{0}') and LoginDate <=cdate('{1}') ", dtpStart.Value, dtpEnd.Value);
+                                txtWhere += string.Format("  LoginDate >=cdate('{0}') and LoginDate <=cdate('{1}') ", dtpStart.Value.Date, dtpEnd.Value);
                             }
                         }
                     }
@@ -441,11 +441,11 @@ namespace NormeTra.RHPS
                         {
                             if (txtWhere.Length > 0)
                             {
-                                txtWhere += string.Format(" and LoginDate >='{0}' and LoginDate <='{1}' ", dtpStart.Value, dtpEnd.Value);
+                                txtWhere += string.Format(" and LoginDate >='{0}' and LoginDate <='{1}' ", dtpStart.Value.Date, dtpEnd.Value);
                             }
                             else
                             {
-                                txtWhere += string.Format("  LoginDate >='{0}' and LoginDate <='{1}' ", dtpStart.Value, dtpEnd.Value);
+                                txtWhere += string.Format("  LoginDate >='{0}' and LoginDate <='{1}' ", dtpStart.Value.Date, dtpEnd.Value);
                             }
                         }
 

@@ -516,7 +516,10 @@ namespace NormeTra.RHPS
                         }
                     Application.DoEvents();
 
-                    rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                    if (CurMoublePrescription.PrinterName != "默认打印机")
+                        {
+                        rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                        }
                     rep.RegisterData(prescipArray, "Prescription");
                     rep.DoublePass = true;
                     rep.Load(GetReportPath());
@@ -538,7 +541,10 @@ namespace NormeTra.RHPS
                         }
                     Application.DoEvents();
 
-                    rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                    if (CurMoublePrescription.PrinterName != "默认打印机")
+                        {
+                        rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                        }
                     rep.RegisterData(prescipArray, "Prescription");
                     rep.DoublePass = true;
                     rep.Load(GetReportPath());
@@ -559,7 +565,10 @@ namespace NormeTra.RHPS
                         MessageBox.Show("该处方数据不完整，无患者姓名或无处方药。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                         }
-                    rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                    if (CurMoublePrescription.PrinterName != "默认打印机")
+                        {
+                        rep.PrintSettings.Printer = CurMoublePrescription.PrinterName;
+                        }
                     rep.RegisterData(ChineseprescipArray, "ChinesePrescription");
                     rep.Load(GetReportPath());
 

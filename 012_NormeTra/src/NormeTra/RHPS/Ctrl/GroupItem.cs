@@ -621,8 +621,8 @@ namespace NormeTra.RHPS.Ctrl {
 		/// <summary>
 		/// Copies the listed properties into a fresh row; the fields not listed, such as
 		/// InStorageDate, PriceCode, CurCount and YBPrice, keep their defaults. MdcSum uses
-		/// int.Parse on Day and Count, so Day "2", OutPrice 4.5 and Count "3" give 27. An empty or
-		/// fractional count or day throws here instead of being defaulted.
+		/// int.Parse on Day and float.Parse on Count, so Day "2", OutPrice 4.5 and Count "3" give
+		/// 27. An empty count or an empty or fractional day throws here instead of being defaulted.
 		/// </summary>
 		public GroupItem CreateNewGroupItem() {
 			return new GroupItem {
@@ -638,7 +638,7 @@ namespace NormeTra.RHPS.Ctrl {
 				UseWay = this.UseWay,
 				MedicalInsuranceID = this.MedicalInsuranceID,
 				ID = this.ID,
-				MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble(int.Parse(this.Day) * this.OutPrice * int.Parse(this.Count)), 3))
+				MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble(int.Parse(this.Day) * this.OutPrice * float.Parse(this.Count)), 3))
 			};
 		}
 
@@ -1450,6 +1450,7 @@ namespace NormeTra.RHPS.Ctrl {
 					// cancels validation.
 					float count = float.Parse(txtCount.Text);
 					this.MdcSum = Convert.ToSingle(Math.Round(Convert.ToDouble(days * this.OutPrice * count), 3));//计算小计
+					err.SetError(txtDay, "");
 				}
 			} catch {
 				err.SetError(txtDay, "输入的数据错误！");

@@ -186,6 +186,10 @@ namespace CalmeVik.RHPS
                     {
                         if (selectNode.Parent.Parent.NextNode != null)
                         {
+                            if (id.Equals(selectNode.Parent.Parent.NextNode.Tag))
+                            {
+                                return selectNode.Parent.Parent.NextNode;
+                            }
                             myNode = FindNode(selectNode.Parent.Parent.NextNode, name, id);
                         }
                         else

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using NormeTra.RHPS;
@@ -53,6 +54,16 @@ namespace RHPS.Tests.Ctrl
             Assert.False(Warned(view, 1));
             Assert.True(Warned(view, 3) && Warned(view, 5));
         }
+        [Fact]
+        public void AHerbCountTypedWithoutItsLeadingZeroKeepsItsValue()
+        {
+            PrescriptionTests.UseWays();
+            TextBox count = PrescriptionTests.Find<TextBox>(Herb(new MdcChsPrescriptionView(), 1), "txtCount");
+            count.Text = ".5";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(count, new object[] { EventArgs.Empty });
+            Assert.Equal("0.5", count.Text);
+        }
+
         [Fact]
         public void AFormulaVariantAddsItsHerbsAndCutsTheOnesItRemoves()
         {

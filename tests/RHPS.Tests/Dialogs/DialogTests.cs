@@ -152,6 +152,12 @@ namespace RHPS.Tests.Dialogs
                 ((ComboBox)create.Controls.Find("cboType", true)[0]).SelectedIndex = 1;
                 Assert.Equal(DialogResult.OK, Ok(create));
                 Assert.Equal("完整打印", new MoubleMedicalRecordBLL().Select(create.MdcMoublePrescription.ID).Rows[0]["Type"]);
+                frmCreateMoubleMedicalRecord again = Show(new frmCreateMoubleMedicalRecord());
+                Set(again, "txtName", "复诊病历");
+                again.ActiveControl = again.Controls.Find("txtName", true)[0];
+                Ok(again, "btnClose");
+                Application.DoEvents();
+                Assert.False(again.Visible);
             }
             new DirMedicalMoubleBLL().Insert(new DirMedicalRecords { ParentID = 0, Name = "内科", Type = "DR" });
             string dir = new DirMedicalMoubleBLL().GetDirMedicalMoubleByType("DR").Rows[0]["ID"].ToString();

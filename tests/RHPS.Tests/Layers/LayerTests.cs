@@ -59,6 +59,7 @@ namespace RHPS.Tests.Layers
             UserLogin.LoginDBType = "HisComputers";
             new LoginFCD().GetPermission();
             Assert.False(BRIMETEC_DB.IsUserPay);
+            Assert.False(BRIMETEC_DB.IsPrescribe);
 
             UserLogin.MdcRoleID = 0;
             new LoginFCD().GetPermission();

@@ -216,6 +216,8 @@ namespace RHPS.Tests.Server
                 fees.RowCount = 0;
                 MainTests.Call(frm, "ShowDataHC_FeesRow");
                 Assert.Equal("针灸", fees.Rows[0].Cells["Name"].Value);
+                MainTests.Call(frm, "RePMCompute");
+                Assert.Equal("20.00", MainTests.Field<TextBox>(frm, "nebSum").Text);
             });
         }
 

@@ -135,7 +135,7 @@ static class Driver {
             Directory.CreateDirectory(dir + "patch/UpdateFile/Help");
             Directory.CreateDirectory(dir + "patch/Res");
             File.WriteAllText(dir + "patch/Res/XW.txt", "气虚\r\n血虚\r\n");
-            File.WriteAllText(dir + "patch/Res/ZLXM.txt", "针灸");
+            File.WriteAllText(dir + "patch/Res/ZLXM.txt", "远程会诊 \r\n针灸");
             File.WriteAllText(dir + "patch/UpdateDB/001.sql", "INSERT INTO BaseInfo VALUES ('C', 'XM', '000100', '远程会诊', 'YCHZ');");
             File.WriteAllText(dir + "patch/UpdateFile/Help/V4.txt", "V4.00");
         }

@@ -1,5 +1,5 @@
 -- The pharmacy management program's (BRIMETEC) single-workstation database, as this program reads
--- and writes it (PS_DB, 013_NormeTraRHPSDAL PS_*/HP_* DALs): an SQLite file under the Access name
+-- and writes it (PS_DB, src/NormeTra/RHPS/DAL PS_*/HP_* DALs): an SQLite file under the Access name
 -- GBHMS_DB/GBHMS_Data.mdb, read through the Jet stand-in (stubs/OleDb). setup.sh makes it.
 -- Column types are Access types under the names the stand-in maps back to them (VARCHAR(n)/TEXT =
 -- Text/Memo, INTEGER = Long, SMALLINT = Integer, REAL = Single, CURRENCY, DATETIME = Date/Time,

@@ -1,5 +1,5 @@
 -- The pharmacy management program's multi-workstation server database (SQL Server), as this
--- program reads and writes it (CP_DB, 013_NormeTraRHPSDAL CP_*/HC_* DALs): an SQLite file read
+-- program reads and writes it (CP_DB, src/NormeTra/RHPS/DAL CP_*/HC_* DALs): an SQLite file read
 -- through the SQL Server stand-in (stubs/SqlClient). SetupServer.cs makes it from GBHMS_Data.sql
 -- (the tables both editions share, with their sample data) and then this file: the columns and
 -- tables only the server has, its sample data, and the settings of the edition. BIT is SQL Server's

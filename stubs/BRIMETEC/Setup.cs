@@ -1,12 +1,12 @@
 // Sets up the stand-in of the pharmacy management program's (BRIMETEC) single-workstation install
 // in a folder, with what that program's install leaves for the clinic program to find
-// (011_NormeTra/src/NormeTra/RHPS/Common/BRIMETEC_DB.cs, SettingsXml.cs, SysConfig.cs):
+// (src/NormeTra/RHPS/Common/BRIMETEC_DB.cs, SettingsXml.cs, SysConfig.cs):
 //   <folder>/GBHMS_DB/GBHMS_Data.mdb   its database (SQLite under the Access name, from GBHMS_Data.sql;
 //                                       kept when it exists, unless --reset; SysDisposition DBType set to
 //                                       the edition, an empty BackUpPath set to <folder>/BackUp/)
 //   <folder>/GBHMS_DB/YB_Data.mdb      the insurance lists (from YB_Data.sql; kept the same way)
 //   <folder>/TemplateReport/Ticket.frx the receipt template named by TicketStyle (the one in
-//                                       009_NormeTra/src/NormeTra/RHPS/TemplateReport)
+//                                       src/NormeTra/RHPS/TemplateReport)
 //   <folder>/BaseInfo.dll              its settings (XML: DataPath, StringConnect ...)
 //   <folder>/BRIMETEC.exe.Config       its POS settings (appSettings)
 //   HKCU\Software\CalmeVik\BRIMETEC\Setup  Path (<folder>/), Version, DBVersion, VersionType=<edition>
@@ -80,7 +80,7 @@ static class Setup
         Console.WriteLine("settings   " + Path.Combine(folder, "BaseInfo.dll") + ", " + Path.Combine(folder, "BRIMETEC.exe.Config"));
         string templates = Path.Combine(folder, "TemplateReport");
         Directory.CreateDirectory(templates);
-        File.Copy(Path.Combine(source, "..", "..", "009_NormeTra", "src", "NormeTra", "RHPS", "TemplateReport", ticketStyle),
+        File.Copy(Path.Combine(source, "..", "..", "src", "NormeTra", "RHPS", "TemplateReport", ticketStyle),
             Path.Combine(templates, ticketStyle), true);
         Console.WriteLine("receipt    " + Path.Combine(templates, ticketStyle));
 

@@ -57,7 +57,7 @@ namespace RHPS.Tests.Data
         public static void Local()
         {
             AccessSQLHelper.Connect(NewFile());
-            foreach (string sql in Statements(Path.Combine(Root(), "014_NormeTra", "src", "NormeTra", "RHPS", "DBUtility", "RHPS_DB.sql")))
+            foreach (string sql in Statements(Path.Combine(Root(), "src", "NormeTra", "RHPS", "DBUtility", "RHPS_DB.sql")))
                 AccessSQLHelper.ExecuteNonQuery(sql);
         }
 

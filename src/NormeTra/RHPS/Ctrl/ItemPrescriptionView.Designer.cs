@@ -923,7 +923,7 @@ namespace NormeTra.RHPS.Ctrl
 				txtSendDruggist.Text = dr["DruggistSender"].ToString();
 				if (dr["IsPrescribe"] != null && dr["IsPrescribe"] != DBNull.Value)
 				{
-					isPrescribe = (bool)(!Boolean.Parse(dr["IsPrescribe"].ToString()));
+					isPrescribe = !Boolean.Parse(dr["IsPrescribe"].ToString());
 				}
 				cboPayType.Text = PrescriptionInfo.GetFeesType(dr["FeesType"].ToString());
 				txtSum.Text = dr["Formal"].ToString();

@@ -101,25 +101,30 @@ namespace NormeTra.RHPS.Common
         /// </summary>
         public static string GetAge(string age, string personId, DateTime loginDate, string ageUnit)
         {
-            DateTime today = DateTime.Today;
             DateTime birthday;
             string birth = personId.Length == 18 ? personId.Substring(6, 8) : personId.Length == 15 ? "19" + personId.Substring(6, 6) : "";
             if (birth != "" && DateTime.TryParseExact(birth, "yyyyMMdd", null, System.Globalization.DateTimeStyles.None, out birthday))
             {
-                int years = today.Year - birthday.Year;
-                if (today < birthday.AddYears(years))
-                    years--;
-                return years.ToString();
+                return WholeYearsSince(birthday).ToString();
             }
             int value;
             if (ageUnit == "岁" && int.TryParse(age, out value))
             {
-                int passed = today.Year - loginDate.Year;
-                if (today < loginDate.Date.AddYears(passed))
-                    passed--;
-                return (value + Math.Max(passed, 0)).ToString();
+                return (value + Math.Max(WholeYearsSince(loginDate), 0)).ToString();
             }
             return age;
+        }
+
+        /// <summary>
+        /// 某日到今天经过的整年数，如出生日期到今天的周岁
+        /// </summary>
+        public static int WholeYearsSince(DateTime date)
+        {
+            DateTime today = DateTime.Today;
+            int years = today.Year - date.Year;
+            if (today < date.Date.AddYears(years))
+                years--;
+            return years;
         }
 
         private const string largeDigits = "零壹贰叁肆伍陆柒捌玖";

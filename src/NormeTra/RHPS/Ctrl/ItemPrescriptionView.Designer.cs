@@ -1337,13 +1337,7 @@ namespace NormeTra.RHPS.Ctrl
 				txtAddress.Text = dr["Address"].ToString();
 				if (!dr["Birthday"].ToString().Equals(""))
 				{
-					DateTime birthday = DateTime.Parse(dr["Birthday"].ToString());
-					int age = DateTime.Now.Date.Year - birthday.Year;
-					if (DateTime.Now.Date < birthday.Date.AddYears(age))
-					{
-						age--;
-					}
-					txtAge.Text = Convert.ToString(age);
+					txtAge.Text = Convert.ToString(Tool.WholeYearsSince(DateTime.Parse(dr["Birthday"].ToString())));
 				}
 				cboAgeUnit.Text = "岁";
 				txtName.Text = dr["Name"].ToString();

@@ -494,13 +494,7 @@ namespace NormeTra.RHPS.Ctrl
                 this.txtChsAddress.Text = row["Address"].ToString();
                 //出生日期与系统日期之差,如果病人信息中「出生日期」字段有值的话，则将年龄自动计算
                 if (!row["Birthday"].ToString().Equals(""))
-                {
-                    DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
-                    int age = DateTime.Now.Date.Year - birthday.Year;
-                    if (DateTime.Now.Date < birthday.AddYears(age))
-                        age--;
-                    this.txtChsAge.Text = Convert.ToString(age);
-                }
+                    this.txtChsAge.Text = Convert.ToString(Tool.WholeYearsSince(DateTime.Parse(row["Birthday"].ToString())));
 
                 this.cboChsAgeUnit.Text = "岁";
                 this.txtChsName.Text = row["Name"].ToString();

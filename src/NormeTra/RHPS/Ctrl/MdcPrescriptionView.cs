@@ -2461,11 +2461,7 @@ namespace NormeTra.RHPS.Ctrl
             this.txtAddress.Text = row["Address"].ToString();
             if (!row["Birthday"].ToString().Equals(""))
             {
-                DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
-                int age = DateTime.Now.Date.Year - birthday.Year;
-                if (DateTime.Now.Date < birthday.AddYears(age))
-                    age--;
-                this.txtAge.Text = Convert.ToString(age);
+                this.txtAge.Text = Convert.ToString(Tool.WholeYearsSince(DateTime.Parse(row["Birthday"].ToString())));
             }
             this.cboAgeUnit.Text = "岁";
             this.txtName.Text = row["Name"].ToString();

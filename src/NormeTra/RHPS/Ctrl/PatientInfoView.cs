@@ -227,11 +227,7 @@ namespace NormeTra.RHPS.Ctrl
             txtAddress.Text = row["Address"].ToString();
             if (!row["Birthday"].ToString().Equals(""))
             {
-                DateTime birthday = DateTime.Parse(row["Birthday"].ToString()).Date;
-                int age = DateTime.Now.Date.Year - birthday.Year;
-                if (DateTime.Now.Date < birthday.AddYears(age))
-                    age--;
-                txtAge.Text = Convert.ToString(age);
+                txtAge.Text = Convert.ToString(Tool.WholeYearsSince(DateTime.Parse(row["Birthday"].ToString())));
             }
             cboAgeUnit.Text = "岁";
             txtName.Text = row["Name"].ToString();

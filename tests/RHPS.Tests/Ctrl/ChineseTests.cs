@@ -62,6 +62,10 @@ namespace RHPS.Tests.Ctrl
             count.Text = ".5";
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(count, new object[] { EventArgs.Empty });
             Assert.Equal("0.5", count.Text);
+            // A count of eight significant digits keeps them when the box is validated.
+            count.Text = "12.345678";
+            typeof(Control).GetMethod("OnValidating", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(count, new object[] { new System.ComponentModel.CancelEventArgs() });
+            Assert.Equal("12.345678", count.Text);
         }
 
         [Fact]

@@ -1,6 +1,6 @@
 /*
  * Restricts a TextBox to unsigned decimal entry: KeyPress filters keystrokes, Leave tidies a dot
- * at either end, and Validating, raised after Leave, normalises the text through float.Parse or
+ * at either end, and Validating, raised after Leave, normalises the text through double.Parse or
  * flags it with the ErrorProvider.
  */
 using System;
@@ -52,7 +52,7 @@ namespace NormeTra.RHPS.Ctrl
                 // An empty box is read as 1, so it always validates.
                 if (string.IsNullOrEmpty(s))
                     s = "1";
-                this.Text = Convert.ToString(float.Parse(s));
+                this.Text = Convert.ToString(double.Parse(s));
                 err.Clear();
             }
             catch

@@ -320,7 +320,7 @@ namespace NormeTra.RHPS
                         if (mdcChsPrescriptionView1.pagePrescription2.Open() > 0)
                         {
                             tbcPrescription.SelectedTab = tbpMdcChsPrescription;
-                            EditPrescriptionItem(mdcPrescriptionView.lblID.Text, mdcPrescriptionView.txtSum.Text);
+                            EditPrescriptionItem(mdcChsPrescriptionView1.lblChsID.Text, mdcChsPrescriptionView1.txtChsSum.Text);
 
                             RePMCompute();
                             return;

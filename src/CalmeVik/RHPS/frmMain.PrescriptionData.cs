@@ -373,7 +373,7 @@ namespace CalmeVik.RHPS
             prescriptionInfo.Formal = prescription.Formal;
             prescriptionInfo.MedicalRecordID = prescription.MedicalRecordID;
             prescriptionInfo.PrescribingDoctor = prescription.PrescribingDoctor;
-            prescriptionInfo.PrescriptionDate = this.dtpChsPrescriptionDate.Value;
+            prescriptionInfo.PrescriptionDate = this.dtpPrescriptionDate.Value;
             prescriptionInfo.PrescriptionType = this.cboPrescriptionType.Text;
             prescriptionInfo.Recipes = 1;
             prescriptionInfo.Remark = prescription.Remarks;
@@ -401,7 +401,7 @@ namespace CalmeVik.RHPS
             prescriptionInfo.Formal = prescription.Formal;
             prescriptionInfo.MedicalRecordID = prescription.MedicalRecordID;
             prescriptionInfo.PrescribingDoctor = prescription.PrescribingDoctor;
-            prescriptionInfo.PrescriptionDate = this.dtpChsPrescriptionDate.Value;
+            prescriptionInfo.PrescriptionDate = this.dtpPrescriptionDate.Value;
             prescriptionInfo.PrescriptionType = this.cboPrescriptionType.Text;
             prescriptionInfo.Recipes = 1;
             prescriptionInfo.Remark = prescription.Remarks;

@@ -795,7 +795,7 @@ namespace CalmeVik.RHPS
                 {
                     CalmeVik.RHPS.BLL.GPrescriptionMedicineBLL gpmBLL = new CalmeVik.RHPS.BLL.GPrescriptionMedicineBLL();
                     gpmBLL.Delete(lblID.Text);
-                    gpmBLL.Delete(lblID.Text);
+                    new CalmeVik.RHPS.BLL.GPrescriptionInfoBLL().Delete(lblID.Text);
                 }
                 CalmeVik.RHPS.BLL.PrescriptionMedicineBLL pmBLL = new BLL.PrescriptionMedicineBLL();
 
@@ -839,7 +839,7 @@ namespace CalmeVik.RHPS
                 {
                     CalmeVik.RHPS.BLL.GPrescriptionChineseMedicineBLL gpcmBLL = new CalmeVik.RHPS.BLL.GPrescriptionChineseMedicineBLL();
                     gpcmBLL.Delete(lblChsID.Text);
-                    gpcmBLL.Delete(lblChsID.Text);
+                    new CalmeVik.RHPS.BLL.GPrescriptionInfoBLL().Delete(lblChsID.Text);
                 }
                 CalmeVik.RHPS.BLL.PrescriptionChineseMedicineBLL pcmBLL = new BLL.PrescriptionChineseMedicineBLL();
 

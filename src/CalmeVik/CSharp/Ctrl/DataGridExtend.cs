@@ -126,6 +126,7 @@ namespace CalmeVik.CSharp.Ctrl
                 activeFrm.Cursor = Cursors.Default;
                 if (ExcelCompelete != null)
                     ExcelCompelete(100);
+                MessageBox.Show("导出到Excel失败！" + e.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
         }
@@ -320,12 +321,13 @@ namespace CalmeVik.CSharp.Ctrl
                     MessageBox.Show("导出到Excel成功！", "成功", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 activeFrm.Cursor = Cursors.Default;
                 if (ExcelCompelete != null)
                     ExcelCompelete(100);
                 Excel_Close();
+                MessageBox.Show("导出到Excel失败！" + e.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         public bool IsSaveFile(out string filePathName, string fileName)
@@ -424,6 +426,7 @@ namespace CalmeVik.CSharp.Ctrl
                 if (ExcelCompelete != null)
                     ExcelCompelete(100);
                 Excel_Close();
+                MessageBox.Show("导出到Excel失败！" + e.Message, "错误", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
@@ -629,16 +632,18 @@ namespace CalmeVik.CSharp.Ctrl
                 {
                     connsStr = "Provider=Microsoft.Jet.OleDb.4.0;data source=" + filenameurl + ";Extended Properties='Excel 8.0;HDR=YES'";
                 }
-                OleDbConnection oledbconn = new OleDbConnection(connsStr);
-                oledbconn.Open();//创建Excel对应的连接对象 
+                using (OleDbConnection oledbconn = new OleDbConnection(connsStr))
+                {
+                    oledbconn.Open();//创建Excel对应的连接对象 
 
-                DataTable dtSchema = oledbconn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" }); //抽取Schema架构，tablename名为假名
-                string tablename = dtSchema.Rows[0]["TABLE_NAME"].ToString();//得到要Excel表名，默认为里面第一个表
-                DataSet oleds = new DataSet();
-                string sqlstr = string.Format("select * from [{0}]", tablename.Trim(new char[] { '\'' }));//查询这个表
-                OleDbDataAdapter da = new OleDbDataAdapter(sqlstr, oledbconn);
-                da.Fill(oleds, "excel"); //填充数据到dataset中
-                return oleds.Tables[0];
+                    DataTable dtSchema = oledbconn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" }); //抽取Schema架构，tablename名为假名
+                    string tablename = dtSchema.Rows[0]["TABLE_NAME"].ToString();//得到要Excel表名，默认为里面第一个表
+                    DataSet oleds = new DataSet();
+                    string sqlstr = string.Format("select * from [{0}]", tablename.Trim(new char[] { '\'' }));//查询这个表
+                    OleDbDataAdapter da = new OleDbDataAdapter(sqlstr, oledbconn);
+                    da.Fill(oleds, "excel"); //填充数据到dataset中
+                    return oleds.Tables[0];
+                }
             }
             catch (Exception)
             {
@@ -688,7 +693,8 @@ namespace CalmeVik.CSharp.Ctrl
             {
                 Excel.Range range = worksheet.Cells[1, i];
                 string text = range.Text.ToString();
-                headInfo.Add(text, i);
+                if (!headInfo.ContainsKey(text))
+                    headInfo.Add(text, i);
             }
 
         }
@@ -698,17 +704,24 @@ namespace CalmeVik.CSharp.Ctrl
             headInfo.TryGetValue(colName, out iCol);
             return iCol;
         }
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern int GetWindowThreadProcessId(IntPtr hWnd, out int processId);
         public void Excel_Close()
         {
             try
             {
                 headInfo.Clear();
+                int excelID = 0;
                 if (app != null)
+                {
+                    GetWindowThreadProcessId(new IntPtr(app.Hwnd), out excelID);
                     app.Quit();
+                }
                 System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcessesByName("EXCEL");
                 foreach (System.Diagnostics.Process process in processes)
                 {
-                    process.Kill();
+                    if (process.Id == excelID)
+                        process.Kill();
                 }
             }
             catch { }
